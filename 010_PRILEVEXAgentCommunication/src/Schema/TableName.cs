@@ -1,0 +1,10 @@
+namespace PRILEVEX.AgentCommunication.Schema
+{
+    public enum TableName
+    {
+        Security,
+        MessageData,
+        FileData,
+        FileContent
+    }
+}

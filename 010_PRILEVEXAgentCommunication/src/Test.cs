@@ -1,0 +1,14 @@
+namespace PRILEVEX.AgentCommunication
+{
+
+    /// <summary>
+    /// Holds no members or behaviour.
+    /// </summary>
+    class Test
+    {
+
+        public Test()
+        {
+        }
+    }
+}

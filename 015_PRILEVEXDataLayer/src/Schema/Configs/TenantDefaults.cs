@@ -1,0 +1,22 @@
+namespace PRILEVEX.DataLayer.Schema.Configs {
+
+    /// <summary>
+    /// Tenant defaults are free name and value pairs keyed by TenantDefaultFields.
+    /// </summary>
+    public class TenantDefaults : IConfig<TenantDefaults> {
+
+        public TenantDefaults () {
+            this.InnerConfig = new ConfigGeneric<TenantDefaults> ();
+        }
+
+        public string GetValue (TenantDefaultFields name) {
+            var value = this.InnerConfig.Fields.GetString (name);
+            return value;
+        }
+
+        public void SetValue (TenantDefaultFields name, string value) {
+            this.InnerConfig.Fields.Set (name, value);
+        }
+    }
+
+}

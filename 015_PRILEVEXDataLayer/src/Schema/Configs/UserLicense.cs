@@ -1,0 +1,22 @@
+using PRILEVEX.DataLayer.Schema.Types;
+using PRILEVEX.DataLayer.Schema.PublicAPI;
+using System.ComponentModel.DataAnnotations;
+using PRILEVEX.DataLayer.Logging;
+using PRILEVEX.DataLayer.Providers;
+
+namespace PRILEVEX.DataLayer.Schema.Configs
+{
+	/// <summary>
+	/// Holds user license parameters.
+	/// </summary>
+	public class UserLicense : LicenseConfig
+	{
+		/// <summary>
+		/// All license settings come from LicenseConfig; this type only gives user licenses their
+		/// own type.
+		/// </summary>
+		public UserLicense()
+		{
+		}
+	}
+}

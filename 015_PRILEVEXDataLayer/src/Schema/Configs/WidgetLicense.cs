@@ -1,0 +1,22 @@
+using PRILEVEX.DataLayer.Schema.Types;
+using PRILEVEX.DataLayer.Schema.PublicAPI;
+using System.ComponentModel.DataAnnotations;
+using PRILEVEX.DataLayer.Logging;
+using PRILEVEX.DataLayer.Providers;
+
+namespace PRILEVEX.DataLayer.Schema.Configs
+{
+	/// <summary>
+	/// Holds widget license parameters.
+	/// </summary>
+	public class WidgetLicense : LicenseConfig
+	{
+		/// <summary>
+		/// All license settings come from LicenseConfig; this type only gives widget licenses their
+		/// own type.
+		/// </summary>
+		public WidgetLicense()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace PRILEVEX.WebUI
+{
+	[AttributeUsage(AttributeTargets.All)]
+	public class MyAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using System.Web;
+using System.Web.Helpers;
+using System.Web.Mvc;
+using System.Web.UI;
+using WebMatrix.Data;
+using WebMatrix.WebData;
+
+namespace System.Web.Helpers
+{
+    class Ignore
+    {
+    }
+}

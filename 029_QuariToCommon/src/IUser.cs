@@ -1,0 +1,9 @@
+namespace QuariTo.Common
+{
+  using System;
+
+  public interface IUser 
+  {
+    String Name { get; }
+  }
+}

@@ -1,0 +1,11 @@
+namespace QuariTo.Common
+{
+  using System;
+
+  public class InvalidSecurityDescriptorException: Exception
+  {
+    public InvalidSecurityDescriptorException()
+    {
+    }
+  }
+}

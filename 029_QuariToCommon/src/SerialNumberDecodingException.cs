@@ -1,0 +1,12 @@
+namespace QuariTo.Common
+{
+  using System;
+
+  public class SerialNumberDecodingException: Exception
+  {
+    public SerialNumberDecodingException(string serialNumber, Exception innerExeption)
+      : base (serialNumber, innerExeption)
+    {
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace QuariTo.Common
+{
+  public enum SizeUnitEnum
+  {
+    Bytes,
+    KB,
+    MB,
+    GB,
+  }
+}
