@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.DirectoryServices;
+using System.Globalization;
 using QuariTo.DirectoryServices;
 using QuariTo.ActiveDirectory;
 
@@ -45,11 +48,15 @@ namespace QuariTo.ActiveDirectory
 			get
 			{
 				// An empty cached GUID makes each read fetch it again, opening a new directory
-				// entry every time.
+				// entry every time. Windows gives objectGUID as bytes, Mono's DirectoryEntry (which
+				// has no Guid) gives every value as text.
 				if (_guid.Equals(Guid.Empty))
 				{
 					using (DirectoryEntry de = Server.GetDirectoryEntry(this.Path))
-						return de.Guid;
+					{
+						object g = de.Properties["objectGUID"].Value;
+						return g is byte[] ? new Guid((byte[])g) : new Guid((string)g);
+					}
 				}
 				else
 					return _guid;
@@ -61,10 +68,27 @@ namespace QuariTo.ActiveDirectory
 			get
 			{
                 // Read live on every call with no caching, so each read is a round trip to the
-                // server.
+                // server. Mono gives generalized time text ("20240131235959.0Z", UTC), not a DateTime.
                 using (DirectoryEntry de = Server.GetDirectoryEntry(this.Path))
-					return (DateTime)de.Properties["whenChanged"][0];
+				{
+					object v = de.Properties["whenChanged"][0];
+					return v is DateTime ? (DateTime)v : DateTime.ParseExact(((string)v).Substring(0, 14), "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+				}
 			}
+		}
+
+		/// <summary>
+		/// The objects named by the distinguished names in a multi-valued attribute such as member.
+		/// </summary>
+		protected ReadOnlyCollection<IADObject> GetObjects(string attribute)
+		{
+			List<IADObject> objects = new List<IADObject>();
+			object values;
+			if (TryGetAttribute(attribute, false, out values))
+				foreach (string dn in (PropertyValueCollection)values)
+					if (!string.IsNullOrEmpty(dn))
+						objects.Add(new ADObject(this, dn));
+			return new ReadOnlyCollection<IADObject>(objects);
 		}
 
 		public string BelongsToDomain

@@ -4,6 +4,8 @@ using System.Threading;
 
 namespace QuariTo.Common
 {
+    public delegate void AlarmClockEventHandler(object sender, EventArgs e);
+
     public class AlarmClock : IDisposable
     {
         private int _hour;

@@ -5,6 +5,11 @@ using System.Collections.Generic;
 
 namespace QuariTo.Common
 {
+    public interface IDebugInformation
+    {
+        string DumpObjectProperties();
+    }
+
     public static class DebugInformation
     {
         public static string DumpObjectProperties(object o, Type t)

@@ -18,6 +18,15 @@ namespace QuariTo.Common
   0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00
 };
 
+    /// <summary>
+    /// Lowercase hex MD5 of the UTF-8 bytes of src.
+    /// </summary>
+    public static string HashMD5(string src)
+    {
+      using (MD5 md5 = MD5.Create())
+        return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(src))).Replace("-", "").ToLower();
+    }
+
     public static string DecryptString(string src)
     {
       try

@@ -5,6 +5,14 @@ namespace QuariTo.Common
 
   public static class PathUtils
   {
+    /// <summary>
+    /// MIME type for a file extension such as ".png".
+    /// </summary>
+    public static string GetMIMEType(string extension)
+    {
+      return System.Web.MimeMapping.GetMimeMapping("file" + extension);
+    }
+
     public static string GetUniqueFolderName(string basePath, string folderPrefix)
     {
       string res = Path.Combine(basePath, folderPrefix);

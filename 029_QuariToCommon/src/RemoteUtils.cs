@@ -17,7 +17,7 @@ namespace QuariTo.Common
             }
 
             // Connect to the correct object
-            object obj = Activator.GetObject(type, String.Format("tcp://{0}:{1}/{2}", computer.Name, computer.RemotePort, type));
+            object obj = Activator.GetObject(type, String.Format("tcp://{0}:{1}/{2}", computer.Name, computer.Port, type));
             if(!RemotingServices.IsTransparentProxy(obj))
                 throw new Exception(String.Format("Failed to obtain remoting object '{0}'", type.ToString()));
 

@@ -18,6 +18,17 @@ namespace QuariTo.Common
       return res;
     }
 
+    /// <summary>
+    /// Hash that stays the same on every platform and runtime (String.GetHashCode does not).
+    /// </summary>
+    public static int GetHashCode32(this string s)
+    {
+      int h1 = 5381, h2 = 5381;
+      for (int i = 0; i < s.Length; i++)
+        if (i % 2 == 0) h1 = ((h1 << 5) + h1) ^ s[i]; else h2 = ((h2 << 5) + h2) ^ s[i];
+      return h1 + h2 * 1566083941;
+    }
+
     public static string ReverseString(string ReverseThis)
     {
       StringBuilder sb = new StringBuilder();

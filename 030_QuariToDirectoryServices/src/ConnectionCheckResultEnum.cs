@@ -1,11 +1,12 @@
 namespace QuariTo.DirectoryServices
 {
-    /// <summary>
-    /// Only success or a catch-all error value are defined.
-    /// </summary>
     public enum ConnectionCheckResultEnum
     {
         Success = 0,
+
+        CheckSuccessful = Success,
+
+        NoObjectFound = 1,
 
         UnknownError = 99
     }

@@ -7,6 +7,8 @@ namespace QuariTo.DirectoryServices
     {
         Default = 0,
 
+        DefaultNamingContext = Default,
+
         Configuration = 1,
 
         Schema = 2

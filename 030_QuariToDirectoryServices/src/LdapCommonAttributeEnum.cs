@@ -15,6 +15,14 @@ namespace QuariTo.DirectoryServices
 
         AccountName = 4,
 
-        LogonName = 5
+        LogonName = 5,
+
+        GivenName = FirstName,
+
+        Surname = LastName,
+
+        SAMAccount = AccountName,
+
+        UserPrincipalName = LogonName
     }
 }

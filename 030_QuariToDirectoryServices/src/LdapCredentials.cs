@@ -14,6 +14,14 @@ namespace QuariTo.DirectoryServices
         private AuthenticationTypes _auth;
 
         /// <summary>
+        /// Secure is DirectoryEntry's own default when credentials are given (Mono binds simply anyway).
+        /// </summary>
+        public LdapCredentials(string userName, string password)
+            : this(userName, password, AuthenticationTypes.Secure)
+        {
+        }
+
+        /// <summary>
         /// Values are kept as given; no check is made on empty or null input.
         /// </summary>
         public LdapCredentials(string userName, string password, AuthenticationTypes authentication)

@@ -9,6 +9,10 @@ namespace QuariTo.DirectoryServices
 
         Group = 1,
 
+        Users = User,
+
+        Groups = Group,
+
         Generic = 2
     }
 }

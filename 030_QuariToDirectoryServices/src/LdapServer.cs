@@ -317,7 +317,7 @@ namespace QuariTo.DirectoryServices
         /// Replaces filter-significant characters with a backslash and two hex digits, so "R&amp;D
         /// (EU)" becomes "R&amp;D \28EU\29". Null or empty input is returned unchanged.
         /// </summary>
-        private static string EscapeFilterValue(string value)
+        protected static string EscapeFilterValue(string value)
         {
             if (string.IsNullOrEmpty(value))
             {

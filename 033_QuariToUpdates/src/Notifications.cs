@@ -69,7 +69,7 @@ namespace QuariTo.Updates
 		/// inside the given one and whose window contains the local now. For example, a 1.2 to 1.5
 		/// update passes for 1.0 to 2.0 but not for 1.3 to 2.0.
 		/// </summary>
-		public IEnumerable<Notification> GetNotifications(string productName, Version minVersion, Version maxVersion)
+		public List<Notification> GetNotifications(string productName, Version minVersion, Version maxVersion)
 		{
 			List<Notification> notifications = new List<Notification>();
 			XmlDocument doc = DownloadXml();

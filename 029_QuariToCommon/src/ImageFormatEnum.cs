@@ -1,0 +1,12 @@
+namespace QuariTo.Common
+{
+  public enum ImageFormatEnum
+  {
+    Unknown,
+    BMP,
+    GIF,
+    JPG,
+    PNG,
+    TIFF,
+  }
+}

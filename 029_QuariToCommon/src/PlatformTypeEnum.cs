@@ -1,0 +1,9 @@
+namespace QuariTo.Common
+{
+  public enum PlatformTypeEnum
+  {
+    Unknown,
+    Win32,
+    x64,
+  }
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace QuariTo.DirectoryServices
+{
+    public interface ILdapObjectList : IList<ILdapObject>
+    {
+    }
+}
