@@ -206,22 +206,21 @@ namespace ObdeRen.LoggingAndExceptions
                 // Instance may create the logger. After that, instance is the same object.
                 lock (Instance.locker)
                 {
-                    // A Severity outside the five defined values is silently not written.
                     switch (context.Severity)
                     {
-                        case Severity.Debug:
+                        case Severity.Verbose: case Severity.Hint: case Severity.Debug:
                             instance.log.Debug(messageToLog);
                             break;
                         case Severity.Info:
                             instance.log.Info(messageToLog);
                             break;
-                        case Severity.Warn:
+                        case Severity.Warning: case Severity.Warn:
                             instance.log.Warn(messageToLog);
                             break;
-                        case Severity.Error:
+                        case Severity.ERROR: case Severity.Error:
                             instance.log.Error(messageToLog);
                             break;
-                        case Severity.Fatal:
+                        case Severity.Critical: case Severity.FATAL: case Severity.Fatal:
                             instance.log.Fatal(messageToLog);
                             break;
                     }

@@ -7,6 +7,8 @@ namespace ObdeRen.LoggingAndExceptions {
     Dev = 0,
     Technical = 10,
     Admin = 20,
-    Ui = 30
+    Ui = 30,
+    Tester = 40,
+    Everyone = 50
   }
 }

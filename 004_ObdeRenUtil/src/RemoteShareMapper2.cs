@@ -35,7 +35,7 @@ namespace ObdeRen.Util
             catch (System.Exception oEx)
             {
                 // Failures are logged and swallowed, so callers get no signal that mapping failed.
-                Context.GenericContext("NET USE error", oEx);
+                Context.GenericContext("NET USE error", oEx).Log();
             }
             oNetDrive = null;
         }

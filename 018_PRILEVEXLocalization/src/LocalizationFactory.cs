@@ -12,7 +12,10 @@ namespace PRILEVEX.Localization
             // language, e.g. IRetentionPolicyLocalization with De gives
             // RetentionPolicyLocalizationDe in the same namespace; it fails if no such type
             // exists.
-            var instance = (TLocalization) Activator.CreateInstance(Type.GetType(type.Namespace + '.' + type.Name.Substring(1) + language));
+            // En shares its value with the alias Default, whose name ToString may give instead
+            // (Mono does); BritishEnglish uses the En classes.
+            var suffix = language == Language.En || language == Language.BritishEnglish ? "En" : language.ToString();
+            var instance = (TLocalization) Activator.CreateInstance(Type.GetType(type.Namespace + '.' + type.Name.Substring(1) + suffix));
             return instance;
         }
     }

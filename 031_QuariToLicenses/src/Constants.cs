@@ -15,6 +15,17 @@ namespace QuariTo.Licenses
 		public static readonly string servnameFSService = "PolicyPatrol.FS.Service";
 		public static readonly string servnamePSTService = "PolicyPatrol.PST.Service";
 		public static readonly string servnameBDAVService = "PolicyPatrol.AV.BitDefender";
+		public static readonly string servnameAdministration = "PolicyPatrol.Administration.Service";
+		/// <summary>
+		/// Application codes of the components (the engine codes below), const because Decoder
+		/// switches on them.
+		/// </summary>
+		public const string jetAArchKey = "ARA";
+		public const string jetAFSKey = "ARF";
+		public const string jetAISKey = "ARI";
+		public const string jetAVDKey = "ARV";
+		public const string jetAPSTKey = "ARE";
+		public const string jetPPEKey = "PPE";
 		public static readonly string licArchiverEngine = "ARA";
 		public static readonly string licArchiverEvaluationSerial = "SSJLW-IHUTW-QIHAN-HQKBN-DBGBF";
 		public static readonly string licArchiverAdditionalEngine = "ADA";
