@@ -37,6 +37,40 @@ namespace PRILEVEX.AgentStorage
             }
         }
 
+        /// <summary>
+        /// Creates a table in the session's database unless one of that name exists: the columns by
+        /// name and type (text as ASCII, as MakeKey builds string keys), and per index name an
+        /// ascending index over the listed columns in order.
+        /// </summary>
+        public static void CreateTable(IDataSession ds, String tableName, IDictionary<String, JET_coltyp> columns, IDictionary<String, String[]> indexes)
+        {
+            JET_SESID sesid = (JET_SESID)ds.Id;
+            JET_TABLEID tableid;
+            using (Transaction transaction = new Transaction(sesid))
+            {
+                try
+                {
+                    Api.JetCreateTable(sesid, ds.DbId, tableName, 0, 100, out tableid);
+                }
+                catch (EsentTableDuplicateException)
+                {
+                    return;
+                }
+                foreach (KeyValuePair<String, JET_coltyp> column in columns)
+                {
+                    JET_COLUMNID columnid;
+                    Api.JetAddColumn(sesid, tableid, column.Key, new JET_COLUMNDEF { coltyp = column.Value, cp = JET_CP.ASCII }, null, 0, out columnid);
+                }
+                foreach (KeyValuePair<String, String[]> index in indexes)
+                {
+                    String key = "+" + String.Join("\0+", index.Value) + "\0\0";
+                    Api.JetCreateIndex(sesid, tableid, index.Key, CreateIndexGrbit.None, key, key.Length, 100);
+                }
+                Api.JetCloseTable(sesid, tableid);
+                transaction.Commit(CommitTransactionGrbit.None);
+            }
+        }
+
         #endregion Construct and dispose
 
         #region Properties

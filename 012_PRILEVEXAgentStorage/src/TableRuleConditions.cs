@@ -24,10 +24,7 @@ namespace PRILEVEX.AgentStorage
             {
                 if(!((bool)row["isException"]))
                 {
-                    // condition is unboxed as long, so the column must be stored as a 64-bit
-                    // value, which GetColumnData shown here never yields; if it does not, the cast
-                    // throws.
-                    result.Add(new RuleCondition((int)row["ruleConditionId"], (int)row["ruleId"], (int)row["orderId"], (bool)row["isException"], (RuleConditionEnum)((int)((long)row["condition"])), (String)row["conditionData"]));
+                    result.Add(new RuleCondition((int)row["ruleConditionId"], (int)row["ruleId"], (int)row["orderId"], (bool)row["isException"], (RuleConditionEnum)((int)row["condition"]), (String)row["conditionData"]));
                 }
                 
             }
@@ -46,7 +43,7 @@ namespace PRILEVEX.AgentStorage
             {
                 if((bool)row["isException"])
                 {
-                    result.Add(new RuleCondition((int)row["ruleConditionId"], (int)row["ruleId"], (int)row["orderId"], (bool)row["isException"], (RuleConditionEnum)((int)((long)row["condition"])), (String)row["conditionData"]));
+                    result.Add(new RuleCondition((int)row["ruleConditionId"], (int)row["ruleId"], (int)row["orderId"], (bool)row["isException"], (RuleConditionEnum)((int)row["condition"]), (String)row["conditionData"]));
                 }
             }
 

@@ -16,7 +16,7 @@ namespace PRILEVEX.AgentStorage
         /// Constructeur
         /// </summary>
         public TableRules(IDataSession ds)
-            : base(ds, "mftRule")
+            : base(ds, "mftRule", DataTableCacheEnum.None)
 		{
 		}
 
