@@ -21,7 +21,7 @@ namespace PRILEVEX.DataLayer
         /// GetCodataConnectionString returns the last decrypted value.
         /// </summary>
         private static string connectionString = null;
-        private const DataAccessType ConnectorType = DataAccessType.MySQLConnector;
+        private const DataAccessConnectorType ConnectorType = DataAccessConnectorType.MySQLConnector;
         private static DataAccessConnectorType connectorType;
 
         public static CodataProvider Instance
@@ -75,7 +75,7 @@ namespace PRILEVEX.DataLayer
         /// <summary>
         /// With skipConfigInit true, the supplied connection is kept and appSettings are not read.
         /// </summary>
-        public CodataProvider(string connectionString, DataAccessType connectorType, bool skipConfigInit = false)
+        public CodataProvider(string connectionString, DataAccessConnectorType connectorType, bool skipConfigInit = false)
             : this(DataAccessProvider.NewProvider(connectionString, connectorType), skipConfigInit)
         {
         }
@@ -127,9 +127,9 @@ namespace PRILEVEX.DataLayer
 
             var foundCompany = companies[0];
 
-            // A company that is not Available is reported as missing, so callers get no provider
+            // A company that is not Enabled is reported as missing, so callers get no provider
             // for it.
-            if (foundCompany.AvailabilityState != State.Available)
+            if (foundCompany.AvailabilityState != Schema.Types.MetaDataState.Enabled)
             {
                 companyProvider = null;
                 return false;
@@ -194,7 +194,7 @@ namespace PRILEVEX.DataLayer
         public CUserProvider CUserProvider { get; protected set; }
         public TenantSubscriptionProvider TenantSubscriptionProvider { get; protected set; }
 
-        public CodataProvider(string connectionString, DataAccessType connectorType) : this(DataAccessProvider.NewProvider(connectionString, connectorType))
+        public CodataProvider(string connectionString, DataAccessConnectorType connectorType) : this(DataAccessProvider.NewProvider(connectionString, connectorType))
         {
         }
 

@@ -1,5 +1,4 @@
 using ObdeRen.DataAccess;
-using ObdeRen.DataAccess.SQLServer;
 using PRILEVEX.DataLayer.Providers;
 using PRILEVEX.Logging;
 
@@ -49,7 +48,7 @@ namespace PRILEVEX.DataLayer
 
         public WidgetProvider WidgetProvider { get;  protected set; }
 
-        public DataLayerProvider(string connectionString, DataAccessType connectorType)
+        public DataLayerProvider(string connectionString, DataAccessConnectorType connectorType)
             : this(DataAccessProvider.NewProvider(connectionString, connectorType))
         {
         }
@@ -63,7 +62,7 @@ namespace PRILEVEX.DataLayer
             }
             catch (System.Exception ex)
             {
-                throw MftContext.ForDataLayer.FailedToInitializeDataLayerProvider(ex).ToDataLayerException<bool>();
+                throw MftContext.ForDataLayer.FailedToInitializeDataLayerProvider(ex).ToDataLayerException();
             }
         }
 

@@ -18,10 +18,12 @@ using PRILEVEX.Logging;
 
 namespace PRILEVEX.DataLayer
 {
+    using Agent = Schema.Agent;
+
     public class DbInstall
     {
-        private static readonly string connectionStringTemplate = "server={0};database={1};uid={2};password={3};Use Procedure Bodies=false;Allow User Variables=True;Convert Zero Datetime=true;";
-        private static readonly string connectionStringNoDbTemplate = "server={0};uid={1};password={2};Use Procedure Bodies=false;Allow User Variables=True;Convert Zero Datetime=true;";
+        private static readonly string connectionStringTemplate = "server={0};database={1};uid={2};password={3};Allow User Variables=True;Convert Zero Datetime=true;";
+        private static readonly string connectionStringNoDbTemplate = "server={0};uid={1};password={2};Allow User Variables=True;Convert Zero Datetime=true;";
         private static readonly string dbConnectionCheckQuery = "SELECT * FROM INFORMATION_SCHEMA.SCHEMATA LIMIT 0";
         private static readonly string resourcePrefix = "PRILEVEX.DataLayer.Sql.";
         private static readonly string resourceSuffix = ".sql";
@@ -46,12 +48,12 @@ namespace PRILEVEX.DataLayer
         public DataLayerProvider GetTenantProvider()
         {
             LocateFirstTenantDbIfNotProvided();
-            return new DataLayerProvider(TenantConnectionString, DataAccessType.MySQLConnector);
+            return new DataLayerProvider(TenantConnectionString, DataAccessConnectorType.MySQLConnector);
         }
 
         private CodataProvider GetCodataProvider()
         {
-            return new CodataProvider(CodataConnectionString, DataAccessType.MySQLConnector, true);
+            return new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
         }
 
         private string TenantConnectionString
@@ -464,7 +466,7 @@ namespace PRILEVEX.DataLayer
             Track();
             try
             {
-                var provider = new CodataProvider(CodataConnectionString, DataAccessType.MySQLConnector, true);
+                var provider = new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
                 return provider.CompanyProvider.GetAll().Count;
             }
             catch
@@ -478,7 +480,7 @@ namespace PRILEVEX.DataLayer
             Track();
             try
             {
-                var codataProvider = new CodataProvider(CodataConnectionString, DataAccessType.MySQLConnector, true);
+                var codataProvider = new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
                 var company = codataProvider.CompanyProvider.GetAll().FirstOrDefault();
                 return new DataLayerProvider(company.ConnectionString.DecryptFromBase64(), company.Driver);
             }
@@ -574,7 +576,7 @@ namespace PRILEVEX.DataLayer
         {
             Track();
 
-            CodataProvider provider = new CodataProvider(CodataConnectionString, DataAccessType.MySQLConnector, true);
+            CodataProvider provider = new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
 
             return provider.CompanyProvider.GetByAlias(tenantAlias).Count != 0;
         }
@@ -583,7 +585,7 @@ namespace PRILEVEX.DataLayer
         {
             Track();
 
-            CodataProvider codataProvider = new CodataProvider(CodataConnectionString, DataAccessType.MySQLConnector, true);
+            CodataProvider codataProvider = new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
 
             codataProvider.CompanyProvider.GetByAlias(tenantAlias).ForEach(tenant => tenant.Delete());
         }
@@ -592,12 +594,12 @@ namespace PRILEVEX.DataLayer
         {
             Track("Registering tenant in codata; name:" + tenantName + " alias:" + tenantAlias);
 
-            CodataProvider provider = new CodataProvider(CodataConnectionString, DataAccessType.MySQLConnector, true);
+            CodataProvider provider = new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
 
             provider.CompanyProvider
                 .Create(tenantName,
                     tenantAlias,
-                    DataAccessType.MySQLConnector,
+                    DataAccessConnectorType.MySQLConnector,
                     TenantConnectionString.EncryptToBase64(),
                     MetaDataState.Enabled,
                     DateTime.Now,

@@ -8,7 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using ObdeRen.LoggingAndExceptions;
 using ObdeRen.Util;
 using PRILEVEX.DataLayer.Schema.Configs;
-using PRILEVEX.DataLayer.User;
 using PRILEVEX.Logging;
 
 namespace PRILEVEX.DataLayer

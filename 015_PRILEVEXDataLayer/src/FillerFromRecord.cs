@@ -18,7 +18,7 @@ namespace PRILEVEX.DataLayer
 
         public DataAccessProvider UnderlyingDataAccessProvider
         {
-            get { throw MftContext.ForDataLayer.UnauthorizedCallException().ToDataLayerException<bool>(); }
+            get { throw MftContext.ForDataLayer.UnauthorizedCallException().ToDataLayerException(); }
             set
             {
                 this.underlyingProvider = value;

@@ -5,7 +5,6 @@ using ObdeRen.Util;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Configs;
 using PRILEVEX.DataLayer.Schema.Types;
-using PRILEVEX.DataLayer.User;
 using PRILEVEX.Logging;
 
 namespace PRILEVEX.DataLayer

@@ -37,8 +37,8 @@ namespace PRILEVEX.WcfCommon
      
             // The encoder must come before the transport: a CustomBinding needs the transport
             // element last, and the GZip element wraps the text encoder inside it.
-            var binding = new CustomBinding(messageEncoding);
-            binding.Elements.Add(transport);
+            // Both go to the constructor: Mono takes the binding's Scheme from the elements it is built with.
+            var binding = new CustomBinding(messageEncoding, transport);
           
             return binding;
         }

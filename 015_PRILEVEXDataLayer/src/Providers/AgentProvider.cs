@@ -6,6 +6,8 @@ using PRILEVEX.DataLayer.Schema.Types;
 
 namespace PRILEVEX.DataLayer.Providers
 {
+    using Agent = Schema.Agent;
+
     /// <summary>
     /// Thin wrapper over the Agent schema type; every call passes the provider's data access so all
     /// reads and writes go through the same connection source.

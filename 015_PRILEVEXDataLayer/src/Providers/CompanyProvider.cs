@@ -45,7 +45,7 @@ namespace PRILEVEX.DataLayer.Providers
         public virtual Company Create(
             string name,
             string alias,
-            DataAccessType driver,
+            DataAccessConnectorType driver,
             string connectionString,
             PRILEVEX.DataLayer.Schema.Types.MetaDataState availabilityState,
             System.DateTime dateCreated,

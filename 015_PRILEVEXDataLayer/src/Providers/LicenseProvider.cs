@@ -114,7 +114,7 @@ namespace PRILEVEX.DataLayer.Providers
                 case PRILEVEX.Licensing.ComponentType.User:
                     return conf.GetLicenseConfig<UserLicense>().Properties;
 
-                case PRILEVEX.Licensing.ComponentType.Agent:
+                case PRILEVEX.Licensing.ComponentType.ExchangeAgent:
                     return conf.GetLicenseConfig<AgentLicense>().Properties;
 
                 case PRILEVEX.Licensing.ComponentType.Widget:

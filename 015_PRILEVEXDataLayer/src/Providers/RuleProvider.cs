@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ObdeRen.DataAccess;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Types;
-using System.Data;
 
 namespace PRILEVEX.DataLayer.Providers
 {

@@ -5,6 +5,8 @@ using PRILEVEX.DataLayer.Schema.Types;
 
 namespace PRILEVEX.DataLayer.Providers
 {
+    using Search = Schema.Search;
+
     /// <summary>
     /// Wrapper over Search records kept per file transfer.
     /// </summary>

@@ -78,10 +78,10 @@ namespace PRILEVEX.DataLayer.Schema
 			return this;
 		}
 
-		public DataAccessType Driver { get; set; }
+		public DataAccessConnectorType Driver { get; set; }
 
 		/// <summary>Sets the Driver property and returns this Company.</summary>
-		public Company SetDriver(DataAccessType driver)
+		public Company SetDriver(DataAccessConnectorType driver)
 		{
 			this.Driver = driver;
 			return this;
@@ -125,7 +125,7 @@ namespace PRILEVEX.DataLayer.Schema
 		public Company() : base(null){}
 		public Company(DataAccessProvider dataProvider) : base(dataProvider) { }
 
-		internal Company(long id, string name, string alias, DataAccessType driver, string connectionString, 
+		internal Company(long id, string name, string alias, DataAccessConnectorType driver, string connectionString, 
 			MetaDataState availabilityState, DateTime dateCreated, DateTime lastModify, 
 			DataAccessProvider dataProvider) : base(dataProvider)
 		{
@@ -353,7 +353,7 @@ namespace PRILEVEX.DataLayer.Schema
 				Id = dataRecord[0] != DBNull.Value ? dataRecord.GetInt64(0) : default(Int64);
 				Name = dataRecord[1] != DBNull.Value ? dataRecord.GetString(1) : default(string);
 				Alias = dataRecord[2] != DBNull.Value ? dataRecord.GetString(2) : default(string);
-				Driver = dataRecord[3] != DBNull.Value ? (DataAccessType)dataRecord.GetByte(3) : default(DataAccessType);
+				Driver = dataRecord[3] != DBNull.Value ? (DataAccessConnectorType)dataRecord.GetByte(3) : default(DataAccessConnectorType);
 				ConnectionString = dataRecord[4] != DBNull.Value ? dataRecord.GetString(4) : default(string);
 				AvailabilityState = dataRecord[5] != DBNull.Value ? (MetaDataState)dataRecord.GetByte(5) : default(MetaDataState);
 				// NULL dates fall back to 1 January 1980 instead of DateTime.MinValue.

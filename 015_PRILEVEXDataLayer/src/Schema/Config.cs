@@ -9,7 +9,7 @@ namespace PRILEVEX.DataLayer.Schema {
     using System.Configuration;
     using System.Data;
     using System.Linq;
-    using Common.DataAccess;
+    using ObdeRen.DataAccess;
 
     public class Config : DataAccessAware, RecordFillable, IdAble {
 
@@ -189,7 +189,7 @@ namespace PRILEVEX.DataLayer.Schema {
                 }
                 return newId;
             }
-            catch (Common.LoggingAndExceptions.DataAccessException ex) {
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException ex) {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftConfigInsert", ex).ToDataLayerException();
             }
         }
@@ -206,7 +206,7 @@ namespace PRILEVEX.DataLayer.Schema {
                     throw MftContext.ForDataLayer.WrongNumberOfRowsAffectedByStoredProcedure("mftConfigUpdate", numRows).ToDataLayerException();
                 }
             }
-            catch (Common.LoggingAndExceptions.DataAccessException ex) {
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException ex) {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftConfigUpdate", ex).ToDataLayerException();
             }
         }
@@ -235,7 +235,7 @@ namespace PRILEVEX.DataLayer.Schema {
                     throw MftContext.ForDataLayer.WrongNumberOfRowsAffectedByStoredProcedure("mftConfigDelete", numRows).ToDataLayerException();
                 }
             }
-            catch (Common.LoggingAndExceptions.DataAccessException ex) {
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException ex) {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftConfigDelete", ex).ToDataLayerException();
             }
         }
@@ -246,7 +246,7 @@ namespace PRILEVEX.DataLayer.Schema {
                 sp.AddParam("configId", DbType.Int32, id);
                 return sp.ExecuteReaderToOne<Config, FillerFromRecord<Config>>();
             }
-            catch (Common.LoggingAndExceptions.DataAccessException ex) {
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException ex) {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftConfigSelectById", ex).ToDataLayerException();
             }
         }
@@ -257,7 +257,7 @@ namespace PRILEVEX.DataLayer.Schema {
                 sp.AddParam("propertyName", DbType.String, PropertyName);
                 return sp.ExecuteReaderTo<Config, FillerFromRecord<Config>>();
             }
-            catch (Common.LoggingAndExceptions.DataAccessException) {
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException) {
                 return new List<Config>();
             }
         }
@@ -267,7 +267,7 @@ namespace PRILEVEX.DataLayer.Schema {
                 StoredProcedure sp = daProvider.PrepareStoredProcedure("mftConfigSelectAll");
                 return sp.ExecuteReaderTo<Config, FillerFromRecord<Config>>();
             }
-            catch (Common.LoggingAndExceptions.DataAccessException ex) {
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException ex) {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftConfigSelectAll", ex).ToDataLayerException();
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using ObdeRen.DataAccess;
 using ObdeRen.LoggingAndExceptions;
-using PRILEVEX.DataLayer.Schema.PublicAPI;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.DataLayer.Providers;
 using PRILEVEX.Logging;

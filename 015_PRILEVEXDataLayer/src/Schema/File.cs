@@ -7,7 +7,6 @@ using ObdeRen.LoggingAndExceptions;
 using System.Data;
 using PRILEVEX.DataLayer.Providers;
 using PRILEVEX.DataLayer.Schema.Types;
-using PRILEVEX.DataLayer.Filters;
 using PRILEVEX.Logging;
 
 namespace PRILEVEX.DataLayer.Schema

@@ -11,7 +11,6 @@ using ObdeRen.Util;
 using ObdeRen.DataAccess;
 using ObdeRen.LoggingAndExceptions;
 using PRILEVEX.DataLayer;
-using PRILEVEX.DataLayer.Localization;
 using PRILEVEX.Logging;
 
 // Generated via web interface tool using dataclass: Permission, on: 03 September 2009 03:43:43

@@ -6,7 +6,6 @@ using System.Data;
 using ObdeRen.DataAccess;
 using ObdeRen.LoggingAndExceptions;
 using PRILEVEX.DataLayer.Providers;
-using PRILEVEX.DataLayer.Localization;
 using PRILEVEX.Logging;
 
 // Generated via web interface tool using dataclass: Recipient, on: 03 September 2009 07:15:21

@@ -382,7 +382,7 @@ public class Templates : DataAccessAware, RecordFillable, IdAble
                 MergeField.FileExpirationDate
             }
         },
-        { TemplateType.ReceiveFiles,
+        { TemplateType.SuccessfulDownloadAnonymous,
             new List<MergeField>
             {
                 MergeField.InitialSenderName,
@@ -411,6 +411,11 @@ public class Templates : DataAccessAware, RecordFillable, IdAble
             }
         },
         { TemplateType.Encryption,
+            new List<MergeField>
+            {
+            }
+        },
+        { TemplateType.Signature,
             new List<MergeField>
             {
             }
@@ -473,8 +478,7 @@ public class Templates : DataAccessAware, RecordFillable, IdAble
 
     protected string Render(MergeFieldData fieldData, string template, bool isRichText = false)
     {
-        // Throws KeyNotFoundException for a Type with no entry in AvailableFieldsByTemplate,
-        // Signature among them, since the map has no Signature key.
+        // Throws KeyNotFoundException for a Type with no entry in AvailableFieldsByTemplate.
         List<MergeField> availableFields = GetAvailableFieldsForTemplate(Type);
 
         string mutableTemplate = template;

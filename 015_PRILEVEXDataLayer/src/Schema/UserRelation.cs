@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ObdeRen.DataAccess;
 using ObdeRen.LoggingAndExceptions;
-using ObdeRen.Util.Validation;
 using System.Data;
 using PRILEVEX.DataLayer.Providers;
 using PRILEVEX.DataLayer.Schema.Types;
@@ -139,7 +138,7 @@ namespace PRILEVEX.DataLayer.Schema
                 
                 return id;
             }
-            catch (Common.LoggingAndExceptions.DataAccessException dae)
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException dae)
             {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationInsert", dae).ToDataLayerException();
             }
@@ -167,7 +166,7 @@ namespace PRILEVEX.DataLayer.Schema
                     throw MftContext.ForDataLayer.WrongNumberOfRowsAffectedByStoredProcedure("mftUserRelationUpdate", rows).ToDataLayerException();
                 }
             }
-            catch (Common.LoggingAndExceptions.DataAccessException dae)
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException dae)
             {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationUpdate", dae).ToDataLayerException();
             }
@@ -211,7 +210,7 @@ namespace PRILEVEX.DataLayer.Schema
                 }
 
             }
-            catch (Common.LoggingAndExceptions.DataAccessException dae)
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException dae)
             {
                 throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationDelete", dae).ToDataLayerException();
             }

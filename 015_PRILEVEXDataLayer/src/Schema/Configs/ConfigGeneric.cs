@@ -1,7 +1,7 @@
 namespace PRILEVEX.DataLayer.Schema.Configs {
     using System;
 
-    using Common.DataAccess;
+    using ObdeRen.DataAccess;
     using Types;
 using ObdeRen.Util;
 

@@ -1,5 +1,7 @@
 namespace PRILEVEX.DataLayer.Schema.Configs {
 
+    using Types;
+
     /// <summary>
     /// Tenant defaults are free name and value pairs keyed by TenantDefaultFields.
     /// </summary>

@@ -1,7 +1,5 @@
 using PRILEVEX.DataLayer.Schema.Types;
-using PRILEVEX.DataLayer.Schema.PublicAPI;
 using System.ComponentModel.DataAnnotations;
-using PRILEVEX.DataLayer.Logging;
 using PRILEVEX.DataLayer.Providers;
 
 namespace PRILEVEX.DataLayer.Schema.Configs
