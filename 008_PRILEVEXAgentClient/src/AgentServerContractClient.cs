@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.IO;
 using PRILEVEX.AgentCommunication.WCF;
-using PRILEVEX.AgentCommon;
 using PRILEVEX.WcfCommon;
 using PRILEVEX.FileServer.Client;
 using PRILEVEX.FileServer.Server;

@@ -14,7 +14,7 @@ namespace PRILEVEX.AgentClient
     /// </summary>
     public static class RuleExtensions
     {
-        public static Rule NewRule(PRILEVEX.DataLayer.Schema.Rule sRule)
+        public static Rule NewRule(this PRILEVEX.DataLayer.Schema.Rule sRule)
         {
             // Users that resolve to null are dropped; each remaining user must have a DefaultEmail
             // or the projection throws.

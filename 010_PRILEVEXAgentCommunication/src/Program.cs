@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Web;
@@ -7,13 +8,31 @@ using Microsoft.Samples.GZipEncoder;
 using ObdeRen.LoggingAndExceptions;
 using PRILEVEX.Agent;
 using PRILEVEX.AgentCommunication.Schema;
+using PRILEVEX.AgentCommunication.WCF;
 using PRILEVEX.AgentStorage;
 using PRILEVEX.Logging;
 using PRILEVEX.Util;
 
 namespace PRILEVEX.AgentCommunication {
 	partial class Program {
+		/// <summary>
+		/// The agent service: its store under the data path (registry AgentDataPath, else appSetting agentDataPath), the
+		/// WCF service for the server, then the named pipe that answers the mail server's requests until the process ends.
+		/// </summary>
 		static void Main(string[] args) {
+			try {
+				MftContext.ForAgent.StartingAgentService().Log();
+				var dataPath = RegistrySettings.GetSetting(RegistrySettingEnum.AgentDataPath, ConfigurationManager.AppSettings["agentDataPath"]);
+				if(string.IsNullOrEmpty(dataPath)) {
+					MftContext.ForAgent.AgentESENTDataPathNotSet().Log();
+					return;
+				}
+				var dataSessionManager = OpenStorage(dataPath);
+				WcfManager.StartWcfService(dataSessionManager);
+				RunPipeServer(ConfigurationManager.AppSettings["pipeName"], dataSessionManager);
+			} catch(Exception e) {
+				MftContext.ForAgent.StartingAgentServiceFailed(e).Log();
+			}
 		}
 
 		private static void SerializationTest() {

@@ -16,5 +16,12 @@ namespace PRILEVEX.FileServer.Server
     public string AgentKey;
 
     public string Company;
+
+    public AuthKey(string company, string serverKey, string agentKey)
+    {
+      Company = company;
+      ServerKey = serverKey;
+      AgentKey = agentKey;
+    }
   }
 }

@@ -32,6 +32,8 @@ namespace PRILEVEX.FileServer.Server
       // Disposing the host after ENTER closes it and stops serving.
       using(var serviceHost = new ServiceHost(typeof (FileServer), baseAddress))
       {
+        // Mono's ServiceHost adds no default endpoints.
+        serviceHost.AddServiceEndpoint(typeof(FileServerContract), new BasicHttpBinding(), "ep1");
         serviceHost.Open();
         Console.WriteLine("The streaming service is ready.");
         Console.WriteLine("Press <ENTER> to terminate service.");
@@ -52,6 +54,7 @@ namespace PRILEVEX.FileServer.Server
       var baseAddress = new Uri(address);
 
       ServiceHost = new ServiceHost(typeof (FileServer), baseAddress);
+      ServiceHost.AddServiceEndpoint(typeof(FileServerContract), new BasicHttpBinding(), "ep1");
       ServiceHost.Open();
     }
 

@@ -6,7 +6,8 @@ namespace PRILEVEX.WebUI
 
     using ObdeRen.LoggingAndExceptions;
     using ObdeRen.FileSystem;
-    using MFT.DataLayer.Schema;
+    using PRILEVEX.DataLayer.Schema;
+    using Types = PRILEVEX.DataLayer.Schema.Types;
     using PRILEVEX.DataLayer;
 
     using ObdeRen.WorkerThread;

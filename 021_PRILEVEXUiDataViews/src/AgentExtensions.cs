@@ -3,6 +3,8 @@ using PRILEVEX.DataLayer.Schema;
 
 namespace PRILEVEX.UiDataViews
 {
+    using Agent = PRILEVEX.DataLayer.Schema.Agent;
+
     public static class AgentExtensions
     {
         /// <summary>

@@ -6,6 +6,8 @@ using PRILEVEX.DataLayer.Schema.Types;
 
 namespace PRILEVEX.UiDataViews
 {
+    using Agent = PRILEVEX.DataLayer.Schema.Agent;
+
     /// <summary>
     /// Flattened view of an agent for the web interface; the enum states are hidden from JSON and
     /// exposed only through the Can* flags and StateCaption.

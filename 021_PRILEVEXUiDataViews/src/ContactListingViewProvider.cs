@@ -42,7 +42,7 @@ namespace PRILEVEX.UiDataViews
             allInMyCompanyAndDirectReports.AddRange( GetByType( UserType.DirectReport ) );
             allInMyCompanyAndDirectReports.AddRange( GetByType( UserType.DirectReportInvitation ) );
 
-            allInMyCompanyAndDirectReports = allInMyCompanyAndDirectReports.DistinctBy( c => c.Id ).ToList();
+            allInMyCompanyAndDirectReports = allInMyCompanyAndDirectReports.DistinctBy( c => c.Id, null ).ToList();
 
             return allInMyCompanyAndDirectReports;
         }

@@ -13,7 +13,7 @@ namespace PRILEVEX.UiDataViews
         /// Builds a new data access provider from the connection string and shares it with all view
         /// providers.
         /// </summary>
-        public DataLayerProviderForUi( string connectionString, DataAccessType connectorType ) : this( DataAccessProvider.NewProvider( connectionString, connectorType ) )
+        public DataLayerProviderForUi( string connectionString, DataAccessConnectorType connectorType ) : this( DataAccessProvider.NewProvider( connectionString, connectorType ) )
         {
         }
 

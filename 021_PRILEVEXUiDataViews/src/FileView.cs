@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using PRILEVEX.DataLayer.TypeTunnels;
 using ObdeRen.DataAccess;
 using PRILEVEX.Logging;
 using PRILEVEX.DataLayer;

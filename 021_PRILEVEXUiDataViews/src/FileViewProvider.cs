@@ -73,8 +73,8 @@ namespace PRILEVEX.UiDataViews
 				sp.AddParam("emailId", DbType.Int64, emailId);
 				// The threshold is configured in days but sent as hours. For example, 2 days gives
 				// 48.0, sent as a Single.
-				sp.AddParam("lowHours", DbType.Single, this.Config.LowRemainingDays * 24d);
-				sp.AddParam("lowDownloads", DbType.Int32, this.Config.LowRemainingDownloads);
+				sp.AddParam("lowHours", DbType.Single, Config.LowRemainingDays * 24d);
+				sp.AddParam("lowDownloads", DbType.Int32, Config.LowRemainingDownloads);
 
 				var fillers = sp.ExecuteReaderTo<FileView,FillerFromRecord<FileView>>();
 
@@ -144,8 +144,8 @@ namespace PRILEVEX.UiDataViews
 			{
 				var sp = daProvider.PrepareStoredProcedure("mftFileViewOutbox_ComplianceOfficer");
                 sp.AddParam("filesTransferId", DbType.Int64, filesTransferId);
-                sp.AddParam("lowHours", DbType.Single, this.Config.LowRemainingDays * 24d);
-                sp.AddParam("lowDownloads", DbType.Int32, this.Config.LowRemainingDownloads);
+                sp.AddParam("lowHours", DbType.Single, Config.LowRemainingDays * 24d);
+                sp.AddParam("lowDownloads", DbType.Int32, Config.LowRemainingDownloads);
                 
                 var fillers = sp.ExecuteReaderTo<FileView, FillerFromRecord<FileView>>();
 

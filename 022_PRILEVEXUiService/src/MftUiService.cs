@@ -53,6 +53,7 @@ namespace PRILEVEX.UiService
                 var HostName = RegexHelper.MatchFirst("://([^/:]+)", baseUrl);
 
                 FileServerRunner.StartService(basePath, HostName);
+                WidgetTransferCleaner.StartAsync();
             }
             catch (Exception ex)
             {

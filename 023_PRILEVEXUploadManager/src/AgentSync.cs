@@ -15,6 +15,8 @@ using Rule = PRILEVEX.AgentCommunication.Schema.Rule;
 
 namespace PRILEVEX.UploadManager
 {
+    using Agent = PRILEVEX.DataLayer.Schema.Agent;
+
 	/// <summary>
 	///     Syncs agent and server
 	/// </summary>
@@ -67,7 +69,7 @@ namespace PRILEVEX.UploadManager
 
 			var settingsPackage = new SettingsTransferPackage();
 
-			UnderlyingDataAccessProvider provider = agent.Provider;
+			DataLayerProvider provider = agent.Provider;
 
 			// When over-licensed, an empty package is returned, so Rules, MftUsers and
 			// ReplacedImageUrl stay unset.

@@ -15,6 +15,9 @@ using PRILEVEX.Logging;
 
 namespace PRILEVEX.UploadManager
 {
+    using Agent = PRILEVEX.DataLayer.Schema.Agent;
+    using User = PRILEVEX.DataLayer.Schema.User;
+
     /// <summary>
     /// Pulls pending transfers from each mail-server agent, stores them with their files,
     /// recipients and download records, then tells the agent to delete what was stored.
@@ -132,7 +135,7 @@ namespace PRILEVEX.UploadManager
             catch (Exception ex)
             {
                 UploadManagerException ue = MftContext.ForUploadManager.FailedToProcessFtPackageFromAgent(ex)
-                                            .ToUploadManagerException(mustLog: true);
+                                            .ToUploadManagerException(logOverride: true);
 
                 // Removes only the transfer built for this message; records from earlier messages
                 // in the same package are kept.

@@ -9,6 +9,7 @@ using PRILEVEX.AgentClient;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Types;
+using PRILEVEX.FileServer.Client;
 using PRILEVEX.FileServer.Server;
 using PRILEVEX.Logging;
 using PRILEVEX.UploadManager.Config;
@@ -21,6 +22,8 @@ using ObdeRen.Util;
 
 namespace PRILEVEX.UploadManager
 {
+    using Agent = PRILEVEX.DataLayer.Schema.Agent;
+
     public class UploadManager
     {
         public static void Main(string[] args)
@@ -187,8 +190,8 @@ namespace PRILEVEX.UploadManager
                     MftContext.ForUploadManager.GenericContext("File (guid=" + file.Guid + ") appears to be missing on the agent").Log(Severity.Error);
                     return false;
                 }else{
-                    Common.FileSystem.DirectFileCopy fileCopy =
-                        new Common.FileSystem.DirectFileCopy(
+                    ObdeRen.FileSystem.DirectFileCopy fileCopy =
+                        new ObdeRen.FileSystem.DirectFileCopy(
                             GetSourceStream(file, sourceAgent, fileServerClient),
                             destinationDirectoryPath + file.RelativePath,
                             file.Size);
@@ -207,7 +210,7 @@ namespace PRILEVEX.UploadManager
                         }
 
                         // if checksum from agent stored in db is not the same as new checksum, then it has been corruption somewhere in the transfer chain
-                        if (Common.FileSystem.Checksum.CalculateFileChecksum(destinationDirectoryPath + file.RelativePath) != file.EncHash)
+                        if (ObdeRen.FileSystem.Checksum.CalculateFileChecksum(destinationDirectoryPath + file.RelativePath) != file.EncHash)
                         {
                             // something went wrong copy did complete but checksum does not match
                             CloseClientConnection(sourceAgent, fileServerClient);
@@ -262,12 +265,12 @@ namespace PRILEVEX.UploadManager
         {
             if (sourceAgent.Type != AgentType.MailArchiva)
             {
-                return new Common.FileSystem.BlockStream(
+                return new ObdeRen.FileSystem.BlockStream(
                     file.Size,
                     (startPos, count) => ((FileServerContractClient)fileServerClient).GetFileBlock(GetAuthKey(file), file.RelativePath, (int)startPos, (int)count));
             }
 
-            return new Common.FileSystem.BlockStream(
+            return new ObdeRen.FileSystem.BlockStream(
                     file.Size,
                     (startPos, count) => ((AgentServerContractClient)fileServerClient).GetFileBlock(GetAgentAuthKey(sourceAgent), file.RelativePath, (int)startPos, (int)count));
         }
@@ -299,8 +302,9 @@ namespace PRILEVEX.UploadManager
         protected AuthKey GetAuthKey(File file)
         {
             var agentId = file.GetDataProvider().AgentProvider.GetByType(AgentType.FileServer).FirstOrDefault().Guid;
-            var sharedSecretKey = file.GetDataProvider().ConfigProvider.GetByPropertyName(ConfigEntries.OutFileServerSharedSecretKey).PropertyValue;
-            return new AuthKey(sharedSecretKey, agentId, null);
+            // The file server checks Company (the tenant alias) and ServerKey (the System agent's Guid).
+            var company = file.GetDataProvider().ConfigProvider.GetByPropertyName(ConfigEntries.CompanyAlias).PropertyValue;
+            return new AuthKey(company, agentId, null);
         }
 
         protected override Type NextWorker
@@ -334,7 +338,7 @@ namespace PRILEVEX.UploadManager
                     return true;
                 }
 
-                Common.FileSystem.DirectFileCopy oneFileCopier = new Common.FileSystem.DirectFileCopy(sourcePath, destinationPath);
+                ObdeRen.FileSystem.DirectFileCopy oneFileCopier = new ObdeRen.FileSystem.DirectFileCopy(sourcePath, destinationPath);
                                 
                 // prepair stream
                 oneFileCopier.PrepareToCopy();
@@ -349,12 +353,12 @@ namespace PRILEVEX.UploadManager
                 }
 
                 // if checksum from agent stored in db is not the same as new checksum then it has been corruption somewhere in the transfer chain
-                if (Common.FileSystem.Checksum.CalculateFileChecksum(destinationPath) != file.EncHash)
+                if (ObdeRen.FileSystem.Checksum.CalculateFileChecksum(destinationPath) != file.EncHash)
                 {
                     return false;
                 }
 
-                if (oneFileCopier.IsCopyComplete && isRunning && Common.FileSystem.FileIO.TryDelete(sourcePath))
+                if (oneFileCopier.IsCopyComplete && isRunning && ObdeRen.FileSystem.FileIO.TryDelete(sourcePath))
                 {
                     MarkFileAsAvailable(file);
                     MarkFilesTransferAsAvailableAndSendNotificationIfAllFilesWereProcessed(file);

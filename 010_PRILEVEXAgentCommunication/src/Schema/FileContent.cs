@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Samples.GZipEncoder;
 using PRILEVEX.Agent;
 using PRILEVEX.Logging;
 

@@ -9,7 +9,6 @@ using PRILEVEX.Agent;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Logging;
-using PRILEVEX.WcfCommon.Contracts;
 
 namespace PRILEVEX.AgentCommunication.Schema
 {

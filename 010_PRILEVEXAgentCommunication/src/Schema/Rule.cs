@@ -117,7 +117,7 @@ namespace PRILEVEX.AgentCommunication.Schema
             this.DownloadNotificationMode = downloadNotificationMode;
             // When no version is given, a new 32-character hex GUID without dashes is made, so
             // each newly built rule gets its own version.
-            this.VersionGuid = versionGuid ?? Guid.NewGuid().ToString("N");
+            this.VersionGuid = versionGuid ?? System.Guid.NewGuid().ToString("N");
             this.AttachmentType = attachmentType;
             this.RuleAction = ruleAction;
             this.MaxDownloadsPerRecipient = maxDownloadsPerRecipient;
@@ -188,7 +188,7 @@ namespace PRILEVEX.AgentCommunication.Schema
                 }
             }
 
-            MftContext.ForAgent.GenericContext("Rule exception " + (result ? "matched" : "did not match"));
+            MftContext.ForAgent.GenericContext("Rule condition " + (result ? "matched" : "did not match")).Log();
             return result;
         }
 
@@ -220,7 +220,7 @@ namespace PRILEVEX.AgentCommunication.Schema
                 }
             }
 
-            MftContext.ForAgent.GenericContext("Rule exception " + (result ? "matched" : "did not match"));
+            MftContext.ForAgent.GenericContext("Rule exception " + (result ? "matched" : "did not match")).Log();
             return result;
         }
 

@@ -25,7 +25,7 @@ namespace PRILEVEX.AgentCommunication.Schema
         {
             this.EmailAddress = emailAddress;
             // When no version is given, a new GUID without dashes is made.
-            this.VersionGuid = versionGuid ?? Guid.NewGuid().ToString("N");
+            this.VersionGuid = versionGuid ?? System.Guid.NewGuid().ToString("N");
         }
     }
 }

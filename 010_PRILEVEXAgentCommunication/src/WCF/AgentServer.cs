@@ -60,7 +60,7 @@ namespace PRILEVEX.AgentCommunication.WCF
                         return false;
                     using (var dataSession = DataSessionProvider.GetSession())
                     {
-                        Extensions.EnumToList(TransportAgentTypeEnum.IN_AGENT).
+                        Extensions.EnumToList(default(TransportAgentTypeEnum)).
                             ForEach(
                                 delegate(TransportAgentTypeEnum transportAgentType)
                                 {
@@ -70,7 +70,7 @@ namespace PRILEVEX.AgentCommunication.WCF
                                                 return
                                                     AgentTransportControlLoader.
                                                         LoadAgentTransportController(transportAgentType).Status =
-                                                    AgentTransportStatusEnum.ACTIVE;
+                                                    AgentTransportStatusEnum.Started;
                                             }, "" + transportAgentType);
                                 });
                         SecurityEntries.FileAccessAddress.SetRecord(fileAccessUrl, dataSession);
@@ -89,7 +89,7 @@ namespace PRILEVEX.AgentCommunication.WCF
                                    return false;
                                using (var dataSession = DataSessionProvider.GetSession())
                                {
-                                   Extensions.EnumToList(TransportAgentTypeEnum.IN_AGENT).
+                                   Extensions.EnumToList(default(TransportAgentTypeEnum)).
                                        ForEach(
                                            delegate(TransportAgentTypeEnum transportAgentType)
                                                {
@@ -99,7 +99,7 @@ namespace PRILEVEX.AgentCommunication.WCF
                                                                return
                                                                    AgentTransportControlLoader.
                                                                        LoadAgentTransportController(transportAgentType).
-                                                                       Status = AgentTransportStatusEnum.PASSIVE;
+                                                                       Status = AgentTransportStatusEnum.Stopped;
                                                            }, transportAgentType);
                                                });
 

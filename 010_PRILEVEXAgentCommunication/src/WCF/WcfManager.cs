@@ -6,6 +6,7 @@ using PRILEVEX.Agent;
 using PRILEVEX.AgentCommunication.Schema;
 using PRILEVEX.Logging;
 using PRILEVEX.Util;
+using PRILEVEX.WcfCommon;
 
 namespace PRILEVEX.AgentCommunication.WCF
 {
@@ -29,6 +30,8 @@ namespace PRILEVEX.AgentCommunication.WCF
                     var agentAddressAsString = SecurityEntries.AgentAddress.GetValue(dataSession);
 
                     ServiceHost = new ServiceHost(typeof (AgentServer), new Uri(agentAddressAsString));
+                    // Mono's ServiceHost adds no default endpoints; the server calls <agentAddress>/ep1 with the GZip binding.
+                    ServiceHost.AddServiceEndpoint(typeof(AgentServerContract), EndpointConfigurator.GetWcfBinding(), "ep1");
                     ServiceHost.Open(Timeout);
 
                     if (ServiceHost.State != CommunicationState.Opened)

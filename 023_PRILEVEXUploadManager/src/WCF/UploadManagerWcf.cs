@@ -7,13 +7,14 @@ using PRILEVEX.AgentClient;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Types;
-using PRILEVEX.DataLayer.TypeMap;
 using PRILEVEX.FileServer.Server;
 using PRILEVEX.Logging;
 using Exception = System.Exception;
 
 namespace PRILEVEX.UploadManager.WCF
 {
+    using Agent = PRILEVEX.DataLayer.Schema.Agent;
+
     class UploadManagerWcf : UploadManagerContract
     {
         #region UploadManagerContract Members

@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using ObdeRen.LoggingAndExceptions;
 using PRILEVEX.Logging;
+using PRILEVEX.WcfCommon;
 
 namespace PRILEVEX.UploadManager.WCF
 {
@@ -19,6 +20,8 @@ namespace PRILEVEX.UploadManager.WCF
                 MftContext.ForUploadManager.StartingWcfService().Log();
 
                 ServiceHost = new ServiceHost(typeof(UploadManagerWcf), new Uri("http://" + serviceSocket + "/MftUploadManager"));
+                // Mono's ServiceHost adds no default endpoints; agents call <base>/ep3 with the GZip binding.
+                ServiceHost.AddServiceEndpoint(typeof(UploadManagerContract), EndpointConfigurator.GetWcfBinding(), "ep3");
 
                 ServiceHost.Open(Timeout);
 
