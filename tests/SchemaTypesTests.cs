@@ -62,16 +62,14 @@ namespace PRILEVEX.Tests
         [Fact]
         public void AliasesAreStoredAndLocalizedUnderOneName()
         {
-            Assert.Equal("ReplacedImageUrl", ConfigEntries.ReplacedEmailImage.ToString());
             Assert.Equal("ReplacedImageUrl", ConfigEntries.ReplacedImageURL.ToString());
-            Assert.Equal("CompanyAlias", ConfigEntries.Name.ToString());
             Assert.Equal("ServerKey", ConfigEntries.InAgentSharedSecretKey.ToString());
-            Assert.Equal("BaseUrl", ConfigEntries.BaseFileUrl.ToString());
+            Assert.Equal("ServerKey", ConfigEntries.AuthKey.ToString());
 
             var localization = new LocalizationEn();
             foreach (Enum value in new Enum[] { AgentType.MailArchiva, AgentType.Host, AgentState.Registered, AgentState.New, CommunicationState.MoreThan2Hours,
                 CommunicationState.Success, DownloadAuthenticationMode.Password, DownloadAuthenticationMode.None, WidgetAvailabilityState.Unavailable,
-                ExpirationStatus.AlmostExpired, TemplateType.Email, RuleDirection.InternalSender, UserType.Compliance, UserType.CustomerContact })
+                ExpirationStatus.AlmostExpired, TemplateType.Email, RuleDirection.InternalSender, UserType.Maintainer, UserType.CustomerContact })
                 Assert.DoesNotContain("missing resource", localization.FromKey(value));
         }
     }

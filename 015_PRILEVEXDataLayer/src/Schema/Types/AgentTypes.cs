@@ -1,7 +1,7 @@
 namespace PRILEVEX.DataLayer.Schema.Types
 {
-    // In a group of aliases the numbered name is the one Enum.ToString() returns under Mono (names
-    // are stored and localized); keep each group in its order.
+    // In a group of aliases the numbered name must be the one Enum.ToString() returns under Mono
+    // (names are stored and localized); that depends on the whole list, so recheck after a change.
 
     /// <summary>
     /// mftAgent.type (INT). The installer creates one WebUi, one UploadManager and one
@@ -29,12 +29,12 @@ namespace PRILEVEX.DataLayer.Schema.Types
     }
 
     /// <summary>
-    /// mftAgent.agentState (TINYINT). An announced agent is Inactive (Known) until registered
+    /// mftAgent.agentState (TINYINT). An announced agent is Inactive until registered
     /// (Active); unregistering makes it Inactive again.
     /// </summary>
     public enum AgentState : byte
     {
-        Known = Inactive, New = Inactive, Inactive = 0, Pending = Inactive,
+        New = Inactive, Pending = Inactive, Inactive = 0,
         Registered = Active, Idle = Active, Active = 1,
         Connected = 2,
         Disconnected = 3,

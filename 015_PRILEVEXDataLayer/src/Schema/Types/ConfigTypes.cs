@@ -1,7 +1,7 @@
 namespace PRILEVEX.DataLayer.Schema.Types
 {
-    // In a group of aliases the numbered name is the one Enum.ToString() returns under Mono (names
-    // are stored and localized); keep each group in its order.
+    // In a group of aliases the numbered name must be the one Enum.ToString() returns under Mono
+    // (names are stored and localized); that depends on the whole list, so recheck after a change.
 
     /// <summary>
     /// Names of mftConfig rows. The name is stored through ToString(), so every alias reads and
@@ -10,21 +10,20 @@ namespace PRILEVEX.DataLayer.Schema.Types
     public enum ConfigEntries
     {
         DbVersion,
-        CompanyName = CompanyAlias, CompanyAlias = 1, Name = CompanyAlias,
+        CompanyAlias,
         // The tenant's secret shared with the mail agents.
-        AuthKey = ServerKey, ServerKey = 2, InAgentSharedSecretKey = ServerKey,
-        BaseFileUrl = BaseUrl, BaseUrl = 3,
-        ReplacedImageURL = ReplacedImageUrl, ReplacedEmailImage = ReplacedImageUrl, ReplacedImageUrl = 4,
+        AuthKey = ServerKey, InAgentSharedSecretKey = ServerKey, ServerKey = 2,
+        BaseUrl,
+        ReplacedImageUrl = 4, ReplacedImageURL = ReplacedImageUrl,
         UmServiceSocket,
         CodataDomain,
-        CodataRequestScheme,
         TenantDefaults,
         Smtp,
         ActiveDirectory,
         TransferSettings,
         InstallSetup,
         RetentionPolicy,
-        // Config.GetLicenseConfig&lt;T&gt; looks these up by the type name of T.
+        // Config.GetLicenseConfig<T> looks these up by the type name of T.
         UserLicense,
         AgentLicense,
         WidgetLicense

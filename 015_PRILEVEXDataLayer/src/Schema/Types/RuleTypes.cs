@@ -2,8 +2,8 @@ using System;
 
 namespace PRILEVEX.DataLayer.Schema.Types
 {
-    // In a group of aliases the numbered name is the one Enum.ToString() returns under Mono (names
-    // are stored and localized); keep each group in its order.
+    // In a group of aliases the numbered name must be the one Enum.ToString() returns under Mono
+    // (names are stored and localized); that depends on the whole list, so recheck after a change.
 
     /// <summary>
     /// The mails a rule applies to (mftRule.direction, TINYINT), seen from the included user.

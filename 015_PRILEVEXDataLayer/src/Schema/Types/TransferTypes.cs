@@ -1,7 +1,7 @@
 namespace PRILEVEX.DataLayer.Schema.Types
 {
-    // In a group of aliases the numbered name is the one Enum.ToString() returns under Mono (names
-    // are stored and localized); keep each group in its order.
+    // In a group of aliases the numbered name must be the one Enum.ToString() returns under Mono
+    // (names are stored and localized); that depends on the whole list, so recheck after a change.
 
     /// <summary>
     /// Availability of a transfer, a file or a recipient's download row (INT).
@@ -10,12 +10,12 @@ namespace PRILEVEX.DataLayer.Schema.Types
     {
         Unknown = 0,
         // Created and not sent; widget transfers left so are cleaned up.
-        ComposingButNotSaved = 1, Draft = ComposingButNotSaved, NotReady = ComposingButNotSaved,
+        ComposingButNotSaved = 1, NotReady = ComposingButNotSaved,
         // A draft saved by the user.
         Normal = 2,
         // Sent and waiting for the upload manager.
-        Queued = QueuedForProcessing, Incomplete = QueuedForProcessing, QueuedForProcessing = 3, LocalServer = QueuedForProcessing,
-        Processing = BeingProcessed, BeingProcessed = 4, Uploading = BeingProcessed,
+        QueuedForProcessing = 3, Queued = QueuedForProcessing, Incomplete = QueuedForProcessing, LocalServer = QueuedForProcessing,
+        Processing = BeingProcessed, Uploading = BeingProcessed, BeingProcessed = 4,
         // Downloadable; a restored transfer whose files are all there.
         Present = Available, Available = 5, TransferFinishedAllFilesAreThere = Available,
         TransferFinishedSomeFilesAreMissing = Partial, Partial = 6,

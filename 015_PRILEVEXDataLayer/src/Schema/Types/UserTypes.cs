@@ -2,8 +2,8 @@ using System;
 
 namespace PRILEVEX.DataLayer.Schema.Types
 {
-    // In a group of aliases the numbered name is the one Enum.ToString() returns under Mono (names
-    // are stored and localized); keep each group in its order.
+    // In a group of aliases the numbered name must be the one Enum.ToString() returns under Mono
+    // (names are stored and localized); that depends on the whole list, so recheck after a change.
 
     /// <summary>
     /// The roles of a user row (mftUser.type, INT). The single flags are numbered by rank, so
@@ -33,7 +33,7 @@ namespace PRILEVEX.DataLayer.Schema.Types
         Admin = Administrator, DirectReport = Administrator, Administrator = 128,
         DirectReportInvitation = Invitation | Administrator,
         // Compliance officers see every transfer and download any file (Maintainer).
-        Compliance = ComplianceOfficer, CompanyAdministrator = ComplianceOfficer, Maintainer = ComplianceOfficer, ComplianceOfficer = 256,
+        CompanyAdministrator = ComplianceOfficer, Maintainer = ComplianceOfficer, ComplianceOfficer = 256,
         // Any role of an internal (non-contact) user.
         SystemUser = Billing | User | Administrator | ComplianceOfficer
     }
@@ -112,12 +112,12 @@ namespace PRILEVEX.DataLayer.Schema.Types
     public enum UserStatus
     {
         None = 0,
-        Active = Enabled, Enabled = 1, Licensed = Enabled,
+        Enabled = 1, Active = Enabled, Licensed = Enabled,
         Disabled = 2,
         // Can log in but reaches only the pages open to unlicensed users.
         Unlicensed = 3, ReadOnly = Unlicensed,
         // Registered from an invitation, waiting for the activation link.
-        Invited = PendingRegistration, PendingRegistration = 4, Confirmed = PendingRegistration, Entre = PendingRegistration
+        PendingRegistration = 4, Invited = PendingRegistration, Entre = PendingRegistration
     }
 
     public static class UserStatusExtensions
@@ -177,7 +177,7 @@ namespace PRILEVEX.DataLayer.Schema.Types
     /// </summary>
     public enum UserRelationType : byte
     {
-        Management = Manager, Manager = 1,
+        Manager = 1,
         UserGroup = 2, IsMemberOf = UserGroup
     }
 }

@@ -220,7 +220,7 @@ CREATE PROCEDURE mftSearchUpdate(IN l_searchId BIGINT, IN l_filesTransferId BIGI
   UPDATE mftSearch SET filesTransferId = l_filesTransferId, subject = l_subject, body = l_body, sender = l_sender, recipient = l_recipient, filename = l_filename, state = l_state WHERE searchId = l_searchId;
 CREATE PROCEDURE mftStorageDelete(IN l_storageId INT)
   DELETE FROM mftStorage WHERE storageId = l_storageId;
-CREATE PROCEDURE mftStorageInsert(IN l_name VARCHAR(255), IN l_basePath VARCHAR(255), IN l_description TEXT, IN l_savePriority INT, IN l_agentId INT, IN l_connectionString TEXT)
+CREATE PROCEDURE mftStorageInsert(IN l_name VARCHAR(255), IN l_basePath TEXT, IN l_description TEXT, IN l_savePriority INT, IN l_agentId INT, IN l_connectionString TEXT)
   BEGIN INSERT INTO mftStorage (name, basePath, description, savePriority, agentId, connectionString) VALUES (l_name, l_basePath, l_description, l_savePriority, l_agentId, l_connectionString); SELECT LAST_INSERT_ID(); END;
 CREATE PROCEDURE mftStorageSelectAll()
   SELECT * FROM mftStorage;
@@ -228,7 +228,7 @@ CREATE PROCEDURE mftStorageSelectByAgentId(IN l_agentId INT)
   SELECT * FROM mftStorage WHERE agentId = l_agentId;
 CREATE PROCEDURE mftStorageSelectById(IN l_storageId INT)
   SELECT * FROM mftStorage WHERE storageId = l_storageId;
-CREATE PROCEDURE mftStorageUpdate(IN l_storageId INT, IN l_name VARCHAR(255), IN l_basePath VARCHAR(255), IN l_description TEXT, IN l_savePriority INT, IN l_agentId INT, IN l_connectionString TEXT)
+CREATE PROCEDURE mftStorageUpdate(IN l_storageId INT, IN l_name VARCHAR(255), IN l_basePath TEXT, IN l_description TEXT, IN l_savePriority INT, IN l_agentId INT, IN l_connectionString TEXT)
   UPDATE mftStorage SET name = l_name, basePath = l_basePath, description = l_description, savePriority = l_savePriority, agentId = l_agentId, connectionString = l_connectionString WHERE storageId = l_storageId;
 CREATE PROCEDURE mftTemplatesDelete(IN l_id INT)
   DELETE FROM mftTemplates WHERE id = l_id;

@@ -1,6 +1,5 @@
 USE `{0}`;
--- Search rows for the indexer: state I (new), U (changed), D (transfer gone), empty once indexed. No table triggers keep them, since
--- rows a trigger writes count in the result of the Update and Delete procedures; mftSearchSelectByState runs mftSearchSync first.
+-- Search rows for the indexer: state I (new), U (changed), D (transfer gone), empty once indexed; mftSearchSelectByState syncs first.
 CREATE PROCEDURE mftSearchUpdateTrigger(IN l_filesTransferId BIGINT)
 BEGIN
   UPDATE mftSearch s JOIN mftSearchText t ON t.filesTransferId = s.filesTransferId SET s.subject = t.subject, s.body = t.body, s.sender = t.sender,
@@ -33,8 +32,7 @@ BEGIN
     WHERE r1.childId = l_acceptedInvitationId;
   UPDATE mftUser SET type = type & ~8 WHERE userId = l_acceptedInvitationId;
 END;
--- Transfer lists: folder I inbox, O outbox, C drafts, D deleted; a null email lists every user; the filter holds the search hits as ' id1 id2 '.
--- AvailabilityState: 1 composing, 2 saved draft, 5 available, 7 deleted.
+-- Transfer lists: folder I inbox, O outbox, C drafts (AvailabilityState 1, 2), D deleted (7); a null email lists all; filter = search hits ' id1 id2 '.
 CREATE PROCEDURE mftFilesTransferViewList(IN l_folder CHAR(1), IN l_emailId BIGINT, IN l_filter TEXT, IN l_lowHours FLOAT, IN l_lowDownloads FLOAT)
   SELECT v.id, v.sender, v.subject, v.recipient, v.received, v.availableFileCount, v.source, mftTransferExpirationStatus(v.id, l_lowHours, l_lowDownloads) AS expirationStatus,
     v.senderEmailId, v.availabilityState, v.numberOfRecipients, v.downloadAuthenticationMode, v.guid, v.draftTo, v.isUnread
