@@ -1,7 +1,6 @@
 using System;
 using ObdeRen.Util;
 using ObdeRen.LoggingAndExceptions;
-using PRILEVEX.Authentication;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.UiDataViews;

@@ -136,7 +136,7 @@ namespace PRILEVEX.WebUI
 
             if (filterContext.RequestContext.HttpContext.Session["userId"] != null)
             {
-                long userId = (long)filterContext.RequestContext.HttpContext.Session["userId"];
+                long userId = Convert.ToInt64(filterContext.RequestContext.HttpContext.Session["userId"]);
                 var user = provider.UserProvider.GetById(userId);
 
                 if (!provider.PermissionProvider.UserCanAccess(user, controllerName, actionName))

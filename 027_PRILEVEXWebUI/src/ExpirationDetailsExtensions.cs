@@ -2,7 +2,7 @@ using System;
 using System.Web.Mvc;
 using System.Web.Util;
 using PRILEVEX.DataLayer.Schema;
-using PRILEVEX.DataLayer.Schema.Types.Extensions;
+using Types = PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Localization;
 using PRILEVEX.WebUI.Models;
 

@@ -143,9 +143,9 @@ namespace PRILEVEX.WebUI
             string onChange = null,
             bool showLabel = true)
         {
-            return Micro.DropDownWithLabelFor(fieldName, fieldValue, validationMessage, items, qaClass, cssFloatNone: false,
-                                              labelTextOverride: labelTextOverride, width: width, cssClass: cssClass, 
-                                              showLabel: showLabel, isDisabled: isDisabled, isMultiple: false, onChange: onChange);
+            return Micro.DropDownWithLabelFor(fieldName, fieldValue, validationMessage, items, qaClass, isPassword: false,
+                                              labelText: labelTextOverride, width: width, cssClass: cssClass, 
+                                              showLabel: showLabel, isDisabled: isDisabled, onChange: onChange);
         }
 
         /// <summary>

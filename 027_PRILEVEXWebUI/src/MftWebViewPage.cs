@@ -71,11 +71,11 @@ namespace PRILEVEX.WebUI
 			return Micro.TextareaWithLabelFor(
 				fieldName,
 				fieldValue,
-				qaClass: qaClass,
+				qa: qaClass,
 				labelText: labelText,
 				width: width,
 				cssClass: cssClass,
-				addJsForRichtext: true,
+				showLabel: true,
 				isDisabled: isDisabled,
 				isReadonly: isReadonly,
 				height: height);
@@ -99,11 +99,12 @@ namespace PRILEVEX.WebUI
 				fieldValue: fieldValue,
 				validationMessage: validationMessage,
 				items: items,
-				qaClass: qaClass,
+				qa: qaClass,
+				isPassword: false,
 				labelText: labelText,
 				width: width,
 				cssClass: cssClass,
-				addSelectStart: showLabel,
+				showLabel: showLabel,
 				isDisabled: isDisabled,
 				onChange: onChange);
 		}
@@ -124,14 +125,14 @@ namespace PRILEVEX.WebUI
 				fieldName: name,
 				fieldValue: value,
 				validationMessage: localMessage,
-				qaClass: classQa,
-				labelTextOverride: labelTextOverride,
+				qa: classQa,
+				isPassword: false,
+				labelText: labelTextOverride,
 				width: width,
 				cssClass: cssClass,
 				showLabel: showLabel,
 				disableAutocomplete: false,
-				isDisabled: false,
-				onChange: null);
+				isDisabled: false);
 		}
 
 		public HelperResult ModalTabTitle()
@@ -225,12 +226,12 @@ namespace PRILEVEX.WebUI
 		{
 			return Micro.CheckBoxWithLabelFor(
 				fieldName: name,
-				fieldValue: isChecked,
-				qaClass: classQa,
+				isChecked: isChecked,
+				qa: classQa,
 				labelText: labelTextOverride,
 				onclick: onclick,
 				value: value,
-				guidOverride: idOverride);
+				idOverride: idOverride);
 		}
 
 		public HelperResult ErrorMessageWhen(bool condition, string message)

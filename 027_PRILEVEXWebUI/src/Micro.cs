@@ -8,7 +8,6 @@ using PRILEVEX.DataLayer;
 using ObdeRen.LoggingAndExceptions;
 using PRILEVEX.Logging;
 using ObdeRen.Util;
-using PRILEVEX.Util.ExtensionMethods;
 using RazorGenerator.Templating;
 #pragma warning disable 0105
 using global::PRILEVEX.WebUI.Helpers;
@@ -16,11 +15,8 @@ using global::PRILEVEX.WebUI.Models;
 using global::PRILEVEX.AgentClient;
 using global::PRILEVEX.DataLayer;
 using global::PRILEVEX.Util;
-using global::PRILEVEX.Util.ExtensionMethods;
 using global::ObdeRen.Util;
-using global::ObdeRen.Util.ExtensionMethods;
 using global::PRILEVEX.Logging;
-using global::PRILEVEX.Business.Reporting.Helper;
 using global::System.Collections.Generic;
 
 namespace PRILEVEX.WebUI

@@ -43,11 +43,11 @@ namespace PRILEVEX.WebUI
             OnClickOverride = onClickOverride;
             OnBeforeClick = onBeforeClick;
 
-            // Default resolves at construction: Cancel becomes White and every other type Primary,
+            // Default resolves at construction: Cancel becomes secondary and every other type primary,
             // so Color is never left as Default.
             if (Color == ModalButtonColor.Default)
             {
-                Color = Type == ModalButtonType.Cancel ? ModalButtonColor.White : ModalButtonColor.Primary;
+                Color = Type == ModalButtonType.Cancel ? ModalButtonColor.secondary : ModalButtonColor.primary;
             }
         }
     }

@@ -114,7 +114,7 @@ namespace PRILEVEX.WebUI.Controllers
                     // managed userRelations list of the sender
                     if (Provider.UserRelationProvider.GetByParentIdAndChildId(CurrentUser.Id, existingAccounts[0].Id).Count == 0)
                     {
-                        Provider.UserRelationProvider.Create(UserRelationType.Management, existingAccounts[0].Id, CurrentUser.Id).Insert();
+                        Provider.UserRelationProvider.Create(UserRelationType.Manager, existingAccounts[0].Id, CurrentUser.Id).Insert();
                     }
                     return AjaxResult("InviteSuccess");
                 }
@@ -299,7 +299,7 @@ namespace PRILEVEX.WebUI.Controllers
                 if (user.Type.IsEqualTo(UserType.Contact)
                     || user.Type.IsEqualTo(UserType.InternalUser)
                     || user.Type.IsEqualTo(UserType.Admin)
-                    || user.Type.IsEqualTo(UserType.Compliance)
+                    || user.Type.IsEqualTo(UserType.ComplianceOfficer)
                     || user.Type.IsEqualTo(UserType.Billing))
                 {
                     if (user.Status == UserStatus.Invited)
@@ -798,7 +798,7 @@ namespace PRILEVEX.WebUI.Controllers
             }
             if (invitation.IsCompliance)
             {
-                invitationType = invitationType.Add(UserType.Compliance);
+                invitationType = invitationType.Add(UserType.ComplianceOfficer);
             }
             if (invitation.IsBilling)
             {

@@ -6,16 +6,12 @@ using System.Web.Mvc;
 using PRILEVEX.AgentClient;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Configs;
-using PRILEVEX.DataLayer.Schema.Objects;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Logging;
 using PRILEVEX.UiDataViews;
 using PRILEVEX.Util;
-using PRILEVEX.WebUI.Models.Formatters;
-using PRILEVEX.WebUI.Models.Renderers;
 using ObdeRen.LoggingAndExceptions;
 using Telerik.Web.Mvc;
-using PRILEVEX.Util.Profiles;
 
 namespace PRILEVEX.WebUI.Controllers
 {
@@ -33,7 +29,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             var fileUrl = Provider.ConfigProvider.GetBaseFileUrl();
             Context.Trace("Connect agent fileurl=" + fileUrl);
-            var company = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.CompanyName).PropertyValue;
+            var company = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.CompanyAlias).PropertyValue;
 
             return ChangeExchangeAgentState(id,
                                             agent => agent.CanConnect || agent.CanReconnect,
@@ -83,7 +79,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             return SafeAction(() => {
                 return View(new GridModel(
-                LocalizedDataSnapshot.LocalizedObjectFactory<LocalizedDataSnapshot.LocalizedAgentView>.TakeLocalizedSnapshotFrom(
+                UiDataViews.LocalizedDataSnapshot.LocalizedObjectFactory<UiDataViews.LocalizedDataSnapshot.LocalizedAgentView>.TakeLocalizedSnapshotFrom(
                  AgentExtensions.ToAgentViewList(
                      GetAllExchangeAgents()
                        .Where(agent => agent.AgentState == AgentState.Connected || agent.AgentState == AgentState.Registered || agent.AgentState == AgentState.Disconnected)
@@ -97,7 +93,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             return SafeAction(() => {
             return View(new GridModel(
-                LocalizedDataSnapshot.LocalizedObjectFactory<LocalizedDataSnapshot.LocalizedAgentView>.TakeLocalizedSnapshotFrom(
+                UiDataViews.LocalizedDataSnapshot.LocalizedObjectFactory<UiDataViews.LocalizedDataSnapshot.LocalizedAgentView>.TakeLocalizedSnapshotFrom(
                  AgentExtensions.ToAgentViewList(
                      GetAllExchangeAgents()
                        .Where(agent => agent.AgentState == AgentState.Inactive)
@@ -106,7 +102,7 @@ namespace PRILEVEX.WebUI.Controllers
             },null);
         }
 
-        private List<Agent> GetAllExchangeAgents()
+        private List<DataLayer.Schema.Agent> GetAllExchangeAgents()
         {
             return Provider.AgentProvider.GetByType(AgentType.Exchange);
         }

@@ -55,14 +55,12 @@ namespace PRILEVEX.WebUI.Controllers {
             bool isAdmin = Session[AdminContext] != null && (bool)Session[AdminContext] == true;
             if (isAdmin) {
                 contextData = ContextData.CreateAdminContext();
-                // Admin ids are read back as int here, while user ids below are read as long, so
-                // the boxed type stored under "userId" must match the branch taken or the unboxing
-                // throws.
-                contextData.CurrentMftAdmin = Session["userId"] != null ? CodataProvider.CUserProvider.GetById((int)Session["userId"]) : null;
+                // Admin ids are stored as int and user ids as long; either is converted, not unboxed.
+                contextData.CurrentMftAdmin = Session["userId"] != null ? CodataProvider.CUserProvider.GetById(Convert.ToInt32(Session["userId"])) : null;
             } else {
                 contextData = new ContextData(GetCompany(), Request.Url.NiceDomain());
                 // A stored id of zero or less is treated as not signed in.
-                contextData.CurrentUser = Session["userId"] != null && (long)Session["userId"] > 0 ? Provider.UserProvider.GetById((long)Session["userId"]) : null;
+                contextData.CurrentUser = Session["userId"] != null && Convert.ToInt64(Session["userId"]) > 0 ? Provider.UserProvider.GetById(Convert.ToInt64(Session["userId"])) : null;
                 contextData.CurrentEmail = contextData.CurrentUser != null ? contextData.CurrentUser.DefaultEmail : null;
             }
 

@@ -7,12 +7,9 @@ using System.Web.Mvc;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.Logging;
 using PRILEVEX.UiDataViews;
-using PRILEVEX.WebUI.Models.Renderers;
 using ObdeRen.LoggingAndExceptions;
 using Telerik.Web.Mvc;
-using PRILEVEX.DataLayer.Schema.Objects;
 using PRILEVEX.DataLayer.Schema.Types;
-using PRILEVEX.Util.Profiles;
 using ObdeRen.Util;
 using File = PRILEVEX.DataLayer.Schema.File;
 

@@ -4,21 +4,13 @@ using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.UiDataViews;
 using ObdeRen.Util;
-using PRILEVEX.WebUI.Models.EditableModels;
-using PRILEVEX.AgentClient.Sender;
 using PRILEVEX.DataLayer.Schema;
-using FilesTransferFilters = PRILEVEX.DataLayer.Schema.Filters.FilesTransferFilters;
-using PRILEVEX.AgentClient.Helpers;
-using PRILEVEX.Util.FileSystem;
 using PRILEVEX.Localization;
 using PRILEVEX.Conditions;
 using System.Web;
 using PRILEVEX.Logging;
-using PRILEVEX.DataLayer.Schema.LocalizationEntities;
 using Telerik.Web.Mvc;
-using PRILEVEX.DataLayer.Schema.Filters;
 using PRILEVEX.Util;
-using PRILEVEX.Util.PropertyCapacity;
 
 namespace PRILEVEX.WebUI.Controllers
 {

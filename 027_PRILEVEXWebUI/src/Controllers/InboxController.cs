@@ -39,8 +39,8 @@ namespace PRILEVEX.WebUI.Controllers
         #region kendo
         public ActionResult FilesTransferKendo([DataSourceRequest] DataSourceRequest request, string page, string size, string orderBy, string groupBy, string filter, string term)
         {
-            IList<FilesTransferView> transfers = BusinessModel.GetInboxTransfers(term);
-            IList<LocalizedFilesTransferView> localisedTransfers = transfers.TakeLocalizedSnapshotFrom(Localization);
+            List<FilesTransferView> transfers = BusinessModel.GetInboxTransfers(term);
+            IList<LocalizedFilesTransferView> localisedTransfers = LocalizedObjectFactory<LocalizedFilesTransferView>.TakeLocalizedSnapshotFrom(transfers, Localization);
 
             var result = localisedTransfers.ToDataSourceResult(request);
             return Json(result);
@@ -49,8 +49,8 @@ namespace PRILEVEX.WebUI.Controllers
         [GridAction]
         public ActionResult FilesTransferAjax(string page, string size, string orderBy, string groupBy, string filter, string term)
         {
-            IList<FilesTransferView> transfers = BusinessModel.GetInboxTransfers(term);
-            IList<LocalizedFilesTransferView> localisedTransfers = transfers.TakeLocalizedSnapshotFrom(Localization);
+            List<FilesTransferView> transfers = BusinessModel.GetInboxTransfers(term);
+            IList<LocalizedFilesTransferView> localisedTransfers = LocalizedObjectFactory<LocalizedFilesTransferView>.TakeLocalizedSnapshotFrom(transfers, Localization);
             
             return View(new GridModel(localisedTransfers));
         }
@@ -59,7 +59,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             BusinessModel.MarkTransferAsRead(filesTransferId);
             List<FileView> inboxTransferFiles = BusinessModel.GetInboxTransferFiles(filesTransferId);
-            IList<LocalizedFileView> localizedFiles = inboxTransferFiles.TakeLocalizedSnapshotFrom(Localization);
+            IList<LocalizedFileView> localizedFiles = LocalizedObjectFactory<LocalizedFileView>.TakeLocalizedSnapshotFrom(inboxTransferFiles, Localization);
             var result = localizedFiles.ToDataSourceResult(request);
             return Json(result);
         }
@@ -69,7 +69,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             BusinessModel.MarkTransferAsRead(filesTransferId);
             List<FileView> inboxTransferFiles = BusinessModel.GetInboxTransferFiles(filesTransferId);
-            IList<LocalizedFileView> localizedFiles = inboxTransferFiles.TakeLocalizedSnapshotFrom(Localization);
+            IList<LocalizedFileView> localizedFiles = LocalizedObjectFactory<LocalizedFileView>.TakeLocalizedSnapshotFrom(inboxTransferFiles, Localization);
 
             return View(new GridModel(localizedFiles));
         } 

@@ -26,9 +26,9 @@ namespace PRILEVEX.WebUI.Controllers
         {
             return new Dictionary<ComponentType, LicenseConfig>
                        {
-                           {ComponentType.Users, Provider.ConfigProvider.GetLicenseConfig<UserLicense>().Properties},
-                           {ComponentType.Agents, Provider.ConfigProvider.GetLicenseConfig<AgentLicense>().Properties},
-                           {ComponentType.Widgets,Provider.ConfigProvider.GetLicenseConfig<WidgetLicense>().Properties}
+                           {ComponentType.User, Provider.ConfigProvider.GetLicenseConfig<UserLicense>().Properties},
+                           {ComponentType.ExchangeAgent, Provider.ConfigProvider.GetLicenseConfig<AgentLicense>().Properties},
+                           {ComponentType.Widget,Provider.ConfigProvider.GetLicenseConfig<WidgetLicense>().Properties}
                        };
                }
 

@@ -6,11 +6,9 @@ using PRILEVEX.Conditions;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Types;
-using PRILEVEX.GlobalSettingsManagement;
 using PRILEVEX.Localization;
 using PRILEVEX.UiDataViews;
 using PRILEVEX.UiDataViews.LocalizedDataSnapshot;
-using PRILEVEX.WebUI.Extensions;
 using PRILEVEX.WebUI.Helpers;
 using Telerik.Web.Mvc;
 using PRILEVEX.Conditions.Types;
@@ -19,8 +17,6 @@ using PRILEVEX.Util;
 namespace PRILEVEX.WebUI.Controllers
 {
     using System.Web.UI;
-    using PRILEVEX.Conditions.Internal.Util.XmlSerializableDictionaries;
-    using PRILEVEX.DataLayer.Internal.Schema;
     using PRILEVEX.Logging;
 
 
@@ -334,7 +330,7 @@ namespace PRILEVEX.WebUI.Controllers
                 }
                 else
                 {
-                    if (conditionAction == Helpers.ConditionAction.Accept)
+                    if (conditionAction == Helpers.ConditionAction.Save)
                     {
                         bool isUpdated = condition.ConditionSettings.Update(Request.Form);
                         if (isUpdated)
@@ -468,7 +464,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             var rules = (Provider).RuleProvider.GetByIsTemporary(YesNoByte.No);
             var rulesSortedByName = rules.OrderBy(rule => rule.OrderId);
-            var localizedRules = LocalizedRule.TakeLocalizedSnapshotFrom(rulesSortedByName.ToList(), Localization);
+            var localizedRules = LocalizedObjectFactory<LocalizedRule>.TakeLocalizedSnapshotFrom(rulesSortedByName.ToList(), Localization);
 
             return View(new GridModel(localizedRules));
         }

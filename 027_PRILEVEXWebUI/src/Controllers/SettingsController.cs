@@ -6,7 +6,6 @@ using System.Text;
 using System.Web.Mvc;
 using ObdeRen.LoggingAndExceptions;
 using ObdeRen.Util;
-using ObdeRen.Util.Time;
 using PRILEVEX.AdSync;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
@@ -184,7 +183,7 @@ namespace PRILEVEX.WebUI.Controllers
             if (ModelState.IsValid)
             {
                 string result;
-                string organizationName = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.Name).PropertyValue;
+                string organizationName = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.CompanyAlias).PropertyValue;
                 // IsValid checks the new base URL against the organization name. When it passes,
                 // its message is still shown as a warning, not an error.
                 if (!changeUrl.IsValid(organizationName, out result))
@@ -193,7 +192,7 @@ namespace PRILEVEX.WebUI.Controllers
                 }
                 else
                 {
-                    var config = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.BaseFileUrl);
+                    var config = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.BaseUrl);
                     config.PropertyValue = changeUrl.BaseUrl;
                     config.Update();
 
@@ -211,13 +210,13 @@ namespace PRILEVEX.WebUI.Controllers
         {
             // A missing image setting is sent to the view as an empty string rather than null.
             return AjaxResult("EmailReplacedImage",
-                Provider.ConfigProvider.GetByPropertyName(ConfigEntries.ReplacedEmailImage).PropertyValue ?? "");
+                Provider.ConfigProvider.GetByPropertyName(ConfigEntries.ReplacedImageUrl).PropertyValue ?? "");
         }
 
         [HttpPost]
         public ActionResult EmailReplacedImage(string imageUrl)
         {
-            var config = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.ReplacedEmailImage);
+            var config = Provider.ConfigProvider.GetByPropertyName(ConfigEntries.ReplacedImageUrl);
             // The posted value is stored as is, so an empty or null imageUrl clears the
             // replacement image.
             config.PropertyValue = imageUrl;
@@ -324,7 +323,7 @@ namespace PRILEVEX.WebUI.Controllers
             testErrorMessage = string.Empty;
 
             // If no emails are supplied configure default email addresses used as test mail addresses
-            EmailSender sender = new EmailSender(Localization.Smtp.TestMessageTitle,
+            DataLayer.EmailSender sender = new DataLayer.EmailSender(Localization.Smtp.TestMessageTitle,
                 Localization.Smtp.TestMessageBody, Localization.Smtp.TestMessageBody,
                 fromEmail ?? "prilevex@mft.example", fromName ?? "prilevex",
                 toEmail ?? Provider.UserProvider.GetByType(UserType.Admin)[0].DefaultEmail.EmailAddress, "");
@@ -625,7 +624,7 @@ namespace PRILEVEX.WebUI.Controllers
 
             sb.Append("{ApplicationVersion}: " + AssemblyVersion.GetApplicationVersion() + "\n");
 
-            IEnumerable<Agent> agents = Provider.AgentProvider.GetAll().Where(agent => agent.Type == AgentType.MsOutlook);
+            IEnumerable<DataLayer.Schema.Agent> agents = Provider.AgentProvider.GetAll().Where(agent => agent.Type == AgentType.MsOutlook);
             if (agents.Count() > 0)
             {
                 sb.Append("\n{Agents}:\n");

@@ -26,6 +26,12 @@ namespace PRILEVEX.WebUI.Controllers
 			return RedirectToMftRoute("SessionTestRead");
 		}
 
+		public ActionResult SessionTestRead()
+		{
+			// Empty when the value did not survive the redirect.
+			return Content((string)Session["duda"] ?? "");
+		}
+
 		public ActionResult EvaluationUser()
 		{
 			// Proposes an unused default company name before the form is shown.

@@ -9,7 +9,6 @@ using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.DataLayer.Schema.Configs;
 using PRILEVEX.Logging;
 using PRILEVEX.UiDataViews;
-using PRILEVEX.UiDataViews.Formatters;
 using PRILEVEX.WebUI.Helpers;
 using PRILEVEX.WebUI.Models;
 using PostDT = PRILEVEX.DataLayer.Schema.Types;
@@ -320,7 +319,7 @@ namespace PRILEVEX.WebUI.Controllers
         private void SendTransfer(FilesTransfer currentTransfer, WidgetUpload upload, Widget widget, string company)
         {
             EnforceReadonlyFieldsForTransfer(currentTransfer, upload, widget);
-            UploadCommon.SendTransfer(upload, currentTransfer, CodataProviderForUi.GetCompanyProvider(company), Request.Url.NiceDomain(), company);
+            UploadCommon.SendTransfer(upload, currentTransfer, CodataProviderForUi.GetCompanyProvider(company), Request.Url.NiceDomain(), company, false, null);
         }
 
         private void EnforceReadonlyFieldsForTransfer(FilesTransfer currentTransfer, WidgetUpload upload, Widget widget)
@@ -375,7 +374,7 @@ namespace PRILEVEX.WebUI.Controllers
                                                                              Widget widget)
         {
             var dp = CodataProviderForUi.GetCompanyProvider(company);
-            var email = dp.EmailProvider.Create("WidgetEmail", "WidgetEmail", PostDT.EntityType.Server);
+            var email = dp.EmailProvider.Create("WidgetEmail", "WidgetEmail", PostDT.EntityType.Server, -1);
             email.Insert();
 
             var currentTransfer = dp.FilesTransferProvider.CreateDefault(

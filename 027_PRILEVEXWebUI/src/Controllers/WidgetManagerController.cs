@@ -9,24 +9,13 @@ using PRILEVEX.DataLayer.Schema.Configs;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Localization;
 using PRILEVEX.UiDataViews;
-using Constants = PRILEVEX.UiDataViews.Constants;
 using PRILEVEX.DataLayer.Schema;
-using PRILEVEX.Util.FileSystem;
-using PRILEVEX.WebUI.Models.EditableModels;
-using PRILEVEX.WebUI.Models.Settings;
 using ObdeRen.Util;
 using PRILEVEX.WebUI.Models;
 using Telerik.Web.Mvc;
-using PRILEVEX.AgentClient.Sender;
-using FilesTransferFilters = PRILEVEX.DataLayer.Schema.Filters.FilesTransferFilters;
-using PRILEVEX.AgentClient.Helpers;
 using System.IO;
 using ObdeRen.LoggingAndExceptions;
 using System.Security.Principal;
-using PRILEVEX.DataLayer.Schema.Filters;
-using PRILEVEX.WebUI.Models.Licensing;
-using PRILEVEX.Properties;
-using PRILEVEX.Util.PropertyCapacity;
 using PRILEVEX.Util;
 
 namespace PRILEVEX.WebUI.Controllers
@@ -55,7 +44,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             return SafeAction(() =>
             {
-                if (action == ModalButtonType.OK)
+                if (action == ModalButtonType.Save)
                 {
                     // On an invalid model or a bad recipient, the create form is shown again with
                     // its errors. Any button other than OK just goes back to the index.
@@ -83,7 +72,7 @@ namespace PRILEVEX.WebUI.Controllers
         {
             return SafeAction(() =>
             {
-                if (action == ModalButtonType.OK)
+                if (action == ModalButtonType.Save)
                 {
                     // Validation runs on the submitted copy before the stored widget is loaded.
                     // Only the editable fields are then copied onto the stored widget.
@@ -171,7 +160,7 @@ namespace PRILEVEX.WebUI.Controllers
             List<Widget> allWidgets = Provider.WidgetProvider.GetAll();
 
             return View(new GridModel(
-                LocalizedDataSnapshot.LocalizedObjectFactory<LocalizedDataSnapshot.LocalizedWidget>.TakeLocalizedSnapshotFrom(allWidgets, Localization)));
+                UiDataViews.LocalizedDataSnapshot.LocalizedObjectFactory<UiDataViews.LocalizedDataSnapshot.LocalizedWidget>.TakeLocalizedSnapshotFrom(allWidgets, Localization)));
         }
 
         private void CreateWidgetAndDependencies(Widget widget)
@@ -193,20 +182,20 @@ namespace PRILEVEX.WebUI.Controllers
             // Each widget gets its own copy of the template folder under its public guid.
             CopyDirectory(Request.MapPath("/Content/Widget/template"), Request.MapPath("/Content/Widget/" + widget.PublicGuid));
             var agent = Provider.AgentProvider.Create(Guid.NewGuid().ToString("N"), "", DateTime.Now, AgentType.Widget, AgentState.Active, "widget", CommunicationState.Outbound, "");
-            agent.Insert(validateOnlyIfUserSubmitted: false);
+            agent.Insert(keepOldId: false);
             // Takes the first storage of the first pickup-folders agent and inserts it again under
             // the new agent's id. This throws if no pickup-folders agent exists.
             var storage = Provider.AgentProvider.GetByType(AgentType.PickupFolders)[0].GetFirstStorage();
             storage.AgentId = agent.Id;
-            storage.Insert(validateOnlyIfUserSubmitted: false);
+            storage.Insert(keepOldId: false);
             // The widget row is inserted last, once the agent it points to has an id.
             widget.AgentId = agent.Id;
-            widget.Insert(validateOnlyIfUserSubmitted: false);
+            widget.Insert(keepOldId: false);
         }
 
         private bool WasAtLeastOneTransferSent(List<FilesTransfer> allFilesTransfers)
         {
-            return allFilesTransfers.Any(transfer => transfer.AvailabilityState != AvailabilityState.Draft);
+            return allFilesTransfers.Any(transfer => transfer.AvailabilityState != AvailabilityState.ComposingButNotSaved);
         }
 
         /// <summary>
@@ -228,7 +217,7 @@ namespace PRILEVEX.WebUI.Controllers
                 if (Directory.Exists(possibleFile))
                     CopyDirectory(possibleFile, Dst + Path.GetFileName(possibleFile));
                 else
-                    File.Copy(possibleFile, Dst + Path.GetFileName(possibleFile), true);
+                    System.IO.File.Copy(possibleFile, Dst + Path.GetFileName(possibleFile), true);
             }
         }
 	}

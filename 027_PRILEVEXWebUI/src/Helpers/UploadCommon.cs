@@ -265,6 +265,7 @@ namespace PRILEVEX.WebUI.Helpers
                 var memory = new MemoryStream();
 
                 CopyStream(file.InputStream, memory);
+                memory.Position = 0;
                 newFile.Checksum = Checksum.CalculateChecksum(memory);
 
                 using(var outputStream = System.IO.File.OpenWrite(fileFullPath))

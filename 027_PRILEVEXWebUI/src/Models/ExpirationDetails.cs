@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
+using Types = PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Logging;
 
 namespace PRILEVEX.WebUI.Models  {

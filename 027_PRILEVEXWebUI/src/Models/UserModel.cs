@@ -95,7 +95,7 @@ namespace PRILEVEX.WebUI.Models
 			user.Update();
 			user.UserName = UserName;
 			user.PasswordHash = ContentEncryption.HashMd5(Password);
-			user.Status = UserStatus.Confirmed;
+			user.Status = UserStatus.Invited;
 
 			//Add the typeof all invites to this user
 			if (user.Type.Is(UserType.SystemUser))

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema;
 using PRILEVEX.UiDataViews;
 using System.Web;

@@ -1,0 +1,1 @@
+<%@ Application Inherits="PRILEVEX.WebUI.MvcApplication" Language="C#" %>
