@@ -64,7 +64,7 @@ namespace PRILEVEX.UploadManager
             {
                 var fileServerClient = new FileServerContractClient("BasicHttpBinding_FileServerContract");
                 var baseFileUrl = sourceAgent.Provider.ConfigProvider.GetBaseFileUrl();
-                var hostName = RegexHelper.MatchFirst(@"://([^/]+)", baseFileUrl);
+                var hostName = RegexHelper.MatchFirst(@"://([^/:]+)", baseFileUrl);
                 fileServerClient.Endpoint.Address =
                     new EndpointAddress("http://" + hostName + ":8001/FileServerService/ep1");
                 return fileServerClient;
