@@ -61,13 +61,13 @@ namespace PRILEVEX.Agent
         }
 
         /// <summary>
-        /// Does nothing when the key is missing; it never creates the key.
+        /// Creates the key when it is missing.
         /// </summary>
         private static void SetLMValue(string path, string name, string value)
         {
             FailLogA.Log("Attempting to write registry key path:" + path + " \tname:" + name);
 
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(path, true))
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(path))
             {
                 if (key != null)
                 {

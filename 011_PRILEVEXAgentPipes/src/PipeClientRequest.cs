@@ -143,8 +143,6 @@ namespace PRILEVEX.AgentPipes
                         using (PipeStreamEx stream = new PipeStreamEx(client))
                         {
                             stream.Write(data);
-                            // Need to wait for the data to be fully sent
-                            client.WaitForPipeDrain();
                             
                             // Any failure reading the reply falls to the catch below and triggers
                             // the next attempt on the same client stream, so the request data can
