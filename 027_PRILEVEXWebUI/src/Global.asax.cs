@@ -22,6 +22,19 @@ namespace PRILEVEX.WebUI
             ViewEngines.Engines.Add(new CaseInsensitiveRazorViewEngine());
         }
 
+        /// <summary>
+        /// A host that names no tenant (localhost, an IP address) takes the signed-in company, so that CustomAuthorize
+        /// applies the setup, permission and licence rules of that company as it does on the tenant's host name.
+        /// </summary>
+        protected void Application_PostAcquireRequestState()
+        {
+            var values = Request.RequestContext.RouteData.Values;
+            if (values["company"] == null && Context.Session != null && Session["company"] != null)
+            {
+                values["company"] = Session["company"];
+            }
+        }
+
         public static void RegisterRoutes(RouteCollection routes)
         {
             routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
