@@ -1,7 +1,7 @@
 // The pages' client script (plain JavaScript): the buttons of Micro, forms posted in place and the AjaxResult JSON of
 // ControllerWithUser {isError, viewData, doAjaxReload, ajaxErrorMessage, ajaxDoneMessage} / {isError, postUrl | redirectUrl}.
 // A form of class "ajax-form" (or a grid's "modal-grid-form") is posted by XMLHttpRequest; its ".ajax-container" (or
-// #content) is replaced by the answer's viewData.
+// #content) is replaced by the answer's viewData. A link of class "ajax-link" loads its answer into #content.
 
 // Micro.Button: a submit button clicks its hidden submit input, after the confirmation if it has one.
 function ButtonConfirmation(isSubmit, inputId, message) {
@@ -71,4 +71,11 @@ document.addEventListener("submit", function (e) {
     if (e.submitter && e.submitter.name) data.append(e.submitter.name, e.submitter.value);
     var container = form.closest(".ajax-container") || document.getElementById("content") || document.body;
     AjaxRequest("POST", form.getAttribute("action") || location.href, data, container);
+});
+
+document.addEventListener("click", function (e) {
+    var link = e.target.closest && e.target.closest("a.ajax-link");
+    if (!link) return;
+    e.preventDefault();
+    AjaxRequest("GET", link.href, null, document.getElementById("content"));
 });
