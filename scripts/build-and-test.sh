@@ -12,14 +12,16 @@ if [ -n "$missing" ]; then
 fi
 
 dotnet build ManagedFileTransfer.slnx -nologo -v q
-if [ -x scripts/mariadb.sh ]; then scripts/mariadb.sh start; fi
+scripts/mariadb.sh start
+bash stubs/ActiveDirectory/start.sh start
 
 log=$(mktemp)
-set +e
-dotnet test tests/PRILEVEX.Tests.csproj --no-build -nologo 2>&1 | tee "$log"
-status=${PIPESTATUS[0]}
-set -e
+status=0
+# The directory tests run outside xunit's AppDomain: Mono's LDAP reader threads abort the runtime when a child
+# AppDomain unloads under them.
+dotnet test tests/PRILEVEX.Tests.csproj --no-build -nologo --filter 'FullyQualifiedName!~ActiveDirectoryTests' 2>&1 | tee -a "$log" || status=1
+dotnet test tests/PRILEVEX.Tests.csproj --no-build -nologo --filter 'FullyQualifiedName~ActiveDirectoryTests' -- xUnit.AppDomain=denied 2>&1 | tee -a "$log" || status=1
 # The plain closing line: "N passed, N failed".
-sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 passed, \1 failed/p' "$log" | tail -1
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/\2 \1/p' "$log" | awk '{p+=$1; f+=$2} END {print p " passed, " f " failed"}'
 rm -f "$log"
 exit "$status"

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.DirectoryServices;
 using System.Globalization;
+using Novell.Directory.Ldap;
 using QuariTo.DirectoryServices;
 using QuariTo.ActiveDirectory;
 
@@ -47,15 +48,23 @@ namespace QuariTo.ActiveDirectory
 		{
 			get
 			{
-				// An empty cached GUID makes each read fetch it again, opening a new directory
-				// entry every time. Windows gives objectGUID as bytes, Mono's DirectoryEntry (which
-				// has no Guid) gives every value as text.
+				// An empty cached GUID makes each read fetch it again, opening a new connection
+				// every time. Mono's DirectoryEntry has no Guid and gives every value as UTF-8 text,
+				// which spoils objectGUID's bytes, so they are read over Novell LDAP, as Mono does.
 				if (_guid.Equals(Guid.Empty))
 				{
-					using (DirectoryEntry de = Server.GetDirectoryEntry(this.Path))
+					LdapUrl url = new LdapUrl(Path);
+					LdapConnection connection = new LdapConnection();
+					connection.Connect(url.Host, url.Port);
+					try
 					{
-						object g = de.Properties["objectGUID"].Value;
-						return g is byte[] ? new Guid((byte[])g) : new Guid((string)g);
+						connection.Bind(Server.Credentials?.UserName, Server.Credentials?.Password);
+						return new Guid((byte[])(object)connection.Read(url.getDN(), new[] { "objectGUID" }).getAttribute("objectGUID").ByteValue);
+					}
+					finally
+					{
+						// Mono's Novell LDAP may throw NullReferenceException here (see LdapServer.MonoEntry); the connection is closed all the same.
+						try { connection.Disconnect(); } catch (NullReferenceException) { }
 					}
 				}
 				else
@@ -99,7 +108,8 @@ namespace QuariTo.ActiveDirectory
 				// none.
 				for (ILdapObject l = this; l != null; l = l.Parent)
                     if (l.Class.Equals("domainDNS"))
-						return (string)l.GetDirectoryEntry().Properties["name"][0];
+						using (DirectoryEntry de = l.GetDirectoryEntry())
+							return (string)de.Properties["name"][0];
 				return null;
 			}
 		}

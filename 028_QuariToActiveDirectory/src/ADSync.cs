@@ -140,6 +140,13 @@ namespace QuariTo.ActiveDirectory
                             }
                             throw c;
                         }
+                        catch (Novell.Directory.Ldap.LdapException l)
+                        {
+                            // Mono's DirectoryEntry reports through Novell LDAP instead.
+                            if (ServerStatus != null && LdapObject.IsServerDown(l))
+                                ServerStatus(this, new ADServerStatusEventArgs(item.Key.Server, ADServerStatusEnum.ConnectionFailure));
+                            throw l;
+                        }
                     }
                     // Resets the flag only when this pass ran as a full update.
                     if (updateAll)

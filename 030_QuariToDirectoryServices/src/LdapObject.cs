@@ -165,7 +165,9 @@ namespace QuariTo.DirectoryServices
                 // errors rethrown below.
                 try
                 {
-                    string dn = (string)_server.GetDirectoryEntry(this.Path).Properties["distinguishedName"][0];
+                    string dn;
+                    using (DirectoryEntry directoryEntry = _server.GetDirectoryEntry(this.Path))
+                        dn = (string)directoryEntry.Properties["distinguishedName"][0];
                     if (string.IsNullOrEmpty(dn))
                     {
                         return true;
@@ -190,7 +192,25 @@ namespace QuariTo.DirectoryServices
                         return true;
                     }
                 }
+                catch (Novell.Directory.Ldap.LdapException ex)
+                {
+                    // Mono's DirectoryEntry reports through Novell LDAP instead.
+                    if (IsServerDown(ex))
+                    {
+                        throw ex;
+                    }
+                    return true;
+                }
             }
+        }
+
+        /// <summary>
+        /// Mono's counterpart of the HRESULTs 0x8007203A/0x8007200F: the server can't be reached or is unavailable.
+        /// </summary>
+        public static bool IsServerDown(Novell.Directory.Ldap.LdapException ex)
+        {
+            return ex.ResultCode == Novell.Directory.Ldap.LdapException.CONNECT_ERROR || ex.ResultCode == Novell.Directory.Ldap.LdapException.SERVER_DOWN
+                || ex.ResultCode == Novell.Directory.Ldap.LdapException.UNAVAILABLE;
         }
 
         public DateTime LastSynchnorized

@@ -150,16 +150,24 @@ namespace QuariTo.DirectoryServices
         {
             DirectoryEntry entry;
 
+            // Mono's DirectoryEntry reads rootDSE at a path without a DN (at ".../rootDSE" it leaves a connection open,
+            // whose finalizer can crash the process, see MonoEntry); Windows binds a path without a DN to the default
+            // naming context. Errors reading rootDSE reach the caller.
+            if (path.EndsWith("/rootDSE", StringComparison.OrdinalIgnoreCase))
+                path = path.Substring(0, path.Length - "/rootDSE".Length);
+            else if (path.IndexOf('/', 7) < 0)
+                using (DirectoryEntry rootDse = GetDirectoryEntry(path + "/rootDSE"))
+                    path += "/" + rootDse.Properties["defaultNamingContext"].Value;
             try
             {
 				// Without credentials the entry binds as the current process identity.
 				if (_credentials != null)
 				{
-					entry = new DirectoryEntry(path, _credentials.UserName, _credentials.Password, _credentials.Authentication);
+					entry = new MonoEntry(path, _credentials.UserName, _credentials.Password, _credentials.Authentication);
 				}
 				else
 				{
-					entry = new DirectoryEntry(path);
+					entry = new MonoEntry(path);
 				}
             }
             catch
@@ -178,7 +186,8 @@ namespace QuariTo.DirectoryServices
             // Any failure is swallowed and returns the results gathered before it, possibly none.
             try
             {
-                using (DirectorySearcher directorySearcher = new DirectorySearcher(GetDirectoryEntry(Path), filter))
+                using (DirectoryEntry root = GetDirectoryEntry(Path))
+                using (DirectorySearcher directorySearcher = new DirectorySearcher(root, filter))
                 {
                     directorySearcher.SearchScope = scope;
 
@@ -207,7 +216,8 @@ namespace QuariTo.DirectoryServices
             // UnknownError.
             try
             {
-                using (DirectorySearcher directorySearcher = new DirectorySearcher(GetDirectoryEntry(Path), filter))
+                using (DirectoryEntry root = GetDirectoryEntry(Path))
+                using (DirectorySearcher directorySearcher = new DirectorySearcher(root, filter))
                 {
                     directorySearcher.SearchScope = scope;
 
@@ -220,11 +230,42 @@ namespace QuariTo.DirectoryServices
                     }
                 }
             }
+            catch (NullReferenceException exp) when (MonoEntry.IsClosingRace(exp))
+            {
+            }
             catch (Exception exp)
             {
                 throw exp;
             }
             return node;
+        }
+
+        /// <summary>
+        /// Mono's Novell LDAP can throw NullReferenceException when it closes a connection while the connection's reader
+        /// thread stops (Connection.shutdown reads that thread twice); the connection is closed all the same.
+        /// </summary>
+        private class MonoEntry : DirectoryEntry
+        {
+            public MonoEntry(string path) : base(path) { }
+
+            public MonoEntry(string path, string userName, string password, AuthenticationTypes authentication)
+                : base(path, userName, password, authentication) { }
+
+            public static bool IsClosingRace(NullReferenceException exp)
+            {
+                return exp.TargetSite != null && exp.TargetSite.Name == "shutdown";
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                try
+                {
+                    base.Dispose(disposing);
+                }
+                catch (NullReferenceException exp) when (IsClosingRace(exp))
+                {
+                }
+            }
         }
 
 
