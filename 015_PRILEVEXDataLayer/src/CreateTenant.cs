@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using ObdeRen.Util;
+using PRILEVEX.DataLayer.Schema.Configs;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Logging;
 
@@ -14,8 +16,11 @@ namespace PRILEVEX.DataLayer
     public static class CreateTenant
     {
         /// <summary>
-        /// Sign-up: a tenant on the codata server, its admin without a password, its base URL from the codata domain
-        /// and its storages in the folders of the first tenant (file names are guids).
+        /// Sign-up: a tenant on the codata server, its base URL http(s)://{alias}.{codata domain}/ (the web UI takes the
+        /// tenant from the host name), its storages in the folders of the first tenant (file names are guids), and its
+        /// admin (user name: the e-mail address) with a new password, which the invitation to the base URL carries. The
+        /// invitation goes through the application's mail server (appSetting smtp and system.net mailSettings): the new
+        /// tenant's own is set in its setup.
         /// </summary>
         public static void InstallTenant(CodataProvider codataProvider, string email, string alias, string firstName, string surname)
         {
@@ -24,7 +29,10 @@ namespace PRILEVEX.DataLayer
             var db = new DbInstall(get("server"), get("uid"), get("password"), null, get("database"), alias);
             var first = db.GetFirstCompanyProvider();
             Func<AgentType, string> storage = type => first.AgentProvider.GetByType(type).First().GetFirstStorage().BasePath;
-            Install(db, alias, alias, email, email, "", firstName, surname, null, storage(AgentType.UploadManager), storage(AgentType.PermanentStorage), null);
+            string baseUrl = db.GetCodataRequestScheme() + "://" + alias + "." + db.GetCodataDomain() + "/", password = Guid.NewGuid().ToString("N").Substring(0, 12);
+            Install(db, alias, alias, email, email, password, firstName, surname, baseUrl, storage(AgentType.UploadManager), storage(AgentType.PermanentStorage), null);
+            MftEmailSender.SendInvitation(null, db.GetTenantProvider().UserProvider.GetByType(UserType.Administrator).Single(), baseUrl,
+                "User name: " + email + ", password: " + password, new SmtpConfig { Host = ConfigurationManager.AppSettings["smtp"] });
         }
 
         public static void Install(DbInstall db, string companyName, string alias, string email, string userName, string password,
