@@ -626,7 +626,7 @@ namespace PRILEVEX.WebUI.Controllers
         protected string GetActivationUrl(string activationGuid)
         {
             string url = Request.Url.NiceDomain();
-            return url + "/Account/Activate/" + activationGuid;
+            return url + "Account/Activate/" + activationGuid;
         }
 
 
