@@ -9,8 +9,8 @@ namespace PRILEVEX.DataLayer.Installer
     /// <summary>
     /// Creates the codata database when missing and one tenant. Arguments are name=value pairs: password, alias, email
     /// and adminPassword are required; server (127.0.0.1), user (root), codataDb (codata), tenantDb (the alias), company
-    /// (the alias), admin (admin), firstName, surname, baseUrl (from the codata domain), storage (.data/storage/alias)
-    /// and license are optional.
+    /// (the alias), admin (admin), firstName, surname, baseUrl (from the codata domain), storage (.data/storage/alias),
+    /// license and domain (the codata domain) are optional.
     /// </summary>
     public static class Program
     {
@@ -45,6 +45,11 @@ namespace PRILEVEX.DataLayer.Installer
             if (!db.CodataDbExists())
             {
                 db.CreateCodataDb();
+            }
+            if (args.ContainsKey("domain"))
+            {
+                // The host under which the tenants are reached (http(s)://{alias}.{domain}/), as sign-up builds their URLs.
+                db.SetCodataDomain(args["domain"]);
             }
             string storage = Path.GetFullPath(arg("storage", Path.Combine(".data", "storage", alias)));
             // Storage paths end with a separator: the services join them to file names by concatenation.
