@@ -62,11 +62,11 @@ namespace ObdeRen.Util
 			var value = Convert.ToInt32(@enum);
 			var allConditionsList = @enum.EnumToList();
 			// Greedy from the largest value: with Read=1, Write=2, ReadWrite=3 and value 3, only
-			// ReadWrite is returned. A member equal to 0 always matches and is always added.
+			// ReadWrite is returned. A member equal to 0 is added only when no other member matched.
 			allConditionsList.Reverse(); // check against more conditions first as some conditions may be supersets of other conditions
 			foreach (var condition in allConditionsList){
 				var conditionValue = Convert.ToInt32(condition);
-				if (conditionValue == (conditionValue & value)){
+				if (conditionValue == (conditionValue & value) && (conditionValue != 0 || notice.Count == 0)){
 					notice.Add(condition);
 					value -= conditionValue;
 				}

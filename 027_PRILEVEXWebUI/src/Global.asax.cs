@@ -40,6 +40,8 @@ namespace PRILEVEX.WebUI
             routes.IgnoreRoute("{resource}.axd/{*pathInfo}");
             // The download link of the mails: FileDownload/Index(company, guid, isLogoffAfterDownload).
             routes.Add("FileDownload", new TenantRoute("FileDownload/{company}/{guid}", new { controller = "FileDownload", action = "Index" }));
+            // The file links of the mails and of the mail agent: the tenant's base URL followed by the file's guid.
+            routes.Add("FileLink", new TenantRoute("{guid}", new { controller = "FileDownload", action = "Index" }) { Constraints = new RouteValueDictionary(new { guid = "[0-9a-fA-F-]{32,36}" }) });
             // The upload widget embedded on customer pages: <script src=".../widget/js/{guid}">, Iframe, Submit, Thanks...
             routes.Add("Widget", new TenantRoute("widget/{action}/{guid}", new { controller = "Widget" }));
             // Also Account/Create/{guid} and Account/Activate/{guid} of the invitation mails.
