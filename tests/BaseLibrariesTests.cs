@@ -136,5 +136,14 @@ namespace PRILEVEX.Tests
             Assert.False(copy.IsCopyComplete);
             File.Delete(destination);
         }
+
+        private enum Direction { None = 0, In = 1, Out = 2, Both = 3, Far = 4 }
+
+        [Fact]
+        public void CondensedEnumListTakesTheLargestMembersAndTheEmptyOneOnlyAlone()
+        {
+            Assert.Equal("Far Both", string.Join(" ", (Direction.Both | Direction.Far).EnumToCondensedList()));
+            Assert.Equal("None", string.Join(" ", Direction.None.EnumToCondensedList()));
+        }
     }
 }
