@@ -157,14 +157,14 @@ namespace PRILEVEX.WebUI
 
 
         /// <summary>
-        /// Returns null when the server session has gone; throws if the request has no widget
-        /// cookie.
+        /// Returns null when the server session has gone or the request has no widget cookie.
         /// </summary>
         public static WidgetSession GetCurrentSession(string company, string widgetGuid, HttpCookieCollection requestCookies)
         {
             DataLayerProvider companyProvider = CodataProviderForUi.GetCompanyProvider(company);
             Widget widget = companyProvider.WidgetProvider.GetByPublicGuid(widgetGuid)[0];
             String cookieName = GetCookieName(company, widget);
+            if (requestCookies[cookieName] == null) return null;
             String sessionKey = GetSessionKey(company, widget, requestCookies[cookieName].Value);
             if (widgetSessions.ContainsKey(sessionKey))
                 return widgetSessions[sessionKey];

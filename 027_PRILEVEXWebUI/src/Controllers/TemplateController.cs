@@ -68,7 +68,7 @@ namespace PRILEVEX.WebUI.Controllers
             catch (Exception ex)
             {
                 // Any failure is logged and the visitor sees the not-found view.
-                MftContext.ForWebUi.UnexpectedErrorInAction("Save", "Template", ex).Log();
+                MftContext.ForWebUi.UnexpectedErrorInAction("Edit", "Template", ex).Log();
 
             }
 
@@ -149,30 +149,28 @@ namespace PRILEVEX.WebUI.Controllers
         }
 
         /// <summary>
-        /// A null field throws here, because the length is read with no null check.
+        /// An empty field arrives as null (MVC binds "" so) and counts as empty.
         /// </summary>
         private void CheckFieldLengthLimits(string body, string subject, string sender, string textBody)
         {
-            if (body.Length > MaxBodyLength)
+            if ((body ?? "").Length > MaxBodyLength)
             {
                 ModelState.AddModelError("Body", "{BodyTooLong}");
             }
 
-            if (subject.Length > MaxSubjectLength)
+            if ((subject ?? "").Length > MaxSubjectLength)
             {
                 ModelState.AddModelError("Subject", "{SubjectTooLong}");
             }
 
-            if (sender.Length > MaxSenderLength)
+            if ((sender ?? "").Length > MaxSenderLength)
             {
                 ModelState.AddModelError("Sender", "{SenderTooLong}");
             }
 
-            // The text body error is added under the Sender key, so it shows beside the sender
-            // field.
-            if (textBody.Length > MaxTextBodyLength)
+            if ((textBody ?? "").Length > MaxTextBodyLength)
             {
-                ModelState.AddModelError("Sender", "{TextBodyTooLong}");
+                ModelState.AddModelError("TextBody", "{TextBodyTooLong}");
             }
         }
     }

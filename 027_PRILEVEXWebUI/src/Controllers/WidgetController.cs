@@ -264,7 +264,7 @@ namespace PRILEVEX.WebUI.Controllers
                     {
                         Data = new
                         {
-                            error = MftContext.ForWebUi.FileRemoveSuccess(fileName).ToString()
+                            message = MftContext.ForWebUi.FileRemoveSuccess(fileName).ToString()
                         }
                     };
                 }

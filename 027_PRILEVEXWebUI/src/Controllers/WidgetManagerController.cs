@@ -135,7 +135,9 @@ namespace PRILEVEX.WebUI.Controllers
                 // there are none) are storages, transfers with their files and the agent removed.
                 if (WasAtLeastOneTransferSent(allFilesTransfers))
                 {
-                    widget.Agent.AgentState = AgentState.Disabled;
+                    var agent = widget.Agent;
+                    agent.AgentState = AgentState.Disabled;
+                    agent.Update();
                     widget.Delete();
                 }
                 else
