@@ -8,7 +8,7 @@ set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 app="$root/027_PRILEVEXWebUI"; run="$root/.data/web"; mail="$root/.data/mail"
 port="${WEB_PORT:-8080}"; smtp_port="${SMTP_PORT:-2525}"; db_password="${MARIADB_ROOT_PASSWORD:-mft}"
-tenant="${WEB_TENANT:-demo}"; admin_email="${WEB_ADMIN_EMAIL:-admin@$tenant.localhost}"; admin_password="${WEB_ADMIN_PASSWORD:-admin}"
+tenant="${WEB_TENANT:-demo}"; admin_email="${WEB_ADMIN_EMAIL:-admin@$tenant.example.com}"; admin_password="${WEB_ADMIN_PASSWORD:-admin}"
 url="http://$tenant.localhost:$port/"
 
 alive() { [ -f "$run/$1.pid" ] && kill -0 "$(cat "$run/$1.pid")" 2>/dev/null; }
