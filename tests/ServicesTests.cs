@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
 using Microsoft.Samples.GZipEncoder;
@@ -10,22 +11,26 @@ using ObdeRen.FileSystem;
 using PRILEVEX.DataLayer;
 using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.FileServer.Server;
+using PRILEVEX.Search;
 using Xunit;
 
 namespace PRILEVEX.Tests
 {
     /// <summary>
     /// Runs the services' code in an application domain whose settings are the upload manager's App.config
-    /// pointed at its own tenant, installed by the installer start. The domain is never unloaded: Mono 6.8 may abort
-    /// the process when a domain that ran WCF is unloaded.
+    /// pointed at its own tenant, installed by the installer start: SMTP to the stand-in (started here when none
+    /// runs), the upload manager's own folder fetched from the web UI's file server. The file server's port 8001 is
+    /// fixed and taken on every address, so no UI service may run meanwhile. The domain is never unloaded: Mono 6.8
+    /// aborts the process when a thread-pool thread is aborted in a domain being unloaded.
     /// </summary>
-    public class ServicesFixture
+    public class ServicesFixture : IDisposable
     {
         public const string Alias = "svctest", CodataDb = "codata_svctest";
-        public readonly string Storage = Path.Combine(Path.GetTempPath(), "mft-svctest");
+        public readonly string Storage = Path.Combine(Path.GetTempPath(), "mft-svctest"), MailFolder, Web, Permanent;
         public readonly DataLayerProvider Tenant;
         public readonly AppDomain Domain;
         public readonly Services Services;
+        readonly Process smtp;
 
         public ServicesFixture()
         {
@@ -39,15 +44,73 @@ namespace PRILEVEX.Tests
             var args = DatabaseFixture.Arguments();
             args["alias"] = Alias; args["codataDb"] = CodataDb; args["storage"] = Storage;
             Tenant = DataLayer.Installer.Program.Install(args).GetTenantProvider();
+            var mail = Tenant.ConfigProvider.GetSmtpConfig();
+            mail.Properties.Host = "127.0.0.1";
+            mail.Properties.Port = WebServerTenant.SmtpPort;
+            mail.Update();
+            MailFolder = Path.Combine(root.FullName, ".data", "mail");
+            try { new TcpClient("127.0.0.1", int.Parse(WebServerTenant.SmtpPort)).Close(); }
+            catch (SocketException) { smtp = Process.Start(new ProcessStartInfo("python3", "scripts/smtp-sink.py " + WebServerTenant.SmtpPort + " " + MailFolder) { WorkingDirectory = root.FullName, UseShellExecute = false }); }
+            Web = Tenant.AgentProvider.GetByType(AgentType.WebUi).Single().GetFirstStorage().BasePath;
+            Permanent = Tenant.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage().BasePath;
+            var um = Tenant.AgentProvider.GetByType(AgentType.UploadManager).Single().GetFirstStorage();
+            um.BasePath = Directory.CreateDirectory(Path.Combine(Storage, "um")).FullName + "/";
+            um.AccessMode = StorageAccessMode.WebUi;
+            um.Update();
 
             var config = XDocument.Load(Path.Combine(root.FullName, "023_PRILEVEXUploadManager", "App.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "codataConnectionString")
                 .SetAttributeValue("value", (server + "database=" + CodataDb + ";Allow User Variables=True;Convert Zero Datetime=true;").EncryptToBase64());
-            config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "luceneIndexFolder"), new XAttribute("value", Path.Combine(Storage, "index"))));
+            config.Descendants("add").Single(a => (string)a.Attribute("key") == "luceneIndexFolder").SetAttributeValue("value", Path.Combine(Storage, "index"));
             string configFile = Path.Combine(Storage, "services.config");
             config.Save(configFile);
             Domain = AppDomain.CreateDomain(Alias, null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configFile });
             Services = (Services)Domain.CreateInstanceAndUnwrap(typeof(Services).Assembly.FullName, typeof(Services).FullName);
+        }
+
+        /// <summary>A new transfer from the tenant's admin, sent from the web UI, with one file of the content in the web UI's storage.</summary>
+        public DataLayer.Schema.File Upload(string subject, byte[] content, string checksum, YesNoByte uploadSuccess = YesNoByte.No)
+        {
+            var t = Tenant;
+            var ft = t.FilesTransferProvider.Create(subject, "", t.AgentProvider.GetByType(AgentType.WebUi).Single().Id, t.UserProvider.GetByType(UserType.Administrator).Single().DefaultEmailId,
+                0, DownloadAuthenticationMode.StandardAuthentication, uploadSuccess, YesNoByte.No, DownloadNotice.None, DateTime.Now, AvailabilityState.Incomplete, "", 7, 5, "p", "", 1);
+            ft.Insert(false);
+            string name = Guid.NewGuid().ToString("N");
+            File.WriteAllBytes(Web + name, content);
+            // Uploaded two minutes ago, so a failed attempt is retried on the next pass.
+            var file = t.FileProvider.Create(ft.Id, DateTime.Now, "f.bin", name, content.Length, DateTime.Now.AddDays(7), ProcessingState.Initializing,
+                AvailabilityState.Incomplete, 0, 0, name, 5, "", 0, DateTime.Now.AddMinutes(-2), checksum, YesNoByte.No, DateTime.Now);
+            file.Insert(false);
+            return file;
+        }
+
+        /// <summary>Runs the file server and the upload manager until the condition holds (at most a minute).</summary>
+        public void Run(Func<bool> until)
+        {
+            try { new TcpClient("127.0.0.1", 8001).Close(); throw new InvalidOperationException("Port 8001 is taken: stop the UI service (scripts/services.sh stop)"); }
+            catch (SocketException) { }
+            Services.Start(Web, "localhost");
+            try
+            {
+                var clock = Stopwatch.StartNew();
+                while (!until() && clock.Elapsed.TotalSeconds < 60)
+                    Thread.Sleep(100);
+            }
+            finally
+            {
+                Services.Stop();
+            }
+        }
+
+        /// <summary>The mails that the SMTP stand-in wrote with the subject.</summary>
+        public string[] Mails(string subject)
+        {
+            return Directory.GetFiles(MailFolder, "*.eml").Select(File.ReadAllText).Where(m => m.Contains("Subject: " + subject)).ToArray();
+        }
+
+        public void Dispose()
+        {
+            if (smtp != null) smtp.Kill();
         }
     }
 
@@ -57,6 +120,7 @@ namespace PRILEVEX.Tests
     public class Services : MarshalByRefObject
     {
         UploadManager.UploadManager manager;
+        Thread supervisor;
 
         public bool FileExists(string root, AuthKey key, string path)
         {
@@ -64,17 +128,25 @@ namespace PRILEVEX.Tests
             return new FileServer.Server.FileServer().FileExists(key, path);
         }
 
-        public void Start(string fileServerRoot)
+        public void Start(string fileServerRoot, string host)
         {
-            FileServerRunner.StartService(fileServerRoot);
+            FileServerRunner.StartService(fileServerRoot, host);
             manager = new UploadManager.UploadManager();
-            new Thread(manager.Start).Start();
+            supervisor = new Thread(manager.Start);
+            supervisor.Start();
         }
 
+        /// <summary>Returns once the upload manager has stopped its workers.</summary>
         public void Stop()
         {
             manager.Stop();
+            supervisor.Join();
             FileServerRunner.StopService();
+        }
+
+        public string[] Search(string subject)
+        {
+            return LuceneSearch.Search(subject, "Subject").Select(hit => hit.FileTransferId).ToArray();
         }
     }
 
@@ -104,49 +176,79 @@ namespace PRILEVEX.Tests
 
         /// <summary>
         /// A web upload (Initializing, Incomplete) is checked, fetched from the web UI's file server into the upload
-        /// manager's own folder, scanned and moved to permanent storage, and its transfer becomes Available.
+        /// manager's own folder, scanned and moved to permanent storage; its transfer becomes Available and the sender
+        /// gets the success notice.
         /// </summary>
         [Fact]
         public void UploadedFileGoesThroughEveryStageToPermanentStorage()
         {
-            var t = fx.Tenant;
-            string web = t.AgentProvider.GetByType(AgentType.WebUi).Single().GetFirstStorage().BasePath;
-            var um = t.AgentProvider.GetByType(AgentType.UploadManager).Single().GetFirstStorage();
-            um.BasePath = Directory.CreateDirectory(Path.Combine(fx.Storage, "um")).FullName + "/";
-            um.AccessMode = StorageAccessMode.WebUi;
-            um.Update();
             var content = new byte[700 * 1024];
             new Random(1).NextBytes(content);
-            File.WriteAllBytes(web + "f.bin", content);
-            var sender = t.UserProvider.GetByType(UserType.Administrator).Single();
-            var ft = t.FilesTransferProvider.Create("Pipeline", "", t.AgentProvider.GetByType(AgentType.WebUi).Single().Id, sender.DefaultEmailId, 0,
-                DownloadAuthenticationMode.StandardAuthentication, YesNoByte.No, YesNoByte.No, DownloadNotice.None, DateTime.Now, AvailabilityState.Incomplete, "", 7, 5, "p", "", 1);
-            ft.Insert(false);
-            var file = t.FileProvider.Create(ft.Id, DateTime.Now, "f.bin", "f", content.Length, DateTime.Now.AddDays(7), ProcessingState.Initializing,
-                AvailabilityState.Incomplete, 0, 0, "f.bin", 5, "", 0, DateTime.Now, Checksum.CalculateChecksum(content), YesNoByte.No, DateTime.Now);
-            file.Insert(false);
+            string subject = "Pipeline " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var file = fx.Upload(subject, content, Checksum.CalculateChecksum(content), YesNoByte.Yes);
+            var ft = file.FilesTransfer;
+            fx.Run(() => ft.Reload().AvailabilityState == AvailabilityState.Available && fx.Mails(subject + " uploaded successfully").Length > 0);
 
-            fx.Services.Start(web);
-            try
-            {
-                var clock = Stopwatch.StartNew();
-                while (file.ProcessingState != ProcessingState.UploadToPermanentStorageCompleted && clock.Elapsed.TotalSeconds < 60)
-                {
-                    Thread.Sleep(100);
-                    file.Reload();
-                }
-            }
-            finally
-            {
-                fx.Services.Stop();
-            }
-
-            ft.Reload();
+            file.Reload();
             Assert.Equal(new object[] { ProcessingState.UploadToPermanentStorageCompleted, AvailabilityState.Available, AvailabilityState.Available },
                 new object[] { file.ProcessingState, file.AvailabilityState, ft.AvailabilityState });
-            string permanent = t.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage().BasePath;
-            Assert.Equal(content, File.ReadAllBytes(permanent + "f.bin"));
-            Assert.False(File.Exists(web + "f.bin") || File.Exists(um.BasePath + "f.bin"));
+            Assert.Equal(content, File.ReadAllBytes(fx.Permanent + file.RelativePath));
+            Assert.False(File.Exists(fx.Web + file.RelativePath) || File.Exists(Path.Combine(fx.Storage, "um", file.RelativePath)));
+            Assert.Contains("To: admin@dbtest.example", fx.Mails(subject + " uploaded successfully").Single());
+        }
+
+        /// <summary>
+        /// A file whose bytes do not give its checksum fails the fetch and is retried; after the third failure it is given
+        /// up and the sender gets one failure notice.
+        /// </summary>
+        [Fact]
+        public void AFileWithAnotherChecksumFailsThreeTimesAndTheSenderIsTold()
+        {
+            string subject = "Corrupt " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var file = fx.Upload(subject, new byte[] { 1, 2, 3 }, Checksum.CalculateChecksum(new byte[] { 1, 2, 4 }));
+            fx.Run(() => fx.Mails("Upload failed for " + subject).Length > 0);
+
+            file.Reload();
+            Assert.Equal(new object[] { ProcessingState.UploadFromAgentFailed, (byte)3, AvailabilityState.BeingProcessed },
+                new object[] { file.ProcessingState, file.FailedAttempts, file.AvailabilityState });
+            Assert.Single(fx.Mails("Upload failed for " + subject));
+        }
+
+        /// <summary>At its hour the retention policy deletes the stored file that expired longer ago than its span (none here) and keeps the others.</summary>
+        [Fact]
+        public void RetentionPolicyRemovesAnExpiredFileAtItsHour()
+        {
+            var policy = fx.Tenant.ConfigProvider.GetRetentionPolicyConfig();
+            policy.Properties.IsActive = true;
+            policy.Properties.DesiredHourOfExecution = DateTime.Now.Hour;
+            policy.Properties.LastExecuted = DateTime.Now.AddDays(-1);
+            policy.Properties.Years = policy.Properties.Months = policy.Properties.Days = 0;
+            policy.Update();
+            var stored = new[] { -1, 1 }.Select(days =>
+            {
+                var file = fx.Upload("Kept " + days, new byte[] { 1 }, "");
+                File.Move(fx.Web + file.RelativePath, fx.Permanent + file.RelativePath);
+                file.ExpirationDate = DateTime.Now.AddDays(days);
+                file.DestinationStorageId = fx.Tenant.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage().Id;
+                file.ProcessingState = ProcessingState.UploadToPermanentStorageCompleted;
+                file.AvailabilityState = AvailabilityState.Available;
+                file.Update();
+                return file;
+            }).ToList();
+            fx.Run(() => stored[0].Reload().IsPhysicallyDeleted == YesNoByte.Yes);
+
+            Assert.Equal(new[] { false, true }, stored.Select(f => File.Exists(fx.Permanent + f.RelativePath)));
+            Assert.Equal(YesNoByte.No, stored[1].Reload().IsPhysicallyDeleted);
+        }
+
+        [Fact]
+        public void SearchIndexFindsATransferBySubject()
+        {
+            string word = "Needle" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var file = fx.Upload("Report " + word, new byte[] { 1 }, Checksum.CalculateChecksum(new byte[] { 1 }));
+            fx.Run(() => fx.Services.Search(word).Length > 0);
+
+            Assert.Equal(new[] { file.FilesTransferId.ToString() }, fx.Services.Search(word));
         }
     }
 }

@@ -207,13 +207,12 @@ namespace PRILEVEX.UploadManager
 
         private void QueueForProcessingTransferAndFiles(FilesTransfer filesTransfer, List<File> fileList)
         {
-            filesTransfer.AvailabilityState = AvailabilityState.Available;
-            filesTransfer.Update();
+            filesTransfer.AvailabilityState = AvailabilityState.LocalServer;
 
             fileList.ForEach(file =>
             {
                 file.ProcessingState = ProcessingState.Pending;
-                file.AvailabilityState = AvailabilityState.Available;
+                file.AvailabilityState = AvailabilityState.LocalServer;
                 file.Update();
             });
 
@@ -222,6 +221,7 @@ namespace PRILEVEX.UploadManager
             {
                 filesTransfer.AvailabilityState = AvailabilityState.Partial;
             }
+            filesTransfer.Update();
         }
 
         private FilesTransfer CreateFilesTransferWithRecipients(DataLayerProvider provider, MessageData message, Agent agent, String domain)

@@ -1,7 +1,7 @@
 // Stand-in for ContentEncryption of the outside Microsoft.Samples.GZipEncoder assembly, which is not served:
-// AES (CBC, PKCS7) with one fixed key and IV derived from a constant phrase, for connection strings,
+// AES (counter mode) with one fixed key and counter derived from a constant phrase, for connection strings,
 // passwords and file content at rest, and MD5 as lowercase hex ("x2" per byte, as ObdeRen.FileSystem.Checksum).
-// Decrypting text that is not base64 of content encrypted here throws (FormatException or CryptographicException).
+// Decrypting text that is not base64 throws a FormatException.
 namespace Microsoft.Samples.GZipEncoder
 {
     using System.IO;
@@ -13,6 +13,8 @@ namespace Microsoft.Samples.GZipEncoder
     {
         static readonly byte[] Phrase = Encoding.UTF8.GetBytes("Microsoft.Samples.GZipEncoder.ContentEncryption");
 
+        // AES in counter mode: the encrypted content is as long as the plain one, so a stored file keeps the size its
+        // row records (the services copy stored files by that size).
         static byte[] Transform(byte[] data, bool encrypt)
         {
             using (var aes = Aes.Create())
@@ -20,11 +22,22 @@ namespace Microsoft.Samples.GZipEncoder
             using (var md5 = MD5.Create())
             {
                 aes.Key = sha.ComputeHash(Phrase);
-                aes.IV = md5.ComputeHash(Phrase);
-                using (var transform = encrypt ? aes.CreateEncryptor() : aes.CreateDecryptor())
+                aes.Mode = CipherMode.ECB;
+                aes.Padding = PaddingMode.None;
+                byte[] counter = md5.ComputeHash(Phrase), block = new byte[16], result = new byte[data.Length];
+                using (var cipher = aes.CreateEncryptor())
                 {
-                    return transform.TransformFinalBlock(data, 0, data.Length);
+                    for (int i = 0; i < data.Length; i++)
+                    {
+                        if (i % 16 == 0)
+                        {
+                            cipher.TransformBlock(counter, 0, 16, block, 0);
+                            for (int j = 15; j >= 0 && ++counter[j] == 0; j--) { }
+                        }
+                        result[i] = (byte)(data[i] ^ block[i % 16]);
+                    }
                 }
+                return result;
             }
         }
 
