@@ -104,7 +104,7 @@ namespace PRILEVEX.Tests
             this.agent = agent;
         }
 
-        private static byte[] Message(string from, params string[] attachments)
+        internal static byte[] Message(string from, params string[] attachments)
         {
             var body = new BodyBuilder { TextBody = "Hello", HtmlBody = "<html><body><p>Hello</p></body></html>" };
             foreach (var name in attachments) body.Attachments.Add(name, Encoding.UTF8.GetBytes("content of " + name));
