@@ -35,7 +35,7 @@ namespace PRILEVEX.UploadManager.WCF
                 {
                     MftContext.ForUploadManager.GenericContext("Company exists").Log();
 
-                    if(CheckIfAgentAddressIsOk(agentKey, address))
+                    if(CheckIfAgentAddressIsOk(agentKey, serverKey, address))
                     {
                         MftContext.ForUploadManager.GenericContext("Agent address is OK").Log();
                         Agent agent;
@@ -68,12 +68,12 @@ namespace PRILEVEX.UploadManager.WCF
             return false;
         }
 
-        private bool CheckIfAgentAddressIsOk(string agentKey, string address)
+        private bool CheckIfAgentAddressIsOk(string agentKey, string serverKey, string address)
         {
             try
             {
                 AgentServerContractClient client = new AgentServerContractClient(address.TrimEnd("/".ToCharArray()) + "/ep1");
-                bool isOk = client.IsAlive(new AuthKey(null, null, agentKey));
+                bool isOk = client.IsAlive(new AuthKey(null, serverKey, agentKey));
                 client.Close();
                 return isOk;
             }
