@@ -30,8 +30,8 @@ namespace PRILEVEX.WebUI.Controllers
         {
             try
             {
-                selectedFTs.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFtRestore);
-                selectedFs.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFileRestore);
+                (selectedFTs ?? "").Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFtRestore);
+                (selectedFs ?? "").Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFileRestore);
             }
             catch (Exception ex)
             {
@@ -46,8 +46,8 @@ namespace PRILEVEX.WebUI.Controllers
         {
             try
             {
-                selectedFTs.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFtPhysicallyRemove);
-                selectedFs.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFilePhysicallyRemove);
+                (selectedFTs ?? "").Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFtPhysicallyRemove);
+                (selectedFs ?? "").Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(str => Int64.Parse(str)).ToList().ForEach(ExecuteFilePhysicallyRemove);
             }
             catch (Exception ex)
             {

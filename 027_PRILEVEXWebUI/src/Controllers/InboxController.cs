@@ -31,7 +31,8 @@ namespace PRILEVEX.WebUI.Controllers
         [HttpPost]
         public ActionResult Delete(List<long> selectedFTs, List<long> selectedFs)
         {
-            BusinessModel.DeleteTransfersAndOrFilesForRecipientEmailId(selectedFTs, selectedFs, CurrentEmail.Id);
+            // A form with only files or only transfers checked binds the other list as null.
+            BusinessModel.DeleteTransfersAndOrFilesForRecipientEmailId(selectedFTs ?? new List<long>(), selectedFs ?? new List<long>(), CurrentEmail.Id);
 
             return RedirectToMftIndexRoute();
         }

@@ -396,12 +396,12 @@ namespace PRILEVEX.WebUI.Controllers
         {
             try
             {
-                selectedFTs
+                (selectedFTs ?? "")
                     .Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries)
                     .Select(str => long.Parse(str)).ToList()
                     .ForEach(ExecuteFtDelete);
 
-                selectedFs
+                (selectedFs ?? "")
                     .Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries)
                     .Select(str => long.Parse(str)).ToList()
                     .ForEach(ExecuteFileDelete);

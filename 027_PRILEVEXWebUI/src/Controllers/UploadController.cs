@@ -74,9 +74,11 @@ namespace PRILEVEX.WebUI.Controllers
         [ValidateInput(false)]
         public ActionResult Submit(WebUiUpload upload, long id, UserAction userAction)
         {
-            if (GetOwnDraft(id) == null)
+            var transfer = GetOwnDraft(id);
+            if (transfer == null)
                 return PageNotFoundView;
 
+            transfer.GetAllFiles().ForEach(file => upload.Files[file.Guid] = file.FileName);
             upload.Context = contextData;
             upload.Id = id;
             SetSender(upload);
