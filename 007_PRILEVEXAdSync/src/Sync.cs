@@ -239,8 +239,7 @@ namespace PRILEVEX.AdSync
         private void AdObjectIsUpdated(object sender, ADUpdateObjectEventArgs e)
         {
             Context.Trace("AdObjectIsUpdated");
-            // Deletion is handled first, then processing still goes on into the switch for the
-            // same object.
+            // A deleted object is only disabled: it can no longer be read from the directory.
             if (e.Reason == ADUpdateObjectReasonEnum.Deleted) // done internally by windows - for example when the object is not visible anymore because of AD settings
             {
                 Context.Trace("AD object was deleted");
@@ -258,6 +257,7 @@ namespace PRILEVEX.AdSync
                         dal.UpdateUser(dbUser);
                     }
                 }
+                return;
             }
 
             switch (e.Object.Type)

@@ -24,6 +24,9 @@ namespace PRILEVEX.UploadManager.WCF
                 ServiceHost.AddServiceEndpoint(typeof(UploadManagerContract), EndpointConfigurator.GetWcfBinding(), "ep3");
 
                 ServiceHost.Open(Timeout);
+                // Mono's ServiceHost.Open leaves an ambient transaction on this thread, in which every later database
+                // call of the start would fail.
+                System.Transactions.Transaction.Current = null;
 
                 if(ServiceHost.State != CommunicationState.Opened)
                 {

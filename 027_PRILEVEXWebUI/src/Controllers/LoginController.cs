@@ -4,9 +4,11 @@ using System.Web.Mvc;
 using System.Web.Security;
 using Microsoft.Samples.GZipEncoder;
 using PRILEVEX.DataLayer.Schema;
+using PRILEVEX.DataLayer.Schema.Types;
 using PRILEVEX.Logging;
 using PRILEVEX.UiDataViews;
 using PRILEVEX.WebUI.Models;
+using QuariTo.DirectoryServices;
 
 namespace PRILEVEX.WebUI.Controllers
 {
@@ -36,7 +38,11 @@ namespace PRILEVEX.WebUI.Controllers
             var company = string.IsNullOrEmpty(model.Company) ? Company : model.Company;
             var provider = CodataProviderForUi.GetCompanyProvider(company);
             var user = provider == null ? null : provider.UserProvider.GetByUsernameOrEmail(model.UserName);
-            if (user == null || !user.CanLogin() || user.PasswordHash != ContentEncryption.HashMd5(model.Password))
+            // A directory user signs in by binding to the tenant's directory server with its logon name (set by the sync).
+            bool passwordOk = user != null && (user.AuthenticationMode == AuthenticationMode.ActiveDirectory
+                ? new LdapServer(provider.ConfigProvider.GetAdConfig().Properties.Address, new LdapCredentials(user.AdLogonName, model.Password)).CheckConnection() == ConnectionCheckResultEnum.Success
+                : user.PasswordHash == ContentEncryption.HashMd5(model.Password));
+            if (!passwordOk || !user.CanLogin())
             {
                 MftContext.ForWebUi.LoginFailed().Log();
                 model.ErrorMessage = MftContext.ForWebUi.LoginFailedNiceMessage().ToString();

@@ -43,7 +43,7 @@ namespace PRILEVEX.WebUI.Controllers
                 // password again.
                 bool updateSettings = !prevAdConfig.IsCorrectlyConfigured
                                       || prevAdConfig.Address != adConfig.Address
-                                      || prevAdConfig.UserName != adConfig.UserName || adConfig.Password.Length > 0; // If the password is changed (not changed when empty) -> save settings
+                                      || prevAdConfig.UserName != adConfig.UserName || !string.IsNullOrEmpty(adConfig.Password); // If the password is changed (not changed when empty) -> save settings
 
                 if (updateSettings)
                 {
@@ -493,10 +493,12 @@ namespace PRILEVEX.WebUI.Controllers
                 // The group must exist in the directory before members can be added, so it is
                 // committed first and then committed again with its members.
                 newGroup = usersContainerRootDse.Children.Add(string.Format("CN={0}", groupName), "group");
+                newGroup.Properties["objectClass"].Add("group"); // Mono's Children.Add ignores the class name
                 newGroup.Properties["name"].Add(groupName);
                 newGroup.Properties["sAMAccountName"].Add(groupName);
                 newGroup.Properties["description"].Add(groupDescription);
                 newGroup.CommitChanges();
+                newGroup.RefreshCache(); // else Mono sends the name again with the members
 
                 // Member failures are only logged. The group stays created and true is still
                 // returned, so the AD settings are saved even if some users were not added.
@@ -531,12 +533,10 @@ namespace PRILEVEX.WebUI.Controllers
             {
                 if (newGroup != null)
                 {
-                    newGroup.Close();
                     newGroup.Dispose();
                 }
                 if (usersContainerRootDse != null)
                 {
-                    usersContainerRootDse.Close();
                     usersContainerRootDse.Dispose();
                 }
             }
@@ -560,7 +560,6 @@ namespace PRILEVEX.WebUI.Controllers
             {
                 if (rootDSE != null)
                 {
-                    rootDSE.Close();
                     rootDSE.Dispose();
                 }
 
