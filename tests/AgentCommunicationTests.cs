@@ -127,41 +127,10 @@ namespace PRILEVEX.Tests
             exceptHigh.Exceptions = new ConditionBase[] { new PriorityCondition { Priority = Priority.High } };
             exceptHigh.Insert();
 
-            Assert.Equal("r1", Rule.GetFirstMatchingRule("a@x.com", "b@x.com", new Message(2), _ds).Name);
-            Assert.Equal("r2", Rule.GetFirstMatchingRule("a@x.com", "b@x.com", new Message(0), _ds).Name);
-            Assert.Null(Rule.GetFirstMatchingRule("a@x.com", "b@x.com", new Message(1), _ds));
-        }
-
-        // A message of the given priority (0 normal, 1 high, 2 low), the only member the priority condition reads.
-        private class Message : IEmailMessageParser
-        {
-            public Message(int priority) { Priority = priority; }
-            public int Priority { get; }
-            public int Sensitivity => 0;
-            public IEnumerable<IEmailAttachment> Attachments => new IEmailAttachment[0];
-            public IEmailMessageFork Fork => null;
-            public IEmailAddress From => null;
-            public IRecipientList To => null;
-            public IRecipientList Cc => null;
-            public IRecipientList ReplyTo => null;
-            public DateTime DateSent => DateTime.Now;
-            public string Subejct => "";
-            public int EmailBodyFormat => 0;
-            public string HtmlBody => "";
-            public string RtfBody => "";
-            public string PlainTextBody => "";
-            public void UpdateForkContent() { }
-            public void AddAttachment(string contentType, string name, Stream stm) { }
-            public void RemoveAttachment(IEmailAttachment attachment) { }
-            public RuleActionResultEnum AddSubejctTag(string tag, bool replaceSubject) => throw new NotSupportedException();
-            public RuleActionResultEnum ReplacePlainTextBody(string newBody) => throw new NotSupportedException();
-            public RuleActionResultEnum AddPlainTextTemplate(string template, TemplatePositionEnum position) => throw new NotSupportedException();
-            public RuleActionResultEnum ReplaceHtmlTextBody(string newBody) => throw new NotSupportedException();
-            public RuleActionResultEnum AddHtmlTemplate(string template, TemplatePositionEnum position) => throw new NotSupportedException();
-            public RuleActionResultEnum ReplaceHtmlTextBodyContentId(string oldContentId, string newContentId) => throw new NotSupportedException();
-            public RuleActionResultEnum ReplaceRtfTextBody(string newBody) => throw new NotSupportedException();
-            public RuleActionResultEnum AddRtfTemplate(string template, TemplatePositionEnum position) => throw new NotSupportedException();
-            public void Dispose() { }
+            // Message priorities: 0 normal, 1 high, 2 low.
+            Assert.Equal("r1", Rule.GetFirstMatchingRule("a@x.com", "b@x.com", new ConditionsTests.Message { Priority = 2 }, _ds).Name);
+            Assert.Equal("r2", Rule.GetFirstMatchingRule("a@x.com", "b@x.com", new ConditionsTests.Message { Priority = 0 }, _ds).Name);
+            Assert.Null(Rule.GetFirstMatchingRule("a@x.com", "b@x.com", new ConditionsTests.Message { Priority = 1 }, _ds));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace PRILEVEX.Tests
             public string ContentId => null;
         }
 
-        class Message : IEmailMessageParser
+        internal class Message : IEmailMessageParser
         {
             public int Priority { get; set; }
             public int Sensitivity { get; set; }
