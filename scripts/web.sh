@@ -89,7 +89,12 @@ start() {
   fi
   if ! alive fastcgi; then
     rm -f "$run/fastcgi.sock"
-    (cd "$run" && exec setsid fastcgi-mono-server4 --applications=/:"$app" --socket=unix --filename="$run/fastcgi.sock" \
+    # The server runs from a copy whose config keeps the process alive when Mono's LDAP client (the AD pages and the
+    # directory sign-in) throws on its own reader thread; a Web.config runtime setting does not reach the host.
+    cp /usr/lib/mono/4.5/fastcgi-mono-server4.exe "$run/"
+    printf '%s\n' '<configuration>' '  <dllmap dll="fpm_helper" target="libfpm_helper.so"/>' \
+      '  <runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime>' '</configuration>' > "$run/fastcgi-mono-server4.exe.config"
+    (cd "$run" && exec setsid mono "$run/fastcgi-mono-server4.exe" --applications=/:"$app" --socket=unix --filename="$run/fastcgi.sock" \
       --logfile="$run/fastcgi.log" --loglevels=Standard </dev/null >"$run/fastcgi.out" 2>&1) &
     echo $! > "$run/fastcgi.pid"
     for _ in $(seq 60); do [ -S "$run/fastcgi.sock" ] && break; sleep 0.5; done
