@@ -380,6 +380,31 @@ namespace PRILEVEX.Tests
             Assert.Equal(0, web.Tenant.ConfigProvider.GetLicenseConfig<UserLicense>().Properties.Used);
         }
 
+        // The admin holds a seat and there are none: every user write finds the tenant over its licence, and only a
+        // written user that holds a seat loses it.
+        [Fact]
+        public void OnAnOverLicensedTenantOnlyTheWrittenSeatHolderBecomesUnlicensed()
+        {
+            web.Licence(true, 0);
+            var sent = DateTime.UtcNow.AddSeconds(-2);
+            Assert.Equal("InviteSuccess||", web.Jobs.Invite(web.Alias, web.AdminId, "lou@example.org", false));
+            web.Licence(true, 5);
+            Assert.Contains(En.Account.CreatePageTitle, new Browser(web.Alias).Get(Link(web.Mail("lou@example.org", sent), "Create")));
+            Assert.Equal("||" + En.Account.InvitationDeleted, web.Jobs.Do(web.Alias, web.AdminId, "Delete", web.ByAddress("lou@example.org").Id));
+            var max = web.Account("max@example.org", UserType.User, UserStatus.Enabled);
+            var ned = web.Account("ned@example.org", UserType.Contact, UserStatus.Disabled);
+            Func<User, string, UserStatus> run = (user, action) =>
+            {
+                web.Jobs.Do(web.Alias, web.AdminId, action, user.Id);
+                return web.Tenant.UserProvider.GetById(user.Id).Status;
+            };
+            Assert.Equal(UserStatus.Disabled, run(max, "Disable"));
+            Assert.Contains("The username or password provided is incorrect",
+                new Browser(web.Alias).Post("/Login/LogOn", "Company=" + web.Alias + "&UserName=max&Password=secret1"));
+            Assert.Equal(UserStatus.Enabled, run(ned, "Enable"));
+            Assert.Equal(UserStatus.Unlicensed, run(max, "License"));
+        }
+
         [Fact]
         public void AdministratorsInviteUsersAndContactsUsersOnlyContactsAndNobodyWithoutALicence()
         {

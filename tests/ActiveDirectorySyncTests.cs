@@ -50,8 +50,7 @@ namespace PRILEVEX.Tests
 
         /// <summary>
         /// Posts the settings page as the admin, licensed as data for the while (the admin enabled, no licence in use)
-        /// and before the sync runs: the licence count, which each user write of the sync redoes, finds no key, so the
-        /// admin licensed would leave the tenant overlicensed and every user the sync writes unlicensed.
+        /// and before the sync runs.
         /// </summary>
         public string Configure(string password)
         {
@@ -81,6 +80,8 @@ namespace PRILEVEX.Tests
         {
             if (sync != null) return;
             Configure("Admin123!");
+            // The admin licensed and no key: each user write of the sync finds the tenant over its licence.
+            SetAdminStatus(UserStatus.Enabled);
             foreach (var account in new[] { "bert", "carl" })
                 AddMember("Users", account);
             sync = new WorkerThreadHelper<Sync>(s =>
@@ -200,7 +201,7 @@ namespace PRILEVEX.Tests
         }
 
         // Each member of a permission group becomes a directory user of the tenant with the group's role; a user
-        // disabled in the directory is disabled. Licensed by auto-licensing, anna is then over the tenant's licence
+        // disabled in the directory stays disabled. Licensed by auto-licensing, anna is then over the tenant's licence
         // count (no key exists) and unlicensed, as is any user from User up.
         [Fact]
         public void FullSyncBringsTheGroupMembersInWithTheirRoles()

@@ -69,9 +69,9 @@ namespace PRILEVEX.Tests
         }
 
         /// <summary>A new transfer from the tenant's admin, sent from the web UI, with one file of the content in the web UI's storage.</summary>
-        public DataLayer.Schema.File Upload(string subject, byte[] content, string checksum, YesNoByte uploadSuccess = YesNoByte.No)
+        public DataLayer.Schema.File Upload(string subject, byte[] content, string checksum, YesNoByte uploadSuccess = YesNoByte.No, DataLayerProvider tenant = null)
         {
-            var t = Tenant;
+            var t = tenant ?? Tenant;
             var ft = t.FilesTransferProvider.Create(subject, "", t.AgentProvider.GetByType(AgentType.WebUi).Single().Id, t.UserProvider.GetByType(UserType.Administrator).Single().DefaultEmailId,
                 0, DownloadAuthenticationMode.StandardAuthentication, uploadSuccess, YesNoByte.No, DownloadNotice.None, DateTime.Now, AvailabilityState.Incomplete, "", 7, 5, "p", "", 1);
             ft.Insert(false);
@@ -214,31 +214,55 @@ namespace PRILEVEX.Tests
             Assert.Single(fx.Mails("Upload failed for " + subject));
         }
 
-        /// <summary>At its hour the retention policy deletes the stored file that expired longer ago than its span (none here) and keeps the others.</summary>
+        /// <summary>
+        /// At its hour each tenant's retention policy (here 1 day, and 1 year for a second tenant) deletes the stored files
+        /// of sent transfers that expired longer ago than its span and keeps the others, a saved draft's file among them.
+        /// </summary>
         [Fact]
         public void RetentionPolicyRemovesAnExpiredFileAtItsHour()
         {
-            var policy = fx.Tenant.ConfigProvider.GetRetentionPolicyConfig();
-            policy.Properties.IsActive = true;
-            policy.Properties.DesiredHourOfExecution = DateTime.Now.Hour;
-            policy.Properties.LastExecuted = DateTime.Now.AddDays(-1);
-            policy.Properties.Years = policy.Properties.Months = policy.Properties.Days = 0;
-            policy.Update();
-            var stored = new[] { -1, 1 }.Select(days =>
+            var codata = DataAccessProvider.NewProvider("server=127.0.0.1;uid=root;password=" + DatabaseFixture.Password + ";database=" + ServicesFixture.CodataDb + ";",
+                DataAccessConnectorType.MySQLConnector);
+            codata.PrepareTextCommand("DROP DATABASE IF EXISTS svcother").ExecuteNonQuery();
+            var args = DatabaseFixture.Arguments();
+            args["alias"] = "svcother"; args["codataDb"] = ServicesFixture.CodataDb; args["storage"] = Path.Combine(fx.Storage, "other");
+            var other = DataLayer.Installer.Program.Install(args).GetTenantProvider();
+            try
             {
-                var file = fx.Upload("Kept " + days, new byte[] { 1 }, "");
-                File.Move(fx.Web + file.RelativePath, fx.Permanent + file.RelativePath);
-                file.ExpirationDate = DateTime.Now.AddDays(days);
-                file.DestinationStorageId = fx.Tenant.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage().Id;
-                file.ProcessingState = ProcessingState.UploadToPermanentStorageCompleted;
-                file.AvailabilityState = AvailabilityState.Available;
-                file.Update();
-                return file;
-            }).ToList();
-            fx.Run(() => stored[0].Reload().IsPhysicallyDeleted == YesNoByte.Yes);
+                foreach (var tenant in new[] { fx.Tenant, other })
+                {
+                    var policy = tenant.ConfigProvider.GetRetentionPolicyConfig();
+                    policy.Properties.IsActive = true;
+                    policy.Properties.DesiredHourOfExecution = DateTime.Now.Hour;
+                    policy.Properties.LastExecuted = DateTime.Now.AddDays(-1);
+                    policy.Properties.Years = tenant == other ? 1 : 0;
+                    policy.Properties.Months = 0;
+                    policy.Properties.Days = tenant == other ? 0 : 1;
+                    policy.Update();
+                }
+                var stored = new[] { fx.Tenant, fx.Tenant, fx.Tenant, other }.Select((tenant, i) =>
+                {
+                    var file = fx.Upload("Kept " + i, new byte[] { 1 }, "", tenant: tenant);
+                    var permanent = tenant.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage();
+                    File.Move(fx.Web + file.RelativePath, permanent.BasePath + file.RelativePath);
+                    file.ExpirationDate = DateTime.Now.AddDays(i == 1 ? 1 : -2);
+                    file.DestinationStorageId = permanent.Id;
+                    file.ProcessingState = ProcessingState.UploadToPermanentStorageCompleted;
+                    file.AvailabilityState = AvailabilityState.Available;
+                    file.Update();
+                    if (i == 2)
+                        file.FilesTransfer.SetAvailabilityState(AvailabilityState.Normal).Update();
+                    return file;
+                }).ToList();
+                fx.Run(() => stored[0].Reload().IsPhysicallyDeleted == YesNoByte.Yes);
 
-            Assert.Equal(new[] { false, true }, stored.Select(f => File.Exists(fx.Permanent + f.RelativePath)));
-            Assert.Equal(YesNoByte.No, stored[1].Reload().IsPhysicallyDeleted);
+                Assert.Equal(new[] { false, true, true, true }, stored.Select(f => File.Exists(f.DestinationStorage.BasePath + f.RelativePath)));
+                Assert.Equal(new[] { YesNoByte.Yes, YesNoByte.No, YesNoByte.No, YesNoByte.No }, stored.Select(f => f.Reload().IsPhysicallyDeleted).ToArray());
+            }
+            finally
+            {
+                codata.PrepareTextCommand("DELETE FROM mftCompany WHERE alias = @l_alias").AddParam("alias", System.Data.DbType.String, "svcother").ExecuteNonQuery();
+            }
         }
 
         [Fact]

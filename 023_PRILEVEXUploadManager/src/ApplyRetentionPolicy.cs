@@ -18,12 +18,9 @@ namespace PRILEVEX.UploadManager
 	/// </summary>
 	public class ApplyRetentionPolicy : ChronJob<File>
 	{
-		private RetentionPolicy retentionPolicy;
-
 		protected override List<File> GetAllPendingJobs(DataLayerProvider provider)
 		{
-			// Kept in a field because RunJob reads the year, month and day spans for each file.
-			retentionPolicy = provider.ConfigProvider.GetRetentionPolicyConfig().Properties;
+			RetentionPolicy retentionPolicy = provider.ConfigProvider.GetRetentionPolicyConfig().Properties;
 
 			// A LastExecuted in the future, as after a clock change, is reset to now, so the
 			// one-hour gap check cannot block runs indefinitely.
@@ -84,7 +81,15 @@ namespace PRILEVEX.UploadManager
 			{
 				Logger.D("Check to see if file " + file.FileName + " needs to be purged.");
 
-				DownloadAuthenticationMode downloadMode = file.FilesTransfer.DownloadAuthenticationMode;
+				FilesTransfer transfer = file.FilesTransfer;
+				// Files of transfers that were never sent (drafts) are not judged.
+				if (transfer.AvailabilityState <= AvailabilityState.Normal)
+				{
+					return;
+				}
+				DownloadAuthenticationMode downloadMode = transfer.DownloadAuthenticationMode;
+				// Each file is judged by the retention policy of its own tenant.
+				RetentionPolicy retentionPolicy = file.Provider.ConfigProvider.GetRetentionPolicyConfig().Properties;
 				// The cutoff is now minus the policy span; with 1 year, 2 months and 3 days on
 				// 2020-05-10 it is 2019-03-07.
 				DateTime expirationTime = DateTime.Now

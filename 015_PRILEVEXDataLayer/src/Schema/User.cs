@@ -874,8 +874,8 @@ namespace PRILEVEX.DataLayer.Schema
 			if (licenseConfig.Properties.IsOverlicensed)
 			{
 				User user = GetById(id, daProvider);
-				//if the employee is already in unlicensed, this is useless!
-				if (user.Status != UserStatus.Unlicensed)
+				//only a user that still exists and holds a seat (as UpdateUsedLicenses counts) loses it
+				if (user != null && user.Status == UserStatus.Enabled && user.Type.IsAtLeast(UserType.User))
 				{
 					user.Status = UserStatus.Unlicensed;
 					user.Update();
