@@ -42,10 +42,10 @@ install_tenant() {
     exe="$(find "$root/install/bin" -name PRILEVEX.DbInstaller.exe | head -1)"
   fi
   if ! (cd "$root" && mono "$exe" password="$db_password" alias="$tenant" email="$admin_email" adminPassword="$admin_password" \
-      baseUrl="$url" domain="localhost:$port") >"$run/install.log" 2>&1; then
+      baseUrl="$url" domain="localhost:$port" portalUser=admin portalPassword="$admin_password") >"$run/install.log" 2>&1; then
     tail -5 "$run/install.log" >&2; exit 1
   fi
-  echo "Tenant $tenant installed: sign in as admin / $admin_password"
+  echo "Tenant $tenant installed: sign in as admin / $admin_password (also at /MftLogin)"
 }
 
 write_nginx_conf() {

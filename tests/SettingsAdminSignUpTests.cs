@@ -255,7 +255,7 @@ namespace PRILEVEX.Tests
             Assert.Contains("class=\"active " + Qa.Menu.UserManage, browser.Get("/Account/UserList"));
         }
 
-        // The hosting operator signs in with a user of the codata database (the installer makes none: this one is data).
+        // The hosting operator signs in with a codata user (data here), saves a plan and puts a new one on sale.
         [Fact]
         public void TheHostingAdminSignsInAndSeesTenantsAndPlans()
         {
@@ -272,7 +272,14 @@ namespace PRILEVEX.Tests
             Assert.Contains("\"Alias\":\"" + web.Alias + "\"", SettingsTenant.Grid(browser, "/MftAdmin/TenantListingAjax"));
             Assert.Contains("\"Name\":\"Trial\"", SettingsTenant.Grid(browser, "/MftAdmin/SubscriptionListingAjax"));
             Assert.Contains("value=\"Trial\"", browser.Get("/MftAdmin/SubscriptionEdit/1"));
-            Assert.Contains("value=\"Trial 2\"", browser.Post("/MftAdmin/SubscriptionEdit/1", "Name=Trial+2&FreeDaysCount=14"));
+            Assert.Contains("is not valid", browser.Post("/MftAdmin/SubscriptionEdit/1", "Name=Trial&FreeDaysCount=x"));
+            int days = new Random().Next(100, 10000);
+            browser.Post("/MftAdmin/SubscriptionEdit/0", "Name=Plan+" + days + "&FreeDaysCount=1");
+            browser.Post("/MftAdmin/SubscriptionEdit/1", "Name=Trial&FreeDaysCount=" + days);
+            Assert.Equal("/MftAdmin/SubscriptionListing", browser.Path);
+            var plans = SettingsTenant.Grid(browser, "/MftAdmin/SubscriptionListingAjax");
+            Assert.Contains("\"Name\":\"Trial\",\"FreeDaysCount\":" + days, plans);
+            Assert.Contains("\"Name\":\"Plan " + days + "\"", plans);
         }
 
         // The invitation carries the admin's password; the admin signs in and is led to the setup wizard.

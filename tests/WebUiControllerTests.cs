@@ -82,6 +82,14 @@ namespace PRILEVEX.Tests
             Assert.Equal("The username or password provided is incorrect", web.WebUi.LogOn(WebUiFixture.Alias, "admin", "wrong"));
             Assert.Equal("The username or password provided is incorrect", web.WebUi.LogOn("nosuchtenant", "admin", "secret"));
         }
+
+        // The hosting admin portal's user, made by the installer start with the codata database.
+        [Fact]
+        public void TheInstalledPortalUserSignsInAtMftLogin()
+        {
+            Assert.Equal("MftAdmin/Index portal", web.WebUi.MftLogIn("portal", "portal-secret"));
+            Assert.Equal("Wrong username or password", web.WebUi.MftLogIn("portal", "wrong"));
+        }
     }
 
     /// <summary>
@@ -106,6 +114,7 @@ namespace PRILEVEX.Tests
                 .PrepareTextCommand("DROP DATABASE IF EXISTS " + CodataDb + "; DROP DATABASE IF EXISTS " + Alias).ExecuteNonQuery();
             var args = DatabaseFixture.Arguments();
             args["alias"] = Alias; args["codataDb"] = CodataDb; args["storage"] = Path.Combine(Path.GetTempPath(), "mft-webtest");
+            args["portalUser"] = "portal"; args["portalPassword"] = "portal-secret";
             Tenant = DataLayer.Installer.Program.Install(args).GetTenantProvider();
             AdminId = Tenant.UserProvider.GetByType(UserType.Administrator).Single().Id;
 
@@ -164,6 +173,17 @@ namespace PRILEVEX.Tests
             var view = result as ViewResult;
             return view != null ? ((Login.LogonViewModel)view.Model).ErrorMessage
                 : Describe(result) + " " + http.Session["userId"] + " " + http.Session["company"] + (http.Response.Cookies[FormsAuthentication.FormsCookieName] != null ? " cookie" : "");
+        }
+
+        public string MftLogIn(string userName, string password)
+        {
+            // The codata settings are read before HttpContext.Current is set: Mono reads a web app's config then.
+            GC.KeepAlive(DataLayer.CodataProvider.Instance);
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/MftLogin", ""), new HttpResponse(TextWriter.Null));
+            var controller = new MftLoginController();
+            controller.ControllerContext = new ControllerContext(new Http("/MftLogin", false), new RouteData(), controller);
+            var result = controller.Index(userName, password);
+            return result is ViewResult ? controller.ModelState["usernamePassword"].Errors[0].ErrorMessage : Describe(result) + " " + controller.Session["user"];
         }
 
         static string Describe(ActionResult result)

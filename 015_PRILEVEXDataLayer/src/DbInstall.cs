@@ -51,7 +51,7 @@ namespace PRILEVEX.DataLayer
             return new DataLayerProvider(TenantConnectionString, DataAccessConnectorType.MySQLConnector);
         }
 
-        private CodataProvider GetCodataProvider()
+        public CodataProvider GetCodataProvider()
         {
             return new CodataProvider(CodataConnectionString, DataAccessConnectorType.MySQLConnector, true);
         }

@@ -10,7 +10,8 @@ namespace PRILEVEX.DataLayer.Installer
     /// Creates the codata database when missing and one tenant. Arguments are name=value pairs: password, alias, email
     /// and adminPassword are required; server (127.0.0.1), user (root), codataDb (codata), tenantDb (the alias), company
     /// (the alias), admin (admin), firstName, surname, baseUrl (from the codata domain), storage (.data/storage/alias),
-    /// license and domain (the codata domain) are optional.
+    /// license, domain (the codata domain), portalUser and portalPassword (the hosting admin portal's user, made with the
+    /// codata database) are optional.
     /// </summary>
     public static class Program
     {
@@ -45,6 +46,11 @@ namespace PRILEVEX.DataLayer.Installer
             if (!db.CodataDbExists())
             {
                 db.CreateCodataDb();
+                if (args.ContainsKey("portalUser"))
+                {
+                    // Stored with the password's hash that MftLoginController compares.
+                    db.GetCodataProvider().CUserProvider.Create(args["portalUser"], arg("portalPassword", null).HashMd5()).Insert();
+                }
             }
             if (args.ContainsKey("domain"))
             {

@@ -46,7 +46,23 @@ namespace PRILEVEX.WebUI.Controllers
         [HttpPost]
         public ActionResult SubscriptionEdit(int? id,TenantSubscription tenantSubscription)
         {
-            return View(tenantSubscription);
+            if (!ModelState.IsValid)
+            {
+                return View(tenantSubscription);
+            }
+            // A new plan's form posts id 0.
+            var plan = id > 0 ? CodataProvider.TenantSubscriptionProvider.GetById(id.Value)
+                : CodataProvider.TenantSubscriptionProvider.Create().SetMode(SubscriptionMode.Selling);
+            plan.SetName(tenantSubscription.Name).SetFreeDaysCount(tenantSubscription.FreeDaysCount)
+                .SetMinUsers(tenantSubscription.MinUsers).SetMaxUsers(tenantSubscription.MaxUsers)
+                .SetIncludedWidgets(tenantSubscription.IncludedWidgets).SetMaxWidgets(tenantSubscription.MaxWidgets)
+                .SetIncludedAgents(tenantSubscription.IncludedAgents).SetMaxAgents(tenantSubscription.MaxAgents)
+                .SetUserPrice(tenantSubscription.UserPrice).SetWidgetPrice(tenantSubscription.WidgetPrice).SetAgentPrice(tenantSubscription.AgentPrice);
+            if (plan.Id > 0)
+                plan.Update();
+            else
+                plan.Insert();
+            return RedirectToMftRoute("SubscriptionListing");
         }
 
         [GridAction]
