@@ -272,6 +272,7 @@ namespace PRILEVEX.Tests
             Assert.Contains("dan@example.org", contacts);
             Assert.Contains("fay@example.org", users);
             Assert.DoesNotContain("dan@example.org", users);
+            Assert.DoesNotContain("fay@example.org", contacts);
         }
 
         [Fact]

@@ -27,7 +27,8 @@ namespace PRILEVEX.Tests
             Assert.Contains("string RemainingDownloadsInterval(object minDownloads, object maxDownloads);", cs);
             Assert.Contains("public partial class ExpirationLocalizationDe : LocalizationDe, IExpirationLocalization", cs);
             Assert.Contains("return @\"zwischen \" + minDownloads + \" und \" + maxDownloads + \" Downloads verbleiben\";", cs);
-            Assert.Contains("return @\"The \" + (fileCount == \"1\" ? File : Files) + \" in this transfer will expire in \" + remainingTime;", cs);
+            Assert.Contains("return @\"The \" + (Convert.ToString(fileCount) == \"1\" ? File : Files) + \" in this transfer will expire in \" + remainingTime;", cs);
+            Assert.Contains("return (Convert.ToString(howMany) == \"1\" ? Day : Days);", cs);
             Assert.Contains("public string Files { get { return @\"Dateien\"; } }", cs);
             Assert.Contains("case \"ExpireDateOptionsEnumExpireDateOn\" : return @\"… expire on …\";", cs);
             Assert.Contains("public partial class WidgetLocalizationEn : LocalizationEn, IWidgetLocalization", cs);

@@ -165,6 +165,9 @@ namespace PRILEVEX.Tests
             Assert.Contains(En.Rules.NameRequired, answer);
             Assert.Contains("action=\"" + step + "\"", answer);
             Assert.Contains("action=\"/Rule/UserStep/" + id, Visitor.Json(admin.Post(step, "NameUi=Big mails", "DescriptionUi=d", "IsEnabled=Yes", "actionu=Next"), "viewData"));
+            // A step with no direction checked describes the rule as checking all messages.
+            Assert.Contains(">" + En.RuleDescription.RuleDirectionAll + " " + En.RuleDescription.Messages + "</a>",
+                Visitor.Json(admin.Post("/Rule/DirectionStep/" + id, "HasDirection=Yes", "actionu=Next"), "viewData"));
 
             // The condition step: a click enables Priority and opens its editor, whose Save goes through ConditionSettings.Update.
             var condition = new[] { "HasCondition=Yes", "ConditionMode=Or", "isEditPressed=false", "actionu=Current" };

@@ -31,7 +31,8 @@ namespace PRILEVEX.DataLayer
             Func<AgentType, string> storage = type => first.AgentProvider.GetByType(type).First().GetFirstStorage().BasePath;
             string baseUrl = db.GetCodataRequestScheme() + "://" + alias + "." + db.GetCodataDomain() + "/", password = Guid.NewGuid().ToString("N").Substring(0, 12);
             Install(db, alias, alias, email, email, password, firstName, surname, baseUrl, storage(AgentType.UploadManager), storage(AgentType.PermanentStorage), null);
-            MftEmailSender.SendInvitation(null, db.GetTenantProvider().UserProvider.GetByType(UserType.Administrator).Single(), baseUrl,
+            var admin = db.GetTenantProvider().UserProvider.GetByType(UserType.Administrator).Single();
+            MftEmailSender.SendInvitation(admin, admin, baseUrl,
                 "User name: " + email + ", password: " + password, new SmtpConfig { Host = ConfigurationManager.AppSettings["smtp"] });
         }
 

@@ -117,7 +117,7 @@ namespace PRILEVEX.Localization
 
         public string CouldNotBeReached
         {
-            get { return "war erreichbar"; }
+            get { return "war nicht erreichbar"; }
         }
         #endregion
 

@@ -125,7 +125,7 @@ namespace PRILEVEX.Localization
 
         public string CouldNotBeReached
         {
-            get { return "could be reached"; }
+            get { return "could not be reached"; }
         }
 
         #endregion

@@ -1209,7 +1209,7 @@ namespace PRILEVEX.Localization
                 case "AttachmentSizeIs": return "Größe des Anhangs beträgt";
 
                 case "TheUrl": return "Die URL";
-                case "CouldNotBeReached": return "war erreichbar";
+                case "CouldNotBeReached": return "war nicht erreichbar";
                 case "NameResolutionFailure": return "Aktialisieren Sie Ihren DNS-Eintrag und fügen Sie die neue URL im IIS unter Bindungen für die MFT-Seite hinzu.";
                 #endregion
 

@@ -2455,7 +2455,7 @@ namespace PRILEVEX.Localization
 					return "The URL";
 
 				case "CouldNotBeReached":
-					return "could be reached";
+					return "could not be reached";
 
 				case "DownloadLimitTab":
 					return "Download Limit";

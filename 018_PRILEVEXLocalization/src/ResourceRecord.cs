@@ -132,7 +132,7 @@ namespace PRILEVEX.Localization
                 Name = field + "_s",
                 Sections = sections,
                 Parameters = new List<string> { "howMany" },
-                ReturnOverride = "(howMany == \"1\" ? " + field + " : " + field + "s)"
+                ReturnOverride = "(Convert.ToString(howMany) == \"1\" ? " + field + " : " + field + "s)"
             });
             return records;
         }
@@ -168,7 +168,7 @@ namespace PRILEVEX.Localization
                     var split = inner.Split("+".ToCharArray(), 2);
                     rightSide = isJs
                                     ? string.Format("\" + ({1} == \"1\" ? {0}() : {0}s()) + \"", split[0], split[1])
-                                    : string.Format("\" + ({1} == \"1\" ? {0} : {0}s) + \"", split[0], split[1]);
+                                    : string.Format("\" + (Convert.ToString({1}) == \"1\" ? {0} : {0}s) + \"", split[0], split[1]);
                 }
                 else
                 {

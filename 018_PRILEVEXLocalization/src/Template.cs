@@ -12,7 +12,7 @@ namespace PRILEVEX.Localization
 
         public static string FilePrefix(string nameSpace)
         {
-            return "\r\nusing System.Collections.Generic;\r\nusing System.Linq;\r\n\r\nnamespace " + nameSpace + "\r\n{\r\n";
+            return "\r\nusing System;\r\nusing System.Collections.Generic;\r\nusing System.Linq;\r\n\r\nnamespace " + nameSpace + "\r\n{\r\n";
         }
 
         internal static string InterfacePrefix(bool hasInheritance, string section)

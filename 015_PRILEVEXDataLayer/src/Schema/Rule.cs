@@ -723,7 +723,8 @@ namespace PRILEVEX.DataLayer.Schema {
 
                 // Aggregate without a seed throws on an empty sequence, so this relies on
                 // EnumToCondensedList returning at least one item for every Direction value.
-                String dir = Extensions.EnumToCondensedList(Direction).Select(item => "{RuleDirection" + item + "}").Aggregate((accu, item) => accu + " {And} " + item);
+                // No direction (None, which has no resource) reads as all messages.
+                String dir = Extensions.EnumToCondensedList(Direction == RuleDirection.None ? RuleDirection.All : Direction).Select(item => "{RuleDirection" + item + "}").Aggregate((accu, item) => accu + " {And} " + item);
                 sb.Append(" {AndChecks} " + RenderClickable("Direction", dir + " {Messages}"));
 
                 var conditions = GetEnabledConditions();

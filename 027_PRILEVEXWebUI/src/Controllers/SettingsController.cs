@@ -280,7 +280,7 @@ namespace PRILEVEX.WebUI.Controllers
 
         public ActionResult SmtpTest()
         {
-            return View();
+            return View(new SenderRecipient());
         }
 
         [HttpPost]

@@ -110,12 +110,12 @@ namespace PRILEVEX.WebUI.Models
 
 		public static ValidationResult ValidateRecipient(object value, ValidationContext context)
 		{
-			return ValidateEmail(value, "{recipient}");
+			return ValidateEmail(value, "{Recipient}");
 		}
 
 		public static ValidationResult ValidateSender(object value, ValidationContext context)
 		{
-			return ValidateEmail(value, "{sender}");
+			return ValidateEmail(value, "{Sender}");
 		}
 
 		public static ValidationResult ValidateEmail(object value, string emailDestination)

@@ -83,4 +83,4 @@ CREATE PROCEDURE mftContactViewByUserIdWithCommunication(IN l_userId BIGINT)
   SELECT * FROM mftContactList c WHERE (c.type & 24) = 16
     AND EXISTS (SELECT 1 FROM mftCommunication m WHERE (m.senderId = c.id AND m.recipientId = l_userId) OR (m.senderId = l_userId AND m.recipientId = c.id));
 CREATE PROCEDURE mftInvitationViewByUserId(IN l_userId BIGINT)
-  SELECT * FROM mftContactList c WHERE (c.type & 8) = 8 AND EXISTS (SELECT 1 FROM mftUserRelation r WHERE r.childId = c.id AND r.parentId = l_userId AND r.type = 1);
+  SELECT * FROM mftContactList c WHERE (c.type & 24) = 24 AND EXISTS (SELECT 1 FROM mftUserRelation r WHERE r.childId = c.id AND r.parentId = l_userId AND r.type = 1);
