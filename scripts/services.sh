@@ -30,6 +30,9 @@ start() {
   for name in ui-service upload-manager; do
     alive "$run/$name.lock" && { echo "$name running"; continue; }
     [ -f "${exe[$name]}" ] || dotnet build "${project[$name]}" -nologo -v q >/dev/null
+    # mono-service's domain has the working directory as its base: once Mono's System.Web is used (HttpUtility, in the
+    # mails), the settings come from <working directory>/<exe>.config.
+    ln -sf "${exe[$name]}.config" "$run/"
     mono-service -l:"$run/$name.lock" -d:"$run" "${exe[$name]}"
     for _ in $(seq 20); do alive "$run/$name.lock" && break; sleep 0.5; done
     alive "$run/$name.lock" && echo "$name started (pid $(cat "$run/$name.lock"))" || { echo "$name did not start" >&2; exit 1; }
