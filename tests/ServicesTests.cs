@@ -19,9 +19,10 @@ namespace PRILEVEX.Tests
     /// <summary>
     /// Runs the services' code in an application domain whose settings are the upload manager's App.config
     /// pointed at its own tenant, installed by the installer start: SMTP to the stand-in (started here when none
-    /// runs), the upload manager's own folder fetched from the web UI's file server. The file server's port 8001 is
-    /// fixed and taken on every address, so no UI service may run meanwhile. The domain is never unloaded: Mono 6.8
-    /// aborts the process when a thread-pool thread is aborted in a domain being unloaded.
+    /// runs), a localhost host name as scripts/web.sh gives, the upload manager storage in Web UI access mode (the web
+    /// UI's folder, fetched through the file server). The file server's port 8001 is fixed and taken on every address,
+    /// so no UI service may run meanwhile. The domain is never unloaded: Mono 6.8 aborts the process when a
+    /// thread-pool thread is aborted in a domain being unloaded.
     /// </summary>
     public class ServicesFixture : IDisposable
     {
@@ -42,8 +43,10 @@ namespace PRILEVEX.Tests
                 .PrepareTextCommand("DROP DATABASE IF EXISTS " + CodataDb + "; DROP DATABASE IF EXISTS " + Alias).ExecuteNonQuery();
             if (Directory.Exists(Storage)) Directory.Delete(Storage, true);
             var args = DatabaseFixture.Arguments();
-            args["alias"] = Alias; args["codataDb"] = CodataDb; args["storage"] = Storage;
-            Tenant = DataLayer.Installer.Program.Install(args).GetTenantProvider();
+            args["alias"] = Alias; args["codataDb"] = CodataDb; args["storage"] = Storage; args["baseUrl"] = "http://" + Alias + ".localhost/";
+            var install = DataLayer.Installer.Program.Install(args);
+            install.SetUmFileAccessMode(StorageAccessMode.WebUi);
+            Tenant = install.GetTenantProvider();
             var mail = Tenant.ConfigProvider.GetSmtpConfig();
             mail.Properties.Host = "127.0.0.1";
             mail.Properties.Port = WebServerTenant.SmtpPort;
@@ -53,10 +56,6 @@ namespace PRILEVEX.Tests
             catch (SocketException) { smtp = Process.Start(new ProcessStartInfo("python3", "scripts/smtp-sink.py " + WebServerTenant.SmtpPort + " " + MailFolder) { WorkingDirectory = root.FullName, UseShellExecute = false }); }
             Web = Tenant.AgentProvider.GetByType(AgentType.WebUi).Single().GetFirstStorage().BasePath;
             Permanent = Tenant.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage().BasePath;
-            var um = Tenant.AgentProvider.GetByType(AgentType.UploadManager).Single().GetFirstStorage();
-            um.BasePath = Directory.CreateDirectory(Path.Combine(Storage, "um")).FullName + "/";
-            um.AccessMode = StorageAccessMode.WebUi;
-            um.Update();
 
             var config = XDocument.Load(Path.Combine(root.FullName, "023_PRILEVEXUploadManager", "App.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "codataConnectionString")
@@ -175,9 +174,9 @@ namespace PRILEVEX.Tests
         }
 
         /// <summary>
-        /// A web upload (Initializing, Incomplete) is checked, fetched from the web UI's file server into the upload
-        /// manager's own folder, scanned and moved to permanent storage; its transfer becomes Available and the sender
-        /// gets the success notice.
+        /// A web upload (Initializing, Incomplete) is checked, fetched through the web UI's file server into the upload
+        /// manager's storage (the same folder), scanned and moved to permanent storage; its transfer becomes Available
+        /// and the sender gets the success notice.
         /// </summary>
         [Fact]
         public void UploadedFileGoesThroughEveryStageToPermanentStorage()
@@ -193,7 +192,7 @@ namespace PRILEVEX.Tests
             Assert.Equal(new object[] { ProcessingState.UploadToPermanentStorageCompleted, AvailabilityState.Available, AvailabilityState.Available },
                 new object[] { file.ProcessingState, file.AvailabilityState, ft.AvailabilityState });
             Assert.Equal(content, File.ReadAllBytes(fx.Permanent + file.RelativePath));
-            Assert.False(File.Exists(fx.Web + file.RelativePath) || File.Exists(Path.Combine(fx.Storage, "um", file.RelativePath)));
+            Assert.False(File.Exists(fx.Web + file.RelativePath));
             Assert.Contains("To: admin@dbtest.example", fx.Mails(subject + " uploaded successfully").Single());
         }
 

@@ -65,6 +65,8 @@ namespace PRILEVEX.UploadManager
                 var fileServerClient = new FileServerContractClient("BasicHttpBinding_FileServerContract");
                 var baseFileUrl = sourceAgent.Provider.ConfigProvider.GetBaseFileUrl();
                 var hostName = RegexHelper.MatchFirst(@"://([^/:]+)", baseFileUrl);
+                // Mono does not resolve localhost names (RFC 6761) such as the web UI's tenant hosts (demo.localhost).
+                if (hostName.EndsWith(".localhost")) hostName = "localhost";
                 fileServerClient.Endpoint.Address =
                     new EndpointAddress("http://" + hostName + ":8001/FileServerService/ep1");
                 return fileServerClient;
@@ -182,6 +184,9 @@ namespace PRILEVEX.UploadManager
 
                 var storage = file.GetDataProvider().AgentProvider.GetByType(AgentType.FileServer)[0].GetAllStorages()[0];
                 var destinationDirectoryPath = storage.BasePath;
+                // Received beside its place and moved there once the source is deleted: in Web UI access mode on one
+                // machine the storage is the web UI's, the folder the file server reads from.
+                var copyPath = destinationDirectoryPath + file.RelativePath + ".part";
 
                 bool fileExists = GetFileAvailable(file, sourceAgent, fileServerClient);
 
@@ -193,7 +198,7 @@ namespace PRILEVEX.UploadManager
                     ObdeRen.FileSystem.DirectFileCopy fileCopy =
                         new ObdeRen.FileSystem.DirectFileCopy(
                             GetSourceStream(file, sourceAgent, fileServerClient),
-                            destinationDirectoryPath + file.RelativePath,
+                            copyPath,
                             file.Size);
 
                     if (fileCopy.TryOpenStreams())
@@ -210,7 +215,7 @@ namespace PRILEVEX.UploadManager
                         }
 
                         // if checksum from agent stored in db is not the same as new checksum, then it has been corruption somewhere in the transfer chain
-                        if (ObdeRen.FileSystem.Checksum.CalculateFileChecksum(destinationDirectoryPath + file.RelativePath) != file.EncHash)
+                        if (ObdeRen.FileSystem.Checksum.CalculateFileChecksum(copyPath) != file.EncHash)
                         {
                             // something went wrong copy did complete but checksum does not match
                             CloseClientConnection(sourceAgent, fileServerClient);
@@ -219,6 +224,7 @@ namespace PRILEVEX.UploadManager
 
                         if(fileCopy.IsCopyComplete && isRunning && TryDeleteFile(file, sourceAgent, fileServerClient))
                         {
+                            System.IO.File.Move(copyPath, destinationDirectoryPath + file.RelativePath);
                             CloseClientConnection(sourceAgent, fileServerClient);
                             return true;
                         }
