@@ -19,8 +19,8 @@ namespace PRILEVEX.Tests
     /// <summary>
     /// Runs the services' code in an application domain whose settings are the upload manager's App.config
     /// pointed at its own tenant, installed by the installer start: SMTP to the stand-in (started here when none
-    /// runs), a localhost host name as scripts/web.sh gives, the upload manager storage in Web UI access mode (the web
-    /// UI's folder, fetched through the file server). The file server's port 8001 is fixed and taken on every address,
+    /// runs), the upload manager storage in Web UI access mode (the web UI's folder, fetched through the file
+    /// server). The file server's port 8001 is fixed and taken on every address,
     /// so no UI service may run meanwhile. The domain is never unloaded: Mono 6.8 aborts the process when a
     /// thread-pool thread is aborted in a domain being unloaded.
     /// </summary>
@@ -43,7 +43,7 @@ namespace PRILEVEX.Tests
                 .PrepareTextCommand("DROP DATABASE IF EXISTS " + CodataDb + "; DROP DATABASE IF EXISTS " + Alias).ExecuteNonQuery();
             if (Directory.Exists(Storage)) Directory.Delete(Storage, true);
             var args = DatabaseFixture.Arguments();
-            args["alias"] = Alias; args["codataDb"] = CodataDb; args["storage"] = Storage; args["baseUrl"] = "http://" + Alias + ".localhost/";
+            args["alias"] = Alias; args["codataDb"] = CodataDb; args["storage"] = Storage;
             var install = DataLayer.Installer.Program.Install(args);
             install.SetUmFileAccessMode(StorageAccessMode.WebUi);
             Tenant = install.GetTenantProvider();

@@ -65,8 +65,6 @@ namespace PRILEVEX.UploadManager
                 var fileServerClient = new FileServerContractClient("BasicHttpBinding_FileServerContract");
                 var baseFileUrl = sourceAgent.Provider.ConfigProvider.GetBaseFileUrl();
                 var hostName = RegexHelper.MatchFirst(@"://([^/:]+)", baseFileUrl);
-                // Mono does not resolve localhost names (RFC 6761) such as the web UI's tenant hosts (demo.localhost).
-                if (hostName.EndsWith(".localhost")) hostName = "localhost";
                 fileServerClient.Endpoint.Address =
                     new EndpointAddress("http://" + hostName + ":8001/FileServerService/ep1");
                 return fileServerClient;
