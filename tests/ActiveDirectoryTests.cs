@@ -4,6 +4,8 @@ namespace PRILEVEX.Tests
     using System.Collections.Generic;
     using System.DirectoryServices;
     using System.Linq;
+    using System.Net;
+    using System.Net.Sockets;
     using System.Threading;
     using QuariTo.ActiveDirectory;
     using QuariTo.DirectoryServices;
@@ -22,6 +24,42 @@ namespace PRILEVEX.Tests
             Assert.Equal(ConnectionCheckResultEnum.CheckSuccessful, Server.CheckConnection());
             Assert.Equal(ConnectionCheckResultEnum.Success, new LdapServer("127.0.0.1", new LdapCredentials(@"MFT\Administrator", "Admin123!")).CheckConnection());
             Assert.Equal(ConnectionCheckResultEnum.UnknownError, new ADServer("127.0.0.1", new LdapCredentials("Administrator@mft.test", "wrong")).CheckConnection());
+        }
+
+        // Mono's LDAP client closes a bound connection with an unbind, on which the server closes it, and then aborts the
+        // connection's reader: a reader ending by itself meanwhile brings the runtime down. Searches and entries close
+        // their connections bound anonymously, without the unbind.
+        [Fact]
+        public void ConnectionsCloseWithoutAnUnbind()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var operations = new List<byte>();
+            // A directory of two connections that answers each bind and search with success and no entries.
+            var server = new Thread(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                    using (var stream = listener.AcceptTcpClient().GetStream())
+                        for (var m = new byte[512]; stream.Read(m, 0, m.Length) > 0; )
+                        {
+                            int idLength = m[3], operation = m[4 + idLength];
+                            operations.Add((byte)operation);
+                            var reply = new byte[] { 0x30, (byte)(11 + idLength), 2, (byte)idLength }.Concat(m.Skip(4).Take(idLength))
+                                .Concat(new byte[] { (byte)(operation == 0x60 ? 0x61 : 0x65), 7, 10, 1, 0, 4, 0, 4, 0 }).ToArray();
+                            if (operation != 0x42)
+                                stream.Write(reply, 0, reply.Length);
+                        }
+            });
+            server.Start();
+            var directory = new LdapServer("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/DC=mft,DC=test",
+                new LdapCredentials("Administrator@mft.test", "Admin123!"));
+            Assert.Equal(ConnectionCheckResultEnum.NoObjectFound, directory.CheckConnection());
+            using (DirectoryEntry entry = directory.GetDirectoryEntry(directory.Path))
+                Assert.False(entry.Properties.Contains("cn"));
+            server.Join(10000);
+            listener.Stop();
+            // bind, search, anonymous bind; an unbind would be 0x42
+            Assert.Equal(new byte[] { 0x60, 0x63, 0x60, 0x60, 0x63, 0x60 }, operations);
         }
 
         [Fact]

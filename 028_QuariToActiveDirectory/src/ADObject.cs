@@ -63,6 +63,7 @@ namespace QuariTo.ActiveDirectory
 					}
 					finally
 					{
+						LdapServer.BindAnonymously(connection);
 						// Mono's Novell LDAP may throw NullReferenceException here (see LdapServer.MonoEntry); the connection is closed all the same.
 						try { connection.Disconnect(); } catch (NullReferenceException) { }
 					}

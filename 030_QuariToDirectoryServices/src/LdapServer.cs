@@ -6,6 +6,7 @@ using QuariTo.DirectoryServices;
 using System.DirectoryServices;
 using QuariTo.Common;
 using System.Collections.ObjectModel;
+using System.Reflection;
 
 namespace QuariTo.DirectoryServices
 {
@@ -199,6 +200,7 @@ namespace QuariTo.DirectoryServices
                         // result.
                         nodes.Add(new LdapObject(this, searchResult.Path));
                     }
+                    BindAnonymously(SearcherConnection?.GetValue(directorySearcher) as Novell.Directory.Ldap.LdapConnection);
                 }
             }
             catch
@@ -228,6 +230,7 @@ namespace QuariTo.DirectoryServices
                         // Only the first match is returned, and nothing checks that it is unique.
                         node = new LdapObject(this, result.Path);
                     }
+                    BindAnonymously(SearcherConnection?.GetValue(directorySearcher) as Novell.Directory.Ldap.LdapConnection);
                 }
             }
             catch (NullReferenceException exp) when (MonoEntry.IsClosingRace(exp))
@@ -238,6 +241,26 @@ namespace QuariTo.DirectoryServices
                 throw exp;
             }
             return node;
+        }
+
+        private static readonly FieldInfo EntryConnection = typeof(DirectoryEntry).GetField("_conn", BindingFlags.NonPublic | BindingFlags.Instance);
+        private static readonly FieldInfo SearcherConnection = typeof(DirectorySearcher).GetField("_conn", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        /// <summary>
+        /// Mono's Novell LDAP closes a bound connection with an unbind, on which the server closes the connection, and then
+        /// aborts the connection's reader thread; when that reader has meanwhile begun to end by itself, the abort brings
+        /// Mono down natively. Bound anonymously, the connection is closed without the unbind, while its reader still waits.
+        /// </summary>
+        public static void BindAnonymously(Novell.Directory.Ldap.LdapConnection connection)
+        {
+            try
+            {
+                if (connection != null && connection.Connected)
+                    connection.Bind(null, null);
+            }
+            catch (Novell.Directory.Ldap.LdapException)
+            {
+            }
         }
 
         /// <summary>
@@ -260,6 +283,8 @@ namespace QuariTo.DirectoryServices
             {
                 try
                 {
+                    if (disposing)
+                        BindAnonymously(EntryConnection?.GetValue(this) as Novell.Directory.Ldap.LdapConnection);
                     base.Dispose(disposing);
                 }
                 catch (NullReferenceException exp) when (IsClosingRace(exp))
