@@ -36,13 +36,7 @@ namespace PRILEVEX.Tests
 
         public AccountsTenant() : base("uiaccounts")
         {
-            var setup = Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
-            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
-            setup.Update();
-            var smtp = Tenant.ConfigProvider.GetSmtpConfig().Properties;
-            smtp.Host = "127.0.0.1";
-            smtp.Port = SmtpPort;
-            smtp.Update();
+            CompleteSetup(mail: true);
             AdminId = Tenant.UserProvider.GetByType(UserType.Administrator).Single().Id;
             Domain = AppDomain.CreateDomain(Alias, null, new AppDomainSetup
                 { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = Path.Combine(Root, "027_PRILEVEXWebUI", "Web.config") });

@@ -43,9 +43,7 @@ namespace PRILEVEX.Tests
         {
             Process.Start(new ProcessStartInfo("bash", "stubs/ActiveDirectory/start.sh start") { WorkingDirectory = Root, UseShellExecute = false }).WaitForExit();
             RemoveFromDirectory();
-            var setup = Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
-            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
-            setup.Update();
+            CompleteSetup();
         }
 
         /// <summary>

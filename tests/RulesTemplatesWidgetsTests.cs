@@ -38,13 +38,7 @@ namespace PRILEVEX.Tests
             email.UserId = Tenant.UserProvider.Create(AuthenticationMode.Database, Recipient, "", UserType.User, UserStatus.Enabled, email.Id, DateTime.Now,
                 Guid.NewGuid().ToString("N"), "Rita", "Recipient", "", "", SecurityQuestionExtensions.Default, "", "", DateTime.Now, YesNoByte.No, "", DateTime.MinValue, "", "").Insert();
             email.Update();
-            var smtp = Tenant.ConfigProvider.GetSmtpConfig();
-            smtp.Properties.Host = "127.0.0.1";
-            smtp.Properties.Port = SmtpPort;
-            smtp.Update();
-            var setup = Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
-            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
-            setup.Update();
+            CompleteSetup(mail: true);
             License(2);
         }
 

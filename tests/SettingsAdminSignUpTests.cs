@@ -32,9 +32,7 @@ namespace PRILEVEX.Tests
 
         public SettingsTenant() : base("localhost")
         {
-            var setup = Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
-            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
-            setup.Update();
+            CompleteSetup();
             Tenant.LicenseProvider.Create(Serial, LicenseType.Production, YesNoByte.No, DateTime.Now, 5, 2, 0, YesNoByte.No, YesNoByte.No, YesNoByte.No).Insert();
             Tenant.UnderlyingDataAccessProvider.PrepareTextCommand("UPDATE mftUser SET status = @l_status WHERE userName = 'admin'")
                 .AddParam("status", DbType.Int32, (int)UserStatus.Enabled).ExecuteNonQuery();

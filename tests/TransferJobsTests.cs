@@ -38,13 +38,7 @@ namespace PRILEVEX.Tests
             install.CreateTenantAdmin("bea@inside.test", "Bea User", "bea", "beapass", "Bea", "User", "Inside", false);
             install.CreateTenantAdmin("dan@inside.test", "Dan User", "dan", "danpass", "Dan", "User", "Inside", false);
             Sql("UPDATE mftUser SET type = @l_type WHERE userName <> 'admin'", "type", (int)UserType.User);
-            var smtp = Tenant.ConfigProvider.GetSmtpConfig();
-            smtp.Properties.Host = "127.0.0.1";
-            smtp.Properties.Port = SmtpPort;
-            smtp.Update();
-            var setup = Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
-            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
-            setup.Update();
+            CompleteSetup(mail: true);
             Licensed();
 
             const string codata = "codata_uixfer";

@@ -47,6 +47,19 @@ namespace PRILEVEX.Tests
             Tenant = DataLayer.Installer.Program.Install(args).GetTenantProvider();
         }
 
+        /// <summary>The setup wizard done as data; with mail, the tenant's mails go to the SMTP stand-in.</summary>
+        public void CompleteSetup(bool mail = false)
+        {
+            var setup = Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
+            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
+            setup.Update();
+            if (!mail) return;
+            var smtp = Tenant.ConfigProvider.GetSmtpConfig();
+            smtp.Properties.Host = "127.0.0.1";
+            smtp.Properties.Port = SmtpPort;
+            smtp.Update();
+        }
+
         int Bash(string command)
         {
             var process = Process.Start(new ProcessStartInfo("bash", "-c 'mkdir -p .data; " + command + " </dev/null >>.data/web-test.log 2>&1'")
@@ -187,9 +200,7 @@ namespace PRILEVEX.Tests
         [Fact]
         public void OnceSetUpTheAdminReachesTheInboxWithALicenceAndOnlyTheLicencePageWithout()
         {
-            var setup = web.Tenant.ConfigProvider.GetInstallSetupConfig().Properties;
-            setup.IsSmtpSet = setup.IsAdminQuestionSet = setup.IsSetupComplete = true;
-            setup.Update();
+            web.CompleteSetup();
             var browser = web.SignIn();
             Assert.Contains(En.PageNotFoundTitle, browser.Get("/Inbox"));
             Assert.Contains(En.License.AvailableLicensesTitle, browser.Get("/License"));
