@@ -29,6 +29,7 @@ start() {
   local name
   for name in ui-service upload-manager; do
     alive "$run/$name.lock" && { echo "$name running"; continue; }
+    rm -f "$run/$name.lock"   # left by a service that ended; mono-service won't start while it exists
     [ -f "${exe[$name]}" ] || dotnet build "${project[$name]}" -nologo -v q >/dev/null
     # mono-service's domain has the working directory as its base: once Mono's System.Web is used (HttpUtility, in the
     # mails), the settings come from <working directory>/<exe>.config.
