@@ -59,7 +59,7 @@ namespace ObdeRen.LoggingAndExceptions
 
                 properties.ForEach( item =>
                     {
-                        if (!item.CanRead)
+                        if (!item.CanRead || item.GetIndexParameters().Length > 0)
                         {
                             return;
                         }
