@@ -163,16 +163,18 @@ namespace ObdeRen.Util
 
 		/// <summary>
 		/// Tries IDs from 1 upward and returns the first whose Add does not throw. The added entry
-		/// is never committed, so nothing is created. Any exception, not only an ID in use, moves
-		/// on to the next ID.
+		/// is never committed, so nothing is created. Any exception from Add, not only an ID in use,
+		/// moves on to the next ID. An unreachable path or a non-service node throws to the caller.
 		/// </summary>
 		public static int FindNextAvailableSiteID(string metabasePath = "IIS://Localhost/W3SVC"){
 			int siteID = 1;
 			bool open = true;
 			while (open) {
+				DirectoryEntry root = new DirectoryEntry(metabasePath);
+				string newChildKeyClass = root.SchemaClassName.ToString();
+				if (!newChildKeyClass.EndsWith("Service"))
+					throw new InvalidOperationException("A site ID can only be found in a service node.");
 				try{
-					DirectoryEntry root = new DirectoryEntry(metabasePath);
-					string newChildKeyClass = root.SchemaClassName.ToString();
 					if (newChildKeyClass.EndsWith("Service")) {
 						DirectoryEntries vdirs = root.Children;
 						DirectoryEntry newVDir = vdirs.Add(siteID.ToString(), newChildKeyClass.Replace("Service", "Server"));
