@@ -100,12 +100,16 @@ namespace ObdeRen.WorkerThread {
                             jobList.Clear();
                         }
                         
-                        var companies = CodataProvider.GetProvidersForAllCompanies();
-                        // An exception from any company's query reaches the outer catch and ends
-                        // the loop for good.
-                        companies.ForEach(delegate(DataLayerProvider companyProvider) {
-                            jobList.AddRange(GetAllPendingJobs(companyProvider));
-                        });
+                        // An exception from any company's query is logged and this pass goes on
+                        // with the jobs already fetched; the next pass queries again.
+                        try {
+                            var companies = CodataProvider.GetProvidersForAllCompanies();
+                            companies.ForEach(delegate(DataLayerProvider companyProvider) {
+                                jobList.AddRange(GetAllPendingJobs(companyProvider));
+                            });
+                        } catch (Exception ex) {
+                            MftContext.UnexpectedErrorIn("WorkerThread.ChronJob<>", ex).Log(Severity.Error);
+                        }
 
                         if (jobList != null && jobList.Count > 0) {
                             Context.ForChronJob.NewJobsFound(Name, jobList.Count).Log();
@@ -180,7 +184,7 @@ namespace ObdeRen.WorkerThread {
             int hour = GetHourInTheDayToRunAt(CodataProvider.GetProvidersForAllCompanies().First());
             // Runs once per calendar day, in the first poll that falls inside the configured hour;
             // LastCheck starting at MinValue lets the first run happen on the first matching hour.
-            while(this.isRunning && !newJobsAreWaiting && (LastCheck.Day == DateTime.Now.Day || hour != DateTime.Now.Hour)) {
+            while(this.isRunning && !newJobsAreWaiting && (LastCheck.Date == DateTime.Now.Date || hour != DateTime.Now.Hour)) {
                 Thread.Sleep(ThreadCheckInterval);
             }
             LastCheck = DateTime.Now;
