@@ -60,9 +60,10 @@ namespace ObdeRen.WorkerThread {
         /// Executes the scheduler synchronously, in the current thread. Used in testing.
         /// </summary>
         public void StartSync() {
-            // This local worker hides the field, so Worker, SendStopSignal and IsThreadRunning do
-            // not see it.
-            WorkerType worker = new WorkerType();
+            // The worker is kept in the field, so Worker, SendStopSignal and IsThreadRunning see
+            // it.
+            worker = new WorkerType();
+            if (workerInit != null) workerInit(worker);
             worker.Start();
         }
 
