@@ -82,11 +82,12 @@ namespace PRILEVEX.AgentCommunication {
 					// content rows.
 					if(message != null) {
 						message.DeleteWithFilesAndContent();
+						message = null;
 					}
 				}
 			} finally {
-				// This runs after the catch as well, so MarkAsReady follows both the success and
-				// the failure path.
+				// This runs after the catch as well, but a deleted message is cleared there, so
+				// MarkAsReady follows only the success path.
 				if(message != null) {
 					message.MarkAsReady();
 				}
