@@ -42,7 +42,7 @@ namespace PRILEVEX.AgentCommunication.WCF
             }
             catch (Exception e)
             {
-                MftContext.ForAgent.StartingWcfServiceFailed(e).ToAgentException();
+                throw MftContext.ForAgent.StartingWcfServiceFailed(e).ToAgentException();
             }
         }
 
