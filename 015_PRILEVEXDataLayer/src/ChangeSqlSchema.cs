@@ -196,8 +196,8 @@ namespace PRILEVEX.DataLayer
         }
 
         /// <summary>
-        /// Returns true when there is nothing to apply. The version row is written only after every
-        /// script has succeeded.
+        /// Returns true when there is nothing to apply. The version row is updated after each
+        /// script that succeeds.
         /// </summary>
         public bool ApplyUpgrade(SortedList<int, string> sortedList)
         {
@@ -237,10 +237,13 @@ namespace PRILEVEX.DataLayer
                 catch (Exception e)
                 {
                     Log.Log("Could not apply the transition to version {0} because of exception: {1}", index, e);
-                    // Rethrowing leaves the stored version unchanged, so scripts applied before
-                    // the failure run again on the next upgrade.
+                    // Rethrowing leaves the stored version at the last applied script, so only the
+                    // failed script and later ones run again on the next upgrade.
                     throw;
                 }
+
+                dataAccessProvider.PrepareTextCommand("update mftconfig SET propertyValue = @l_version where propertyName='DbVersion';")
+                    .AddParam("version", System.Data.DbType.String, "V" + index).ExecuteNonQuery();
             }
                 
             // The new version is "V" plus the highest applied number, for example "V7", which
