@@ -107,7 +107,7 @@ namespace PRILEVEX.DataLayer
             }
             catch (Exception ex)
             {
-                message = ex.InnerException.Message;
+                message = (ex.InnerException ?? ex).Message;
                 return false;
             }
         }
