@@ -247,6 +247,8 @@ namespace PRILEVEX.Tests
             var sent = DateTime.UtcNow.AddSeconds(-2);
             Assert.Contains(En.Account.InvitationSent, browser.Post("/Account/ResendInvitation/" + invitation.Id, ""));
             Assert.Contains("/Account/Create/" + invitation.Guid, web.Mail("carol@example.org", sent));
+            // A mail server that refuses the connection: the invitation is reported as not sent.
+            Assert.False(MftEmailSender.SendInvitation(web.Tenant.UserProvider.GetById(web.AdminId), invitation, "http://demo.localhost/", null, new SmtpConfig { Host = "127.0.0.1", Port = "1" }));
             web.Licence(false, 0);
             Assert.Equal("||" + En.Account.InvitationDeleted, web.Jobs.Do(web.Alias, web.AdminId, "Delete", invitation.Id));
             Assert.Null(web.Tenant.UserProvider.GetById(invitation.Id));

@@ -95,7 +95,10 @@ namespace PRILEVEX.DataLayer
         public void Send(SmtpConfig smtpConfig)
         {
             Exception ex;
-            this.TrySend(smtpConfig, out ex);
+            if (!this.TrySend(smtpConfig, out ex))
+            {
+                throw ex;
+            }
         }
 
         public bool TrySend(SmtpConfig smtpConfig, out Exception exception)
