@@ -25,14 +25,16 @@ namespace PRILEVEX.DataLayer.Providers
 		{
 			// Reads the transfer settings once. Every default below comes from this same snapshot.
 			var config = Provider.ConfigProvider.GetTransferSettings().Properties;
-			// The authenticationMode parameter is never read. DownloadAuthenticationMode always
-			// comes from config, so a caller's argument has no effect.
+			// A non-default authenticationMode is used as given; otherwise DownloadAuthenticationMode
+			// comes from config.
 			return new FilesTransfer(underlyingDataAccessProvider)
 			       	{
 			       		AvailabilityState = AvailabilityState.ComposingButNotSaved,
 			       		Body = string.Empty,
 			       		CreationDate = DateTime.Now,
-			       		DownloadAuthenticationMode = config.AuthenticationMode,
+			       		DownloadAuthenticationMode = authenticationMode != DownloadAuthenticationMode.StandardAuthentication
+			       		                             	? authenticationMode
+			       		                             	: config.AuthenticationMode,
 			       		DownloadNotice = config.DownloadNotice,
 			       		NumberOfRecipients = 0,
 			       		Subject = string.Empty,
