@@ -246,6 +246,7 @@ namespace PRILEVEX.DataLayer.Schema {
 			Name = reloaded.Name;
 			CommunicationState = reloaded.CommunicationState;
 			RawVersion = reloaded.RawVersion;
+			LoadFromVersionString();
 			return this;
 		}
 
@@ -292,8 +293,8 @@ namespace PRILEVEX.DataLayer.Schema {
 				List<Agent> entities = stProc.ExecuteReaderTo<Agent, FillerFromRecord<Agent>>();
 				return entities;
 			}
-			catch (DataAccessException) {
-				return new List<Agent>();
+			catch (DataAccessException ex) {
+				throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftAgentSelectByType", ex).ToDataLayerException();
 			}
 		}
 
@@ -305,8 +306,8 @@ namespace PRILEVEX.DataLayer.Schema {
 				List<Agent> entities = stProc.ExecuteReaderTo<Agent, FillerFromRecord<Agent>>();
 				return entities;
 			}
-			catch (DataAccessException) {
-				return new List<Agent>();
+			catch (DataAccessException ex) {
+				throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftAgentSelectByTypeAndGuid", ex).ToDataLayerException();
 			}
 		}
 
@@ -317,8 +318,8 @@ namespace PRILEVEX.DataLayer.Schema {
 				List<Agent> entities = stProc.ExecuteReaderTo<Agent, FillerFromRecord<Agent>>();
 				return entities;
 			}
-			catch (DataAccessException) {
-				return new List<Agent>();
+			catch (DataAccessException ex) {
+				throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftAgentSelectByGuid", ex).ToDataLayerException();
 			}
 		}
 
@@ -358,8 +359,7 @@ namespace PRILEVEX.DataLayer.Schema {
 			this.CommunicationState = (CommunicationState)(dataRecord[7] != DBNull.Value ? dataRecord.GetByte(7) : 0);
 			this.RawVersion = dataRecord[8] != DBNull.Value ? dataRecord.GetString(8) : null;
             // Version is rebuilt from RawVersion only after every column is set. Reload copies
-            // RawVersion without reaching this step, so Version keeps its old contents until the
-            // next fill.
+            // RawVersion and then rebuilds Version from it as well.
             this.OnFillComplete();
 		}
 
