@@ -285,7 +285,7 @@ namespace PRILEVEX.DataLayer.Schema
 		/// </summary>
 		/// <param name="Alias">Alias to look for.</param>
 		/// <param name="daProvider">Database access native interface.</param>
-		/// <returns>The matching Company objects, or an empty list if the query fails.</returns>
+		/// <returns>The matching Company objects, or an empty list if none match.</returns>
 		internal static List<Company> GetByAlias(string Alias, DataAccessProvider daProvider)
 		{
 			try
@@ -293,13 +293,13 @@ namespace PRILEVEX.DataLayer.Schema
 				StoredProcedure sp = daProvider.PrepareStoredProcedure("mftCompanySelectByAlias");
 				sp.AddParam("alias", DbType.String, Alias);
 
-				// Unlike the other lookups, a failed query here yields an empty list rather than
-				// an exception.
+				// As with the other lookups, a failed query raises an exception.
 				return sp.ExecuteReaderTo<Company, FillerFromRecord<Company>>();
 			}
-			catch (DataAccessException)
+			catch (DataAccessException dataAccessException)
 			{
-				return new List<Company>();
+				throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftCompanySelectByAlias", dataAccessException)
+					.ToDataLayerException();
 			}
 		}
 		/// <summary>
