@@ -331,8 +331,8 @@ namespace PRILEVEX.DataLayer.Schema {
                 var sp = daProvider.PrepareStoredProcedure("mftRuleSelectByIsTemporary");
                 sp.AddParam("isTemporary", DbType.Byte, IsTemporary);
                 return sp.ExecuteReaderTo<Rule, FillerFromRecord<Rule>>();
-            } catch (DataAccessException) {
-                return new List<Rule>();
+            } catch (DataAccessException exception) {
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftRuleSelectByIsTemporary", exception).ToDataLayerException();
             }
         }
 
@@ -484,7 +484,8 @@ namespace PRILEVEX.DataLayer.Schema {
             HasUserExclude = editedRule.HasUserExclude;
             HasCondition = editedRule.HasCondition;
             ConditionMode = editedRule.ConditionMode;
-            AuthenticationMode = editedRule.AuthenticationMode;
+            HasException = editedRule.HasException;
+            ExceptionMode = editedRule.ExceptionMode;
             IsFailNotificationEnabled = editedRule.IsFailNotificationEnabled;
             IsSuccessNotificationEnabled = editedRule.IsSuccessNotificationEnabled;
             DownloadNotificationMode = editedRule.DownloadNotificationMode;
