@@ -196,11 +196,16 @@ namespace PRILEVEX.DataLayer.Schema
             ConditionData = conditionData;
             IsEnabled = isEnabled;
 
-            // This overwrites conditionSettings with fresh defaults for the current Type; the
-            // passed conditionData string is not parsed here, and the next Insert or Update
-            // replaces ConditionData with the serialized defaults unless the settings are changed
-            // first.
-            OnAfterConstructor();
+            // Parses the passed conditionData into conditionSettings; without condition data,
+            // fresh defaults for the current Type are used.
+            if (!string.IsNullOrEmpty(conditionData))
+            {
+                DeserializeConditionSettings();
+            }
+            else
+            {
+                OnAfterConstructor();
+            }
         }
 
 
@@ -292,9 +297,9 @@ namespace PRILEVEX.DataLayer.Schema
             OrderId = ruleCondition.OrderId;
             IsException = ruleCondition.IsException;
             Type = ruleCondition.Type;
-            // conditionSettings is not refreshed here, so the next Insert or Update serializes the
-            // old settings over the reloaded ConditionData.
+            // conditionSettings is refreshed together with ConditionData.
             ConditionData = ruleCondition.ConditionData;
+            conditionSettings = ruleCondition.conditionSettings;
             IsEnabled = ruleCondition.IsEnabled;
             return this;
         }
@@ -382,11 +387,9 @@ namespace PRILEVEX.DataLayer.Schema
                 // deserialized for every row.
                 return storedProc.ExecuteReaderTo<RuleCondition, FillerFromRecord<RuleCondition>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException e)
             {
-                // Unlike the other reads, a database failure here yields an empty list, which
-                // callers cannot tell apart from a rule with no conditions.
-                return new List<RuleCondition>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftRuleConditionSelectByRuleId", e).ToDataLayerException();
             }
         }
 
