@@ -260,11 +260,11 @@ namespace PRILEVEX.DataLayer.Schema
                 storedProc.AddParam("emailId", DbType.Int64, EmailId);
                 return storedProc.ExecuteReaderTo<RuleUser, FillerFromRecord<RuleUser>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException e)
             {
-                // A database failure returns an empty list, which looks the same as an e-mail with
+                // A database failure is rethrown, so it is not confused with an e-mail with
                 // no rules.
-                return new List<RuleUser>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftRuleUserSelectByEmailId", e).ToDataLayerException();
             }
         }
 
@@ -285,10 +285,10 @@ namespace PRILEVEX.DataLayer.Schema
                 storedProc.AddParam("ruleId", DbType.Int64, RuleId);
                 return storedProc.ExecuteReaderTo<RuleUser, FillerFromRecord<RuleUser>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException e)
             {
-                // Failure and "no users for this rule" both give an empty list.
-                return new List<RuleUser>();
+                // Failure is rethrown; only "no users for this rule" gives an empty list.
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftRuleUserSelectByRuleId", e).ToDataLayerException();
             }
         }
 
@@ -312,10 +312,10 @@ namespace PRILEVEX.DataLayer.Schema
                 storedProc.AddParam("isIncluded", DbType.Byte, IsIncluded);
                 return storedProc.ExecuteReaderTo<RuleUser, FillerFromRecord<RuleUser>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException e)
             {
-                // Failure is swallowed and returned as an empty list.
-                return new List<RuleUser>();
+                // Failure is rethrown as a data layer exception.
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftRuleUserSelectByEmailIdAndIsIncluded", e).ToDataLayerException();
             }
         }
 
@@ -338,10 +338,10 @@ namespace PRILEVEX.DataLayer.Schema
                 storedProc.AddParam("isIncluded", DbType.Byte, IsIncluded);
                 return storedProc.ExecuteReaderTo<RuleUser, FillerFromRecord<RuleUser>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException e)
             {
-                // Failure is swallowed and returned as an empty list.
-                return new List<RuleUser>();
+                // Failure is rethrown as a data layer exception.
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftRuleUserSelectByRuleIdAndIsIncluded", e).ToDataLayerException();
             }
         }
 
