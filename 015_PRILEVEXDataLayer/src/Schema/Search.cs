@@ -261,9 +261,9 @@ namespace PRILEVEX.DataLayer.Schema
 
                 return sqlSelectByState.ExecuteReaderTo<Search, FillerFromRecord<Search>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException ex)
             {
-                return new List<Search>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftSearchSelectByState", ex).ToDataLayerException();
             }
         }
 
