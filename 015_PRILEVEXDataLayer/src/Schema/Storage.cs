@@ -176,14 +176,14 @@ namespace PRILEVEX.DataLayer.Schema
         {
             Storage refreshedData = GetById(this.Id, this.underlyingDataAccessProvider);
 
-            // ConnectionString is assigned directly, so the parsed access settings are not
-            // reloaded from it.
+            // The parsed access settings are reloaded after ConnectionString is assigned.
             this.Name = refreshedData.Name;
             this.BasePath = refreshedData.BasePath;
             this.Description = refreshedData.Description;
             this.SavePriority = refreshedData.SavePriority;
             this.AgentId = refreshedData.AgentId;
             this.ConnectionString = refreshedData.ConnectionString;
+            LoadFromConnectionString();
 
             return this;
         }
@@ -310,7 +310,7 @@ namespace PRILEVEX.DataLayer.Schema
         /// <summary>
         /// Builds ConnectionString from the access mode and credentials, e.g. mode, user, password
         /// and domain become four name/value pairs. Id is 0 until Insert fills it. The connection
-        /// collection itself stays empty until a later fill from a record or a property setter.
+        /// collection is loaded from the built ConnectionString at once.
         /// </summary>
         internal Storage(String name, String basePath, String description, Int32 savePriority, Int32 agentId, StorageAccessMode accessMode, String user, String password, String domain, DataAccessProvider dataProvider)
             : this(0, name, basePath, description, savePriority, agentId, new NameValueCollectionString
@@ -321,7 +321,9 @@ namespace PRILEVEX.DataLayer.Schema
                     authenticationDomainKey, domain
                 ).ToString(), 
                 dataProvider) 
-        { }
+        {
+            LoadFromConnectionString();
+        }
 
         #endregion Constructors & data access wrappers
 
