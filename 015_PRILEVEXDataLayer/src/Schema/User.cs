@@ -970,7 +970,7 @@ namespace PRILEVEX.DataLayer.Schema
 			{
 				return false;
 			}
-			return Answer.Equals(Microsoft.Samples.GZipEncoder.ContentEncryption.HashMd5(answer.ToLower()));
+			return string.Equals(Answer, Microsoft.Samples.GZipEncoder.ContentEncryption.HashMd5(answer.ToLower()));
 		}
 
 		public string GetAnswerHash()
