@@ -239,9 +239,9 @@ namespace PRILEVEX.DataLayer.Schema
                 sp.AddParam("parentId", DbType.Int64, ParentId);
                 return sp.ExecuteReaderTo<UserRelation, FillerFromRecord<UserRelation>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException dae)
             {
-                return new List<UserRelation>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationSelectByParentId", dae).ToDataLayerException();
             }
         }
 
@@ -253,9 +253,9 @@ namespace PRILEVEX.DataLayer.Schema
                 sp.AddParam("childId", DbType.Int64, ChildId);
                 return sp.ExecuteReaderTo<UserRelation, FillerFromRecord<UserRelation>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException dae)
             {
-                return new List<UserRelation>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationSelectByChildId", dae).ToDataLayerException();
             }
         }
 
@@ -268,9 +268,9 @@ namespace PRILEVEX.DataLayer.Schema
                 sp.AddParam("type", DbType.Byte, Type);
                 return sp.ExecuteReaderTo<UserRelation, FillerFromRecord<UserRelation>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException dae)
             {
-                return new List<UserRelation>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationSelectByParentIdAndType", dae).ToDataLayerException();
             }
         }
 
@@ -284,9 +284,9 @@ namespace PRILEVEX.DataLayer.Schema
                 sp.AddParam("type", DbType.Byte, Type);
                 return sp.ExecuteReaderTo<UserRelation, FillerFromRecord<UserRelation>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException dae)
             {
-                return new List<UserRelation>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationSelectByChildIdAndType", dae).ToDataLayerException();
             }
         }
 
@@ -300,9 +300,9 @@ namespace PRILEVEX.DataLayer.Schema
                 sp.AddParam("childId", DbType.Int64, ChildId);
                 return sp.ExecuteReaderTo<UserRelation, FillerFromRecord<UserRelation>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException dae)
             {
-                return new List<UserRelation>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationSelectByParentIdAndChildId", dae).ToDataLayerException();
             }
         }
 
@@ -317,9 +317,9 @@ namespace PRILEVEX.DataLayer.Schema
                 sp.AddParam("type", DbType.Byte, Type);
                 return sp.ExecuteReaderTo<UserRelation, FillerFromRecord<UserRelation>>();
             }
-            catch (DataAccessException)
+            catch (DataAccessException dae)
             {
-                return new List<UserRelation>();
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftUserRelationSelectByParentIdAndChildIdAndType", dae).ToDataLayerException();
             }
         }
 
