@@ -640,7 +640,7 @@ namespace PRILEVEX.Localization
                 case "ConditionTypeSensitivity": return "Sensitivität";
                 case "ConditionTypeAttachmentSize": return "Dateianhang Größe";
                 case "ConditionTypeAttachmentCount": return "Anzahl der Dateianhänge";
-                case "SumAttachmentSizes": return "Alle Dateianhänge anhängen";
+                case "SumAttachmentSizes": return "Größen aller Dateianhänge summieren";
                 #endregion
 
                 #region Rules Configuration

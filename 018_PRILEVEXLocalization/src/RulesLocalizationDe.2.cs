@@ -45,7 +45,7 @@ namespace PRILEVEX.Localization
         public string ConditionTypeSensitivity         { get { return "Sensitivität"; } }
         public string ConditionTypeAttachmentSize { get { return "Dateianhang Größe";  } }
         public string ConditionTypeAttachmentCount   { get { return "Anzahl der Dateianhänge"; } }
-        public string SumAttachmentSizes      { get { return "Alle Dateianhänge anhängen"; } }
+        public string SumAttachmentSizes      { get { return "Größen aller Dateianhänge summieren"; } }
 
         public string TriggerOnMetConditions  { get { return "Regel auslösen, wenn folgende Bedingungen erfüllt sind"; } }
         public string NoConditions            { get { return "Keine Bedingungen"; } }
