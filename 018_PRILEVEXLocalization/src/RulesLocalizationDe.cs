@@ -156,7 +156,7 @@ namespace PRILEVEX.Localization {
 			get { return "Ist aktiviert"; }
 		}
 		public string SizeModeEqualTo {
-			get { return "kleiner gleich"; }
+			get { return "gleich"; }
 		}
 		public string SizeModeGreaterThan {
 			get { return "größer als"; }
@@ -383,7 +383,7 @@ namespace PRILEVEX.Localization {
 				case "IsEnabled":
 					return "Ist aktiviert";
 				case "SizeModeEqualTo":
-					return "kleiner gleich";
+					return "gleich";
 				case "SizeModeGreaterThan":
 					return "größer als";
 				case "SizeModeLessThan":
