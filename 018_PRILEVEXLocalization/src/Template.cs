@@ -88,7 +88,7 @@ namespace PRILEVEX.Localization
                 "                return key.ToString();\r\n" +
                 "            }\r\n" +
                 "            switch (fullKey) {\r\n" +
-                records.Where(rec => !rec.IsMethod).Distinct(new ResourceRecordKeyComparer()).Select(rec => "\t\t\t\tcase \"" + rec.Name + "\" : return " + rec.RenderReturnValue(langIndex, false, true) + ";\r\n").Aggregate((accu, item) => accu + item) +
+                records.Where(rec => !rec.IsMethod).Distinct(new ResourceRecordKeyComparer()).Select(rec => "\t\t\t\tcase \"" + rec.Name + "\" : return " + rec.RenderReturnValue(langIndex, false, true) + ";\r\n").Aggregate(string.Empty, (accu, item) => accu + item) +
                 "\t\t\t\tdefault : return " + (hasInheritance ? "base.FromKey(key);" : "\"[missing resource: \" + key + \"]\";") +
                 "\r\n\t\t\t}\r\n\t\t}\r\n\t}\r\n";
         }
