@@ -57,7 +57,7 @@ namespace PRILEVEX.UiService
             }
             catch (Exception ex)
             {
-                MftContext.GenericContext("Failed to start UiService", ex).ToException();
+                throw MftContext.GenericContext("Failed to start UiService", ex).ToException();
             }
         }
 
