@@ -36,14 +36,28 @@ namespace PRILEVEX.UploadManager.Search
                 while (StopThread() == false)
                 {
                     isStarted = true;
-                    this.UpdateLuceneIndexes();
+                    try
+                    {
+                        this.UpdateLuceneIndexes();
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Log(ex.ToString(), null, false, Severity.Verbose);
+                    }
                     System.Threading.Thread.Sleep(this.MS_TO_WAIT);
                     ++count;
                     if (count == 30)
                     {
                         count = 0;
                         Logger.D("Optimizing Lucene Index sync...", null, false);
-                        LuceneSearch.Optimize();
+                        try
+                        {
+                            LuceneSearch.Optimize();
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Log(ex.ToString(), null, false, Severity.Verbose);
+                        }
                     }
                 }
                 isStarted = false;
