@@ -329,6 +329,7 @@ namespace PRILEVEX.UploadManager
             try
             {
                 SelectPermanentStorageForFile(file);
+                MapNetworkDriveIfNeeded(file);
 
                 string sourcePath = file.GetDataProvider().AgentProvider.GetByType(AgentType.FileServer)[0].GetAllStorages()[0].BasePath + file.RelativePath;
                 string destinationPath = System.IO.Path.Combine(file.DestinationStorage.BasePath, file.RelativePath);
