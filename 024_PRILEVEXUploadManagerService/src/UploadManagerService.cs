@@ -43,7 +43,12 @@ namespace PRILEVEX.UploadManagerService
 	        }
 	        catch ( Exception ex )
 	        {
-		          (Context.GenericContext("UploadManager OnStart unhandled exception", ex)).ToException();
+		          (Context.GenericContext("UploadManager OnStart unhandled exception", ex)).Log();
+		          if (uploadManager != null)
+		          {
+			          uploadManager.Stop();
+		          }
+		          throw;
 	        }
         }
 
