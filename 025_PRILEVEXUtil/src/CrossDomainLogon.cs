@@ -14,7 +14,7 @@ namespace PRILEVEX.Util
         public String Guid;
 
         /// <summary>
-        /// Shared across all callers with no locking; keyed by the token string.
+        /// Shared across all callers and locked on itself; keyed by the token string.
         /// </summary>
         static SortedList<String, CrossDomainLogon> CrosDomainLogonSessions = new SortedList<String, CrossDomainLogon>();
 
@@ -41,9 +41,12 @@ namespace PRILEVEX.Util
         public static String CreateLogon(String alias, String userName, String guid = null)
         {
             CrossDomainLogon newLogon = new CrossDomainLogon(alias, userName, guid);
-            if (CrosDomainLogonSessions.ContainsKey(newLogon.Guid))
-                CrosDomainLogonSessions.Remove(newLogon.Guid);
-            CrosDomainLogonSessions.Add(newLogon.Guid, newLogon);
+            lock (CrosDomainLogonSessions)
+            {
+                if (CrosDomainLogonSessions.ContainsKey(newLogon.Guid))
+                    CrosDomainLogonSessions.Remove(newLogon.Guid);
+                CrosDomainLogonSessions.Add(newLogon.Guid, newLogon);
+            }
             return newLogon.Guid;
         }
 
@@ -53,18 +56,21 @@ namespace PRILEVEX.Util
         /// </summary>
         public static CrossDomainLogon GetLogon(String guid)
         {
-            if (CrosDomainLogonSessions.ContainsKey(guid))
+            lock (CrosDomainLogonSessions)
             {
-                CrossDomainLogon logon = CrosDomainLogonSessions[guid];
-
-                if (!logon.IsExpired())
+                if (CrosDomainLogonSessions.ContainsKey(guid))
                 {
-                    return logon;
-                }
+                    CrossDomainLogon logon = CrosDomainLogonSessions[guid];
 
-                CrosDomainLogonSessions.Remove(guid);
+                    if (!logon.IsExpired())
+                    {
+                        return logon;
+                    }
+
+                    CrosDomainLogonSessions.Remove(guid);
+                }
+                return null;
             }
-            return null;
         }
     }
 }
