@@ -35,7 +35,7 @@ namespace PRILEVEX.WebUI.Controllers
             }
             catch (Exception ex)
             {
-                MftContext.ForWebUi.UnexpectedErrorInAction("Delete", "Inbox", ex).ToException();
+                throw MftContext.ForWebUi.UnexpectedErrorInAction("Delete", "Inbox", ex).ToException();
             }
             TempData["errorMessages"] = messages;
             return RedirectToMftIndexRoute();
@@ -51,7 +51,7 @@ namespace PRILEVEX.WebUI.Controllers
             }
             catch (Exception ex)
             {
-                MftContext.ForWebUi.UnexpectedErrorInAction("PhysicallyRemove", "Inbox", ex).ToException();
+                throw MftContext.ForWebUi.UnexpectedErrorInAction("PhysicallyRemove", "Inbox", ex).ToException();
             }
             TempData["errorMessages"] = messages;
             return RedirectToMftIndexRoute();

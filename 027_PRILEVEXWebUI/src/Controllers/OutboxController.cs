@@ -408,7 +408,7 @@ namespace PRILEVEX.WebUI.Controllers
             }
             catch (Exception ex)
             {
-                MftContext.ForWebUi.UnexpectedErrorInAction("Delete", "Outbox", ex).ToException();
+                throw MftContext.ForWebUi.UnexpectedErrorInAction("Delete", "Outbox", ex).ToException();
             }
 
             return new RedirectToRouteResult(new RouteValueDictionary { { "company", Company }, { "action", "Index" }, { "controller", "Outbox" } });
