@@ -101,7 +101,7 @@ namespace PRILEVEX.WebUI
                         item =>
                             new SelectListItem()
                             {
-                                Selected = isFlag ? @enum.HasFlag(item) : @enum.Equals(item),
+                                Selected = isFlag && !item.Equals(Enum.ToObject(type, 0)) ? @enum.HasFlag(item) : @enum.Equals(item),
                                 Text = localization.FromKey(item),
                                 Value = item.ToString()
                             })
