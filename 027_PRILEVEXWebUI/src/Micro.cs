@@ -1006,7 +1006,7 @@ public static System.Web.WebPages.HelperResult Button(ModalButton button, string
  // button with ConfirmMessage "Delete?" gives ButtonConfirmation(true, '<id>', 'Delete?').
  string onClick = button.OnClickOverride ??  
                     "ButtonConfirmation(" + button.IsSubmit().ToString().ToLower() + ", '" + inputId + "', " + 
-                    (button.ConfirmMessage != null ? "'" + button.ConfirmMessage + "'" : "null") + ")"; 
+                    (button.ConfirmMessage != null ? "'" + HttpUtility.JavaScriptStringEncode(button.ConfirmMessage) + "'" : "null") + ")"; 
 
 #line default
 #line hidden
