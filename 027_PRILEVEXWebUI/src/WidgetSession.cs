@@ -25,7 +25,7 @@ namespace PRILEVEX.WebUI
         #region Session properties
 
         /// <summary>
-        /// Set when the object is built and never updated by the code shown.
+        /// Set when the object is built and renewed whenever IsNewSession finds the session.
         /// </summary>
         protected DateTime lastAccess = DateTime.Now;
 
@@ -69,14 +69,18 @@ namespace PRILEVEX.WebUI
             //Check if the session exists in the cache. if so:
             // 1) Return false for new session
             // 2) Update timestamp on the cookie sent back to the browser authorizing future use.
+            lock (sessionsLock)
+            {
             if (widgetSessions.ContainsKey(sessionKey))
             {
+                widgetSessions[sessionKey].lastAccess = DateTime.Now;
                 // Up the timestamp for the javascript side.
                 responseCookies.Add(requestWidgetSessionCookie);
                 // The same cookie object is sent back with a new expiry, five hours from now,
                 // which keeps an active session alive.
                 requestWidgetSessionCookie.Expires = DateTime.Now.Add(sessionDuration);
                 return false;
+            }
             }
             //instruct the cookie to self destruct.
             requestWidgetSessionCookie.Expires = DateTime.Now.AddDays(-10);
@@ -106,7 +110,12 @@ namespace PRILEVEX.WebUI
             };
             // Add throws if the key is already present; the key contains a new guid, so a clash is
             // not expected.
-            widgetSessions.Add(GetSessionKey(company, widget, newSession), newSession);
+            lock (sessionsLock)
+            {
+                foreach (string expiredKey in widgetSessions.Where(pa => DateTime.Now - pa.Value.LastAccess > sessionDuration).Select(pa => pa.Key).ToList())
+                    widgetSessions.Remove(expiredKey);
+                widgetSessions.Add(GetSessionKey(company, widget, newSession), newSession);
+            }
 
             HttpCookie newSessionCookie = new HttpCookie(cookieName, newSession.SessionGuid);
             newSessionCookie.Expires = DateTime.Now.Add(sessionDuration);
@@ -123,12 +132,15 @@ namespace PRILEVEX.WebUI
 
                 // Finds the session by transfer id; First throws when there is no match, and the
                 // catch below treats that as a session already closed.
+                lock (sessionsLock)
+                {
                 pair = widgetSessions.First((pa) =>
                 {
                     return pa.Value.FilesTransfer.Id == filesTransfer.Id;
                 });
 
                 widgetSessions.Remove(pair.Key);
+                }
 
             }
             catch(Exception e)
@@ -149,7 +161,9 @@ namespace PRILEVEX.WebUI
             string cookieName = GetCookieName(company, widget);
 
             // Remove on a key that is not there does nothing.
-            widgetSessions.Remove(GetSessionKey(company, widget, requestCookies[cookieName].Value));
+            string closingKey = GetSessionKey(company, widget, requestCookies[cookieName].Value);
+            lock (sessionsLock)
+                widgetSessions.Remove(closingKey);
 
             // remove the cookie
             responseCookies[cookieName].Expires = DateTime.Now.AddDays(-10);
@@ -166,8 +180,11 @@ namespace PRILEVEX.WebUI
             String cookieName = GetCookieName(company, widget);
             if (requestCookies[cookieName] == null) return null;
             String sessionKey = GetSessionKey(company, widget, requestCookies[cookieName].Value);
-            if (widgetSessions.ContainsKey(sessionKey))
-                return widgetSessions[sessionKey];
+            lock (sessionsLock)
+            {
+                if (widgetSessions.ContainsKey(sessionKey))
+                    return widgetSessions[sessionKey];
+            }
 
             return null;
         }
@@ -213,10 +230,12 @@ namespace PRILEVEX.WebUI
         private static TimeSpan sessionDuration = new TimeSpan(5, 0, 0);
         
         /// <summary>
-        /// A single static list shared by all requests, with no locking and no expiry sweep; it is
-        /// emptied only when the application restarts.
+        /// A single static list shared by all requests, guarded by sessionsLock; sessions idle longer
+        /// than sessionDuration are swept when a new session is created.
         /// </summary>
         private static SortedList<string, WidgetSession> widgetSessions = new SortedList<string, WidgetSession>();
+
+        private static readonly object sessionsLock = new object();
 
         #endregion
     }
