@@ -45,22 +45,28 @@ namespace QuariTo.ActiveDirectory
 
 		public void AddItem(IADObject obj)
 		{
-			_items.Add(new KeyValuePair<IADObject, DateTime>(obj, obj.LastModified));
+			var entry = new KeyValuePair<IADObject, DateTime>(obj, obj.LastModified);
+			lock (_items)
+				_items.Add(entry);
 		}
 
 		public void RemoveItem(IADObject obj)
 		{
-			for (int i = 0; i < _items.Count; i++)
-				if (_items[i].Key.Guid.Equals(obj.Guid))
-				{
-					_items.RemoveAt(i);
-					return;
-				}
+			lock (_items)
+			{
+				for (int i = 0; i < _items.Count; i++)
+					if (_items[i].Key.Guid.Equals(obj.Guid))
+					{
+						_items.RemoveAt(i);
+						return;
+					}
+			}
 		}
 
 		public void ClearItems()
 		{
-			_items.Clear();
+			lock (_items)
+				_items.Clear();
 		}
 
 		public void Start()
@@ -98,9 +104,12 @@ namespace QuariTo.ActiveDirectory
                     // after the loop.
                     updateAll = _updateAll;
                     deleted = new List<IADObject>();
-                    for (int i = 0; i < _items.Count; i++)
+                    List<KeyValuePair<IADObject, DateTime>> items;
+                    lock (_items)
+                        items = new List<KeyValuePair<IADObject, DateTime>>(_items);
+                    for (int i = 0; i < items.Count; i++)
                     {
-                        var item = _items[i];
+                        var item = items[i];
                         try
                         {
                             if (updateAll || item.Key.IsDeleted || item.Key.LastModified != item.Value)
@@ -109,7 +118,13 @@ namespace QuariTo.ActiveDirectory
                                 // LastModified cannot be read.
                                 if (!item.Key.IsDeleted)
                                 {
-                                    _items[i] = new KeyValuePair<IADObject, DateTime>(item.Key, item.Key.LastModified);
+                                    var updated = new KeyValuePair<IADObject, DateTime>(item.Key, item.Key.LastModified);
+                                    lock (_items)
+                                    {
+                                        int idx = _items.IndexOf(item);
+                                        if (idx >= 0)
+                                            _items[idx] = updated;
+                                    }
                                     item.Key.LastSynchnorized = System.DateTime.MinValue;
                                 }
                                 if (UpdateObject != null)
@@ -160,7 +175,7 @@ namespace QuariTo.ActiveDirectory
                     System.DateTime next = System.DateTime.Now.Add(Properties.Settings.Default.ADSYNC_ThreadSleep);
                     // Sleeps in one-second steps so Stop and UpdateAll are noticed within about a
                     // second.
-                    while (!_updateAll && _started && DateTime.Now < next)
+                    while (!_updateAll && _started && _thread == Thread.CurrentThread && DateTime.Now < next)
                         Thread.Sleep(1000);
                 }
                 catch
@@ -168,11 +183,11 @@ namespace QuariTo.ActiveDirectory
                     // Any failure skips the rest of the pass, and the next attempt runs after the
                     // retry interval with nothing skipped.
                     System.DateTime retry = System.DateTime.Now.Add(Properties.Settings.Default.ADSYNC_RetrySleep);
-                    while (_started && DateTime.Now < retry)
+                    while (_started && _thread == Thread.CurrentThread && DateTime.Now < retry)
                         Thread.Sleep(1000);
                 }
 
-            } while (_started);
+            } while (_started && _thread == Thread.CurrentThread);
         }
     }
 }
