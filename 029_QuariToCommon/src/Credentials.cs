@@ -90,8 +90,9 @@ namespace QuariTo.Common
         throw new InvalidSecurityDescriptorException();
 
       string userName = tokens[1];
-      string password = tokens[2];
-      string domain = type == CredentialsTypeEnum.Domain ? tokens[3] : "";
+      int passwordEnd = type == CredentialsTypeEnum.Domain ? tokens.Length - 1 : tokens.Length;
+      string password = String.Join("|", tokens, 2, passwordEnd - 2);
+      string domain = type == CredentialsTypeEnum.Domain ? tokens[tokens.Length - 1] : "";
 
       return new Credentials(type, userName, password, domain);
     }
