@@ -296,7 +296,7 @@ namespace QuariTo.Common
 			switch (_type)
 			{
 				case FilterExpressionTypeEnum.Text:
-					if (CultureInfo.CurrentUICulture.CompareInfo.IndexOf(_value, find, (_caseSens ? CompareOptions.None : CompareOptions.IgnoreCase)) == 0)
+					if (CultureInfo.CurrentUICulture.CompareInfo.IndexOf(find, _value, (_caseSens ? CompareOptions.None : CompareOptions.IgnoreCase)) == 0)
 						return true;
 					break;
 
