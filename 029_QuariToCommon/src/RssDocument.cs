@@ -25,6 +25,9 @@ namespace QuariTo.Common
             using(XmlTextReader textReader = new XmlTextReader(url.ToString()))
             {
                 textReader.DtdProcessing = DtdProcessing.Ignore;
+                XmlUrlResolver resolver = new XmlUrlResolver();
+                resolver.Credentials = credentials == null ? null : credentials.GetNetworkCredential();
+                textReader.XmlResolver = resolver;
                 XmlDocument doc = new XmlDocument();
                 doc.Load(textReader);
                 foreach(XmlNode channel in doc.SelectNodes("rss/channel"))
@@ -39,7 +42,7 @@ namespace QuariTo.Common
             {
                 this.Properties = new Dictionary<string, string>();
                 foreach(XmlNode child in node.ChildNodes)
-                    this.Properties.Add(child.Name, child.InnerText);
+                    this.Properties[child.Name] = child.InnerText;
             }
         }
         public class RssChannel
@@ -70,7 +73,7 @@ namespace QuariTo.Common
                             this.Items.Add(new RssItem(child));
                             break;
                         default:
-                            this.Properties.Add(child.Name, child.InnerText);
+                            this.Properties[child.Name] = child.InnerText;
                             break;
                     }
                 }
