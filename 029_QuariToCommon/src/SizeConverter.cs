@@ -29,7 +29,7 @@ namespace QuariTo.Common
       }
     }
 
-    public int Bytes
+    public long Bytes
     {
       get
       {
@@ -39,13 +39,13 @@ namespace QuariTo.Common
             return _value;
 
           case SizeUnitEnum.KB:
-            return _value * 1024;
+            return (long)_value * 1024;
 
           case SizeUnitEnum.MB:
-            return _value * 1024 * 1024;
+            return (long)_value * 1024 * 1024;
 
           case SizeUnitEnum.GB:
-            return _value * 1024 * 1024 * 1024;
+            return (long)_value * 1024 * 1024 * 1024;
         }
 
         throw new Exception("Invalid SizeUnit");
@@ -59,7 +59,7 @@ namespace QuariTo.Common
       switch (toUnit)
       {
         case SizeUnitEnum.Bytes:
-          return Bytes;
+          return System.Convert.ToInt32(Bytes);
 
         case SizeUnitEnum.KB:
           return Math.Max(minSize, System.Convert.ToInt32(Bytes / 1024));
@@ -74,7 +74,7 @@ namespace QuariTo.Common
       throw new Exception("Invalid SizeUnit");
     }
 
-    public static Int32 GetBytes(Int32 value, SizeUnitEnum unit)
+    public static Int64 GetBytes(Int32 value, SizeUnitEnum unit)
     {
       return new SizeConverter(value, unit).Bytes;
     }
