@@ -6,14 +6,17 @@ namespace QuariTo.Common
 
   public static class StringUtils
   {
+    private static readonly Random sharedRnd = new Random();
+
     public static String RandomString(int len)
     {
       string res = "";
 
-      Random rnd = new Random((int)DateTime.Now.Ticks);
+      Random rnd = sharedRnd;
 
-      for (int i = 0; i < len; i++)
-        res += Convert.ToString(Convert.ToChar(rnd.Next(90) + 30));
+      lock (rnd)
+        for (int i = 0; i < len; i++)
+          res += Convert.ToString(Convert.ToChar(rnd.Next(90) + 30));
 
       return res;
     }
