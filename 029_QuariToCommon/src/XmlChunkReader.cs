@@ -52,6 +52,7 @@ namespace QuariTo.Common
 		public override void Close()
 		{
 			// does not close base reader
+			if (state == State.Idle) Read();
 			while (state != State.Completed)
 				Skip(); // skip the rest of chunk
 		}
@@ -164,7 +165,9 @@ namespace QuariTo.Common
                     isRootElementEmpty = BaseReader.IsEmptyElement;
                     return true;
                 case State.OnAttribute:
-                    return BaseReader.Read(); // Attributes do not worry about chunks
+                    BaseReader.MoveToElement(); // leave the attribute, then apply chunk bounds
+                    state = State.InProcess;
+                    goto default;
                 case State.Completed:
                     return false; // can't read after the last element has been read
                 default:
