@@ -24,7 +24,7 @@ namespace QuariTo.Common
                         {
                             // Reading past an unmatched element is required, or the loop would
                             // stay on the same element forever.
-                            cr.Read();
+                            cr.Skip();
                         }
                     }
 			        				
