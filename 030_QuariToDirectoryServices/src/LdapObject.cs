@@ -343,11 +343,14 @@ namespace QuariTo.DirectoryServices
         #endregion
 
         /// <summary>
-        /// Equality is by hash of the lowercased path suffix, matching GetHashCode.
+        /// Equality is by the lowercased path suffix, matching GetHashCode.
         /// </summary>
         public override bool Equals(object obj)
         {
-            return obj.GetHashCode() == this.GetHashCode();
+            LdapObject other = obj as LdapObject;
+            if (other == null)
+                return false;
+            return other.PathSuffix.ToLower() == this.PathSuffix.ToLower();
 
         }
 
