@@ -205,9 +205,9 @@ namespace QuariTo.Updates
 			}
 			using (WebClient webClient = new WebClient())
 			{
-				// An empty method lets WebClient pick its default, which is POST for HTTP; this
+				// A null method lets WebClient pick its default, which is POST for HTTP; this
 				// client has no custom timeout.
-				webClient.UploadData(_uri, "", Encoding.UTF8.GetBytes(xmlDoc.OuterXml));
+				webClient.UploadData(_uri, null, Encoding.UTF8.GetBytes(xmlDoc.OuterXml));
 			}
 		}
 
