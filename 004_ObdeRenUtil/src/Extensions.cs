@@ -58,7 +58,7 @@ namespace ObdeRen.Util
 				throw Context.GenericContext(typeof(T).Name).ToException();
 			}
 
-			var notice = new List<T>();
+			var condensed = new List<T>();
 			var value = Convert.ToInt32(@enum);
 			var allConditionsList = @enum.EnumToList();
 			// Greedy from the largest value: with Read=1, Write=2, ReadWrite=3 and value 3, only
@@ -66,12 +66,12 @@ namespace ObdeRen.Util
 			allConditionsList.Reverse(); // check against more conditions first as some conditions may be supersets of other conditions
 			foreach (var condition in allConditionsList){
 				var conditionValue = Convert.ToInt32(condition);
-				if (conditionValue == (conditionValue & value) && (conditionValue != 0 || notice.Count == 0)){
-					notice.Add(condition);
+				if (conditionValue == (conditionValue & value) && (conditionValue != 0 || condensed.Count == 0)){
+					condensed.Add(condition);
 					value -= conditionValue;
 				}
 			}
-			return notice;
+			return condensed;
 		}
 
 		public static List<T> EnumToList<T>(this T notice) where T : struct{

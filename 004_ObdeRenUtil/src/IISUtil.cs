@@ -104,8 +104,8 @@ namespace ObdeRen.Util
 			var runtimeDirectory = RuntimeEnvironment.GetRuntimeDirectory();
 			// Cut off trailing '\'.
 			int pos = runtimeDirectory.Remove(runtimeDirectory.Length-1, 1).LastIndexOf("\\");
-			string str2 = runtimeDirectory.Remove(pos, runtimeDirectory.Length-pos);
-			str2 = str2 + "\\v" + version + "\\";
+			string frameworkDirectory = runtimeDirectory.Remove(pos, runtimeDirectory.Length-pos);
+			frameworkDirectory = frameworkDirectory + "\\v" + version + "\\";
 
 			Process proc = new Process();
 			proc.StartInfo.UseShellExecute = false;
@@ -113,7 +113,7 @@ namespace ObdeRen.Util
 			proc.StartInfo.CreateNoWindow = true;
 			proc.StartInfo.RedirectStandardOutput = true;
 			proc.StartInfo.RedirectStandardError = true;
-			proc.StartInfo.FileName = str2 + "aspnet_regiis";
+			proc.StartInfo.FileName = frameworkDirectory + "aspnet_regiis";
 			// Quotes are stripped from siteID so the argument stays one quoted path. A null siteID
 			// gives "/W3SVC//Root".
 			proc.StartInfo.Arguments = "-s \"/W3SVC/" + (siteID ?? "").Replace("\"", "") + "/Root\"";

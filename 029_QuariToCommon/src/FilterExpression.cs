@@ -251,10 +251,10 @@ namespace QuariTo.Common
                 // completion or the timeout passes.
                 AutoResetEvent resetEvent = new AutoResetEvent(false);
 
-                FilterExpressionSearchHandler fesh = 
+                FilterExpressionSearchHandler searchHandler = 
                     new FilterExpressionSearchHandler(resetEvent, this, ts, wholeWord, countMultiple);
 
-                Thread thread = new Thread(new ThreadStart(fesh.ExecuteSync));
+                Thread thread = new Thread(new ThreadStart(searchHandler.ExecuteSync));
                 // A background thread does not keep the process alive if a search never finishes.
                 thread.IsBackground = true;
                 thread.Start();
@@ -264,9 +264,9 @@ namespace QuariTo.Common
                 {
                     // The handler's results are read only after the event is signalled, when the
                     // search has completed.
-                    foundCount = fesh.FoundCount;
-                    wordFound = fesh.WordFound;
-                    return fesh.Found;
+                    foundCount = searchHandler.FoundCount;
+                    wordFound = searchHandler.WordFound;
+                    return searchHandler.Found;
                 }
                 // Reached when the wait timed out. A search thread that is still running is
                 // aborted and a TimeoutException is thrown. A thread that ended without signalling

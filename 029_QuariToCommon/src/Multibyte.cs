@@ -6,12 +6,12 @@ namespace QuariTo.Common
   {
     public static byte[] And(byte[] arg1, byte[] arg2)
     {
-      return IterateThru2(arg1, arg2, new TwoBytesOperator(ByteAnd));
+      return IterateThru(arg1, arg2, new TwoBytesOperator(ByteAnd));
     }
 
     public static byte[] Or(byte[] arg1, byte[] arg2)
     {
-      return IterateThru2(arg1, arg2, new TwoBytesOperator(ByteOr));
+      return IterateThru(arg1, arg2, new TwoBytesOperator(ByteOr));
     }
 
     public static byte[] Not(byte[] arg)
@@ -57,7 +57,7 @@ namespace QuariTo.Common
       return res;
     }
 
-    private static byte[] IterateThru2(byte[] arg1, byte[] arg2, TwoBytesOperator bytesOperator)
+    private static byte[] IterateThru(byte[] arg1, byte[] arg2, TwoBytesOperator bytesOperator)
     {
       if (arg1.Length != arg2.Length)
         throw new Exception("Arguments have diffrent lengths");

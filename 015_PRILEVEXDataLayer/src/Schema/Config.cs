@@ -20,10 +20,10 @@ namespace PRILEVEX.DataLayer.Schema {
         /// as is.
         /// </summary>
         internal static Config GetByPropertyName(ConfigEntries propertyName, DataAccessProvider daProvider) {
-            var NameStringIsTooDumb = propertyName.ToString();
-            NameStringIsTooDumb = NameStringIsTooDumb.ToLower ()[0] + NameStringIsTooDumb.Substring (1);
+            var lookupName = propertyName.ToString();
+            lookupName = lookupName.ToLower ()[0] + lookupName.Substring (1);
             // Only the first match is used; any further records with the same name are ignored.
-            var config = GetByPropertyName(NameStringIsTooDumb, daProvider).FirstOrDefault();
+            var config = GetByPropertyName(lookupName, daProvider).FirstOrDefault();
             if (config == null) {
                 // The record is inserted under the unchanged enum name, so whether a later lookup
                 // finds it depends on how the stored procedure compares names.

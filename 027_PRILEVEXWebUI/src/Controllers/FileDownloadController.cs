@@ -56,7 +56,7 @@ namespace PRILEVEX.WebUI.Controllers
                 {
                     var isAvailabilityStateValid = true;
                     var currentUserIsAdmin = false;
-                    var emailIsAllowedToDownloadDeleted = file.AvailabilityState == AvailabilityState.Deleted;
+                    var isDeletedForEmail = file.AvailabilityState == AvailabilityState.Deleted;
 
                     var isExpired = FileExpiration.IsExpired(file, downloadAuthenticationMode); //just checking the expiration date set on the file (that may be different from the transfer it's sent in). 
 
@@ -76,14 +76,14 @@ namespace PRILEVEX.WebUI.Controllers
                     {
                         isAvailabilityStateValid = file.CanBeDownloadedBy(CurrentEmail, out isExpired);
                         currentUserIsAdmin = CurrentUserCan(PermissionArea.Deleted.CanDownload);
-                        emailIsAllowedToDownloadDeleted = emailIsAllowedToDownloadDeleted &&
+                        isDeletedForEmail = isDeletedForEmail &&
                                                           (CurrentEmail.Id == transfer.SenderEmailId ||
                                                            Provider.DownloadProvider
                                                                .GetByEmailIdAndFileId(CurrentEmail.Id, file.Id)[0]
                                                                .FileAvailabilityState == AvailabilityState.Deleted);
                     }
 
-                    if (!isAvailabilityStateValid || (!currentUserIsAdmin && emailIsAllowedToDownloadDeleted != false))
+                    if (!isAvailabilityStateValid || (!currentUserIsAdmin && isDeletedForEmail != false))
                     {
                         MftContext.ForWebUi.GenericContext("File download call " + guid + " check availability (" + file.AvailabilityState + ")").Log();
 

@@ -105,7 +105,7 @@ namespace PRILEVEX.WebUI.Helpers
             var cleanRecipientList = upload.GetCleanRecipientList();
             // This must run first, because the download limit below reads NumberOfRecipients and
             // the expiry reads CreationDate, and both are set here.
-            UpdateFilesTrasferFromUpload(upload, currentTransfer, cleanRecipientList);
+            UpdateFilesTransferFromUpload(upload, currentTransfer, cleanRecipientList);
 
             var success = true;
             cleanRecipientList.ForEach(
@@ -138,11 +138,10 @@ namespace PRILEVEX.WebUI.Helpers
                 currentTransfer.AvailabilityState = AvailabilityState.Present;
             }
 
-            var dept = 2;
-            Context.ObjectDump(upload, "Upload dump", null, dept);
+            var depth = 2;
+            Context.ObjectDump(upload, "Upload dump", null, depth);
 
-            var dept2 = 2;
-            Context.ObjectDump(currentTransfer, "Transfer dump", null, dept2);
+            Context.ObjectDump(currentTransfer, "Transfer dump", null, depth);
 
             
             // This calls GetAllFiles() again rather than using fileList, so the count reflects
@@ -209,7 +208,7 @@ namespace PRILEVEX.WebUI.Helpers
             return email;
         }
 
-        private static void UpdateFilesTrasferFromUpload(UploadBase upload, FilesTransfer currentTransfer, List<string> cleanRecipientList)
+        private static void UpdateFilesTransferFromUpload(UploadBase upload, FilesTransfer currentTransfer, List<string> cleanRecipientList)
         {
             upload.CopyTo(currentTransfer);
             currentTransfer.NumberOfRecipients = cleanRecipientList.Count;
