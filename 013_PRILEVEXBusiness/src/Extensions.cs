@@ -6,12 +6,12 @@ namespace PRILEVEX.Business
 {
     public static class Extensions
     {
-        #region RemoteShareMapper2
-        public static void RemoteShareMapper2Map(this Storage storage)
+        #region NetworkDriveMapper
+        public static void MapNetworkDrive(this Storage storage)
         {
             // Trailing slashes and backslashes are removed from the base path before mapping, so
             // "\\host\share\" is passed on as "\\host\share".
-            RemoteShareMapper2.Map(storage.BasePath.TrimEnd(new[]{'\\', '/'}), storage.AuthenticationUser,
+            NetworkDriveMapper.Map(storage.BasePath.TrimEnd(new[]{'\\', '/'}), storage.AuthenticationUser,
             storage.AuthenticationPassword, storage.AuthenticationDomain);
         }
         #endregion

@@ -403,7 +403,7 @@ namespace PRILEVEX.UploadManager
                     return;
                 case StorageAccessMode.NetworkShare:
                     Storage storage = file.DestinationStorage;
-                    RemoteShareMapper2.Map(storage.BasePath.TrimEnd("\\/".ToCharArray()), storage.AuthenticationUser, storage.AuthenticationPassword, storage.AuthenticationDomain);
+                    NetworkDriveMapper.Map(storage.BasePath.TrimEnd("\\/".ToCharArray()), storage.AuthenticationUser, storage.AuthenticationPassword, storage.AuthenticationDomain);
                     break;
             }
         }

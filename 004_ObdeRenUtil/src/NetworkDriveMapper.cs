@@ -4,7 +4,7 @@ using ObdeRen.LoggingAndExceptions;
 
 namespace ObdeRen.Util
 {
-    public class RemoteShareMapper2
+    public class NetworkDriveMapper
     {
         public static void Map(string share, string username, string password, string domain)
         {
