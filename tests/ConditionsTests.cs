@@ -44,7 +44,7 @@ namespace PRILEVEX.Tests
             public void UpdateForkContent() { }
             public void AddAttachment(string contentType, string name, Stream stm) { }
             public void RemoveAttachment(IEmailAttachment attachment) { }
-            public RuleActionResultEnum AddSubejctTag(string tag, bool replaceSubject) => throw new NotSupportedException();
+            public RuleActionResultEnum AddSubjectTag(string tag, bool replaceSubject) => throw new NotSupportedException();
             public RuleActionResultEnum ReplacePlainTextBody(string newBody) => throw new NotSupportedException();
             public RuleActionResultEnum AddPlainTextTemplate(string template, TemplatePositionEnum position) => throw new NotSupportedException();
             public RuleActionResultEnum ReplaceHtmlTextBody(string newBody) => throw new NotSupportedException();

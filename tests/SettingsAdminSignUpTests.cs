@@ -285,7 +285,7 @@ namespace PRILEVEX.Tests
         public void SignUpRefusesATakenNameAndCreatesATenantWhoseAdminSignsIn()
         {
             const string alias = "uisignup", email = "owner@uisignup.example";
-            new DbInstall("127.0.0.1", "root", DatabaseFixture.Password, null, "codata", alias).UnregisterTentantInCodata(alias);
+            new DbInstall("127.0.0.1", "root", DatabaseFixture.Password, null, "codata", alias).UnregisterTenantInCodata(alias);
             web.Server("mysql").PrepareTextCommand("DROP DATABASE IF EXISTS " + alias).ExecuteNonQuery();
             var browser = new Browser(web.Alias);
             Assert.Contains("value=\"guest", browser.Get("/SignUp/EvaluationUser"));

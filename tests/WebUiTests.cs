@@ -38,7 +38,7 @@ namespace PRILEVEX.Tests
                 if (Bash("scripts/web.sh status") != 0)
                     Assert.True(Bash("scripts/web.sh start") == 0, "scripts/web.sh start failed, see .data/web-test.log");
             }
-            new DbInstall("127.0.0.1", "root", DatabaseFixture.Password, null, "codata", alias).UnregisterTentantInCodata(alias);
+            new DbInstall("127.0.0.1", "root", DatabaseFixture.Password, null, "codata", alias).UnregisterTenantInCodata(alias);
             DataAccessProvider.NewProvider("server=127.0.0.1;uid=root;password=" + DatabaseFixture.Password, DataAccessConnectorType.MySQLConnector)
                 .PrepareTextCommand("DROP DATABASE IF EXISTS " + alias).ExecuteNonQuery();
             var args = DatabaseFixture.Arguments();

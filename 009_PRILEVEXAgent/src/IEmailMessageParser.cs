@@ -32,7 +32,7 @@ namespace PRILEVEX.Agent
         /// <summary>
         /// Edits return Success, SuccessSkipped or Failure instead of throwing.
         /// </summary>
-        RuleActionResultEnum AddSubejctTag(string tag, bool replaceSubject);
+        RuleActionResultEnum AddSubjectTag(string tag, bool replaceSubject);
 
         RuleActionResultEnum ReplacePlainTextBody(string newBody);
         RuleActionResultEnum AddPlainTextTemplate(string template, TemplatePositionEnum position);

@@ -17,9 +17,9 @@ namespace PRILEVEX.AgentCommunication {
 				largeBuffer[i] = (byte)(i%256);
 			}
 
-			var fileAttachements = new List<FileContent>();
+			var fileAttachments = new List<FileContent>();
 			for(var i = 0; i < 5; i++) {
-				fileAttachements.Add(new FileContent(largeBuffer, (i*1000).ToString(), dataSessionManager.GetSession()));
+				fileAttachments.Add(new FileContent(largeBuffer, (i*1000).ToString(), dataSessionManager.GetSession()));
 			}
 
 			var counter = 0;
@@ -34,7 +34,7 @@ namespace PRILEVEX.AgentCommunication {
 			}
 
 			var options = new ParallelOptions {MaxDegreeOfParallelism = 10};
-			Parallel.ForEach(fileAttachements, options, f => {
+			Parallel.ForEach(fileAttachments, options, f => {
 				var dataSession = dataSessionManager.GetSession();
 				f.DataSession = dataSession;
 				for(var j = 0; j < 5; j++) {

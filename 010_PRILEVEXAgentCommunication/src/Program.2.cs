@@ -23,7 +23,7 @@ namespace PRILEVEX.AgentCommunication {
 		private static IEmailMessageParser parser;
 
 		private static void ChangeSubjectTo(string subject) {
-			parser.AddSubejctTag(subject, true);
+			parser.AddSubjectTag(subject, true);
 		}
 
 		private static DataSessionManager OpenStorage(string dataPath) {

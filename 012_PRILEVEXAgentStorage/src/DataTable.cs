@@ -83,7 +83,7 @@ namespace PRILEVEX.AgentStorage
         /// Re-read from the table on every access, so each row read enumerates the column metadata
         /// again.
         /// </summary>
-        public IEnumerable<ColumnInfo> ColunmInfo
+        public IEnumerable<ColumnInfo> Columns
         {
             get
             {
@@ -98,7 +98,7 @@ namespace PRILEVEX.AgentStorage
         /// </summary>
         public ColumnInfo GetColumnByName(String name)
         {
-            foreach(ColumnInfo ci in ColunmInfo)
+            foreach(ColumnInfo ci in Columns)
             {
                 if(ci.Name.Equals(name))
                 {
@@ -126,7 +126,7 @@ namespace PRILEVEX.AgentStorage
                     do
                     {
                         IDictionary<String, object> row = new Dictionary<String, object>();
-                        foreach (ColumnInfo ci in ColunmInfo)
+                        foreach (ColumnInfo ci in Columns)
                         {
                             row.Add(GetColumnData(ci));
                         }
@@ -161,7 +161,7 @@ namespace PRILEVEX.AgentStorage
                 do
                 {
                     IDictionary<String, object> row = new Dictionary<String, object>();
-                    foreach (ColumnInfo ci in ColunmInfo)
+                    foreach (ColumnInfo ci in Columns)
                     {
                         row.Add(GetColumnData(ci));
                     }
@@ -216,7 +216,7 @@ namespace PRILEVEX.AgentStorage
                 do
                 {
                     IDictionary<String, object> row = new Dictionary<String, object>();
-                    foreach (ColumnInfo ci in ColunmInfo)
+                    foreach (ColumnInfo ci in Columns)
                     {
                         row.Add(GetColumnData(ci));
                     }
@@ -245,7 +245,7 @@ namespace PRILEVEX.AgentStorage
             if (Api.TrySeek((JET_SESID)_ds.Id, _id, SeekGrbit.SeekEQ))
             {
                 IDictionary<String, object> row = new Dictionary<String, object>();
-                foreach (ColumnInfo ci in ColunmInfo)
+                foreach (ColumnInfo ci in Columns)
                 {
                     row.Add(GetColumnData(ci));
                 }
@@ -266,7 +266,7 @@ namespace PRILEVEX.AgentStorage
                 // throws, both dispose without committing and the insert is rolled back.
                 using (Update update = new Update((JET_SESID)_ds.Id, _id, JET_prep.Insert))
                 {
-                    foreach (ColumnInfo ci in ColunmInfo)
+                    foreach (ColumnInfo ci in Columns)
                     {
                         if(row.ContainsKey(ci.Name))
                         {
@@ -298,7 +298,7 @@ namespace PRILEVEX.AgentStorage
                 {
                     using (Update update = new Update((JET_SESID)_ds.Id, _id, JET_prep.Replace))
                     {
-                        foreach (ColumnInfo ci in ColunmInfo)
+                        foreach (ColumnInfo ci in Columns)
                         {
                             if (row.ContainsKey(ci.Name))
                             {

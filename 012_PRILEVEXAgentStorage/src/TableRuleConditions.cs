@@ -16,7 +16,7 @@ namespace PRILEVEX.AgentStorage
         /// <summary>
         /// Only rows with isException false, in the order of the RULE index.
         /// </summary>
-        public List<RuleCondition> CondtionsByRuleId(int ruleId)
+        public List<RuleCondition> ConditionsByRuleId(int ruleId)
         {
             List<RuleCondition> result = new List<RuleCondition>();
 
@@ -33,7 +33,7 @@ namespace PRILEVEX.AgentStorage
         }
 
         /// <summary>
-        /// The complement of CondtionsByRuleId, over the same RULE index rows.
+        /// The complement of ConditionsByRuleId, over the same RULE index rows.
         /// </summary>
         public List<RuleCondition> ExceptionsByRuleId(int ruleId)
         {

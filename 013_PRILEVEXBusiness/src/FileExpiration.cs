@@ -51,8 +51,8 @@ namespace PRILEVEX.Business
             {
                 // One count of used secure downloads per download record is passed on; the limit
                 // is then judged per user, not on a total.
-                var usedDonwloadsForAllUsers = file.GetAllDownloads().Select(dld => dld.UsedSecureDownloads);
-                finalResult = fileExpiration.IsExpiredWithAdvancedAuth(now, usedDonwloadsForAllUsers);
+                var usedDownloadsForAllUsers = file.GetAllDownloads().Select(dld => dld.UsedSecureDownloads);
+                finalResult = fileExpiration.IsExpiredWithAdvancedAuth(now, usedDownloadsForAllUsers);
             }
 
             return finalResult;

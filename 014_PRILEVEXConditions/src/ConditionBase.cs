@@ -72,8 +72,8 @@ namespace PRILEVEX.Conditions
 
 			using (MemoryStream ms = new MemoryStream())
 			{
-				XmlSerializer serizlier = new XmlSerializer(GetType());
-				serizlier.Serialize(ms, this);
+				XmlSerializer serializer = new XmlSerializer(GetType());
+				serializer.Serialize(ms, this);
 				result = ms.ToArray();
 			}
 

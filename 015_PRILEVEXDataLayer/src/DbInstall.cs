@@ -581,7 +581,7 @@ namespace PRILEVEX.DataLayer
             return provider.CompanyProvider.GetByAlias(tenantAlias).Count != 0;
         }
 
-        public void UnregisterTentantInCodata(string tenantAlias)
+        public void UnregisterTenantInCodata(string tenantAlias)
         {
             Track();
 

@@ -136,7 +136,7 @@ namespace PRILEVEX.Localization
             return Template.InterfacePrefix(hasSection, section) +
                    records.Select(Template.InterfaceField).Aggregate((accu, item) => accu + item) +
                    (hasSection ? "" : allSections.Select(Template.InterfaceSection).Aggregate((accu, item) => accu + item)) +
-                   Template.InterfaceSufix();
+                   Template.InterfaceSuffix();
         }
 
         static string GenerateSectionLanguageClass(string section, IEnumerable<ResourceRecord> records, string lang, int langIndex, string[] allSections, List<ResourceRecord> allRecords)
@@ -148,7 +148,7 @@ namespace PRILEVEX.Localization
             return Template.ClassPrefix(section, hasSection, lang) +
                    classRecords +
                    (hasSection ? "" : allSections.Select(sec => Template.ClassSection(sec, lang)).Aggregate((accu, item) => accu + item)) +
-                   Template.ClassSufix(hasSection, langIndex, hasSection ? records : allRecords);
+                   Template.ClassSuffix(hasSection, langIndex, hasSection ? records : allRecords);
         }
 
         static string GenerateJsLocalization(List<ResourceRecord> records, string lang, int langIndex)

@@ -8,7 +8,7 @@ namespace PRILEVEX.Localization
         /// <summary>
         /// Closes the namespace that FilePrefix opened.
         /// </summary>
-        public const string FileSufix = "\r\n}";
+        public const string FileSuffix = "\r\n}";
 
         public static string FilePrefix(string nameSpace)
         {
@@ -39,7 +39,7 @@ namespace PRILEVEX.Localization
             return string.Empty;
         }
 
-        internal static string InterfaceSufix()
+        internal static string InterfaceSuffix()
         {
             return "\r\n\t}\r\n";
         }
@@ -68,7 +68,7 @@ namespace PRILEVEX.Localization
             return string.Empty;
         }
 
-        public static string ClassSufix(bool hasInheritance, int langIndex, IEnumerable<ResourceRecord> records)
+        public static string ClassSuffix(bool hasInheritance, int langIndex, IEnumerable<ResourceRecord> records)
         {
             // Null or empty keys give null, keys with "{" or "[" go to FromKeyedString, and keys
             // holding a space are returned as they are, treated as ready text rather than as a

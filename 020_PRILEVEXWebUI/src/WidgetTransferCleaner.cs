@@ -74,18 +74,18 @@ namespace PRILEVEX.WebUI
             return allJobs;
         } 
  
-        protected override void RunJob(FilesTransfer filesStransfer)
+        protected override void RunJob(FilesTransfer filesTransfer)
         {
             // Files go before the transfer record, because each file path is built from the
             // transfer's source agent storage.
-            DeleteAssociatedFiles(filesStransfer);
-            filesStransfer.Delete();
+            DeleteAssociatedFiles(filesTransfer);
+            filesTransfer.Delete();
         }
 
-        private void DeleteAssociatedFiles(FilesTransfer filesStransfer)
+        private void DeleteAssociatedFiles(FilesTransfer filesTransfer)
         {
-            var storage = filesStransfer.SourceAgent.GetFirstStorage();
-            foreach (var file in filesStransfer.GetAllFiles())
+            var storage = filesTransfer.SourceAgent.GetFirstStorage();
+            foreach (var file in filesTransfer.GetAllFiles())
             {
                 // Each file's RelativePath is resolved against the base path of the source agent's
                 // first storage.

@@ -85,7 +85,7 @@ namespace PRILEVEX.UploadManager
 					return;
 				}
 
-				SafeAction(() => RunJobProcesser(startState, successState, defaultFailState));
+				SafeAction(() => RunJobProcessor(startState, successState, defaultFailState));
 			}
 			catch (Exception ex)
 			{
@@ -98,7 +98,7 @@ namespace PRILEVEX.UploadManager
 		/// <summary>
 		///     Periodically check for new jobs to run, and run them
 		/// </summary>
-		private void RunJobProcesser(ProcessingState startState, ProcessingState successState, ProcessingState defaultFailState)
+		private void RunJobProcessor(ProcessingState startState, ProcessingState successState, ProcessingState defaultFailState)
 		{
 			MftContext.ForUploadManager.StartingToListenForNewJobs(this.Name).Log();
 			while (isRunning)

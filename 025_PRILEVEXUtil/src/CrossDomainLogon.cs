@@ -16,7 +16,7 @@ namespace PRILEVEX.Util
         /// <summary>
         /// Shared across all callers and locked on itself; keyed by the token string.
         /// </summary>
-        static SortedList<String, CrossDomainLogon> CrosDomainLogonSessions = new SortedList<String, CrossDomainLogon>();
+        static SortedList<String, CrossDomainLogon> CrossDomainLogonSessions = new SortedList<String, CrossDomainLogon>();
 
         /// <summary>
         /// A token is valid for 15 seconds after creation, judged by local clock time.
@@ -41,11 +41,11 @@ namespace PRILEVEX.Util
         public static String CreateLogon(String alias, String userName, String guid = null)
         {
             CrossDomainLogon newLogon = new CrossDomainLogon(alias, userName, guid);
-            lock (CrosDomainLogonSessions)
+            lock (CrossDomainLogonSessions)
             {
-                if (CrosDomainLogonSessions.ContainsKey(newLogon.Guid))
-                    CrosDomainLogonSessions.Remove(newLogon.Guid);
-                CrosDomainLogonSessions.Add(newLogon.Guid, newLogon);
+                if (CrossDomainLogonSessions.ContainsKey(newLogon.Guid))
+                    CrossDomainLogonSessions.Remove(newLogon.Guid);
+                CrossDomainLogonSessions.Add(newLogon.Guid, newLogon);
             }
             return newLogon.Guid;
         }
@@ -56,18 +56,18 @@ namespace PRILEVEX.Util
         /// </summary>
         public static CrossDomainLogon GetLogon(String guid)
         {
-            lock (CrosDomainLogonSessions)
+            lock (CrossDomainLogonSessions)
             {
-                if (CrosDomainLogonSessions.ContainsKey(guid))
+                if (CrossDomainLogonSessions.ContainsKey(guid))
                 {
-                    CrossDomainLogon logon = CrosDomainLogonSessions[guid];
+                    CrossDomainLogon logon = CrossDomainLogonSessions[guid];
 
                     if (!logon.IsExpired())
                     {
                         return logon;
                     }
 
-                    CrosDomainLogonSessions.Remove(guid);
+                    CrossDomainLogonSessions.Remove(guid);
                 }
                 return null;
             }

@@ -47,16 +47,16 @@ namespace PRILEVEX.WebUI
         }
 
 
-        private const string matchAnyOrAllPatter = "<input type='radio' name='{0}' id='id-{0}-{1}' value='{1}' {3} /><label for='id-{0}-{1}'>{2}</label><br />";
+        private const string matchAnyOrAllPattern = "<input type='radio' name='{0}' id='id-{0}-{1}' value='{1}' {3} /><label for='id-{0}-{1}'>{2}</label><br />";
         public static MvcHtmlString MatchAnyOrAll(this HtmlHelper htmlHelper, string fieldName, LogicOperator value, string orString = null, string andString = null)
         {
             var stringOr = orString ?? "Any";
             var stringAnd = andString ?? "All";
             var args = new object[] { fieldName, LogicOperator.Or, stringOr, (value == LogicOperator.Or ? "checked" : "") };
-            var or = String.Format(matchAnyOrAllPatter, args);
+            var or = String.Format(matchAnyOrAllPattern, args);
             // This checks the "And" radio when negating the value gives Or.
             args = new object[]{fieldName, LogicOperator.And, stringAnd, (value.Negate() == LogicOperator.Or ? "checked" : "")};
-            var and = String.Format(matchAnyOrAllPatter, args);
+            var and = String.Format(matchAnyOrAllPattern, args);
 
             return new MvcHtmlString(or + and);
         }

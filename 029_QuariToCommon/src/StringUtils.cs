@@ -42,7 +42,7 @@ namespace QuariTo.Common
       return sb.ToString();
     }
 
-    public static byte[] CreateUnicodeByteBufer(string str, uint fieldLength)
+    public static byte[] CreateUnicodeByteBuffer(string str, uint fieldLength)
     {
       byte[] res = new byte[fieldLength];
 
@@ -79,12 +79,12 @@ namespace QuariTo.Common
 			return res;
 		}
 
-		public static char DetectLineSeparator(string inupt)
+		public static char DetectLineSeparator(string input)
 		{
-			if (inupt.IndexOf(",") != -1)
+			if (input.IndexOf(",") != -1)
 				return ',';
 
-			if (inupt.IndexOf("\t") != -1)
+			if (input.IndexOf("\t") != -1)
 				return '\t';
 
 			return ';';

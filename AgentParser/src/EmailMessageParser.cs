@@ -96,7 +96,7 @@ namespace PRILEVEX.AgentParser
                 _message.Body = new TextPart("plain") { Text = "" };
         }
 
-        public RuleActionResultEnum AddSubejctTag(string tag, bool replaceSubject)
+        public RuleActionResultEnum AddSubjectTag(string tag, bool replaceSubject)
         {
             _message.Subject = replaceSubject ? tag : tag + " " + _message.Subject;
             return RuleActionResultEnum.Success;

@@ -12,7 +12,7 @@ namespace PRILEVEX.AgentCommunication.Schema {
 		/// Fk is the metadata Guid, and the metadata records the content Guid and the encrypted
 		/// hash.
 		/// </summary>
-		public static FileAttachment CreateFileAttachement(string filename, byte[] content, string messageDataGuid, IDataSession dataSession) {
+		public static FileAttachment CreateFileAttachment(string filename, byte[] content, string messageDataGuid, IDataSession dataSession) {
 			var fileAttachment = new FileAttachment();
 			var fileLength = content.LongCount();
 			var hash = Checksum.CalculateChecksum(content);

@@ -91,7 +91,7 @@ namespace PRILEVEX.AgentCommunication.Schema
 
 		public FileMetaData AttachFile(string filename, byte[] content)
 		{
-			var fileAttachment = FileAttachment.CreateFileAttachement(filename, content, Guid, dataSession);
+			var fileAttachment = FileAttachment.CreateFileAttachment(filename, content, Guid, dataSession);
 			fileAttachment.Insert();
 			// Attachments is created only by the constructor or the setter.
 			Attachments.Add(fileAttachment);

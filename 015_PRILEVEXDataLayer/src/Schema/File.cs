@@ -51,16 +51,16 @@ namespace PRILEVEX.DataLayer.Schema
             throw new NotImplementedException("Support for other agent types");
         }
 
-        public bool CanBeDownloadedBy(Email senderOrRecepientEmail, out bool isExpired)
+        public bool CanBeDownloadedBy(Email senderOrRecipientEmail, out bool isExpired)
         {
             // A null email maps to -1. The owner check and SendDownloadNotice treat -1 as "no
             // email".
-            return CanBeDownloadedBy(senderOrRecepientEmail == null? -1: senderOrRecepientEmail.Id, out isExpired);
+            return CanBeDownloadedBy(senderOrRecipientEmail == null? -1: senderOrRecipientEmail.Id, out isExpired);
         }
 
-        public bool CanBeDownloadedBy(Email senderOrRecepientEmail, bool includeThoseNotYetProcessed, out bool isExpired)
+        public bool CanBeDownloadedBy(Email senderOrRecipientEmail, bool includeThoseNotYetProcessed, out bool isExpired)
         {
-            return CanBeDownloadedBy(senderOrRecepientEmail == null ? -1 : senderOrRecepientEmail.Id, includeThoseNotYetProcessed, out isExpired);
+            return CanBeDownloadedBy(senderOrRecipientEmail == null ? -1 : senderOrRecipientEmail.Id, includeThoseNotYetProcessed, out isExpired);
         }
 
         /// <summary>

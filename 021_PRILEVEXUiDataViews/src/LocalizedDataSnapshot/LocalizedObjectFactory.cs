@@ -11,7 +11,7 @@ namespace PRILEVEX.UiDataViews.LocalizedDataSnapshot
             Tout to = new Tout();
             // Properties are copied first so the assignment below always wins, even if the source
             // has a matching Localization property.
-            PropetiesMapper.CopyPropertiesFrom(to, from, null);
+            PropertiesMapper.CopyPropertiesFrom(to, from, null);
             to.Localization = localization;
             return to;
         }

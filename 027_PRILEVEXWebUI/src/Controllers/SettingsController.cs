@@ -387,13 +387,13 @@ namespace PRILEVEX.WebUI.Controllers
                     IEnumerable<IADUser> result = Sync.GetAllAdUsersInAdGroup(group);
                     if (result != null && result.Count() > 0)
                     {
-                        AddwithNoDuplicates(adminMembers, result);
+                        AddWithNoDuplicates(adminMembers, result);
                     }
                 }
                 IADUser adminUser = adServer.GetUserByAccountName("Administrator");
                 if (adminUser != null)
                 {
-                    AddwithNoDuplicates(adminMembers, new List<IADUser>(new[] { adminUser }));
+                    AddWithNoDuplicates(adminMembers, new List<IADUser>(new[] { adminUser }));
                 }
                 group = adServer.GetGroupByName("Domain Users");
                 if (group != null)
@@ -401,7 +401,7 @@ namespace PRILEVEX.WebUI.Controllers
                     IEnumerable<IADUser> result = Sync.GetAllAdUsersInAdGroup(group);
                     if (result != null && result.Count() > 0)
                     {
-                        AddwithNoDuplicates(userMembers, result);
+                        AddWithNoDuplicates(userMembers, result);
                     }
                 }
 
@@ -430,18 +430,18 @@ namespace PRILEVEX.WebUI.Controllers
             return true;
         }
 
-        private static List<IADUser> AddwithNoDuplicates(List<IADUser> originial, IEnumerable<IADUser> toAdd)
+        private static List<IADUser> AddWithNoDuplicates(List<IADUser> original, IEnumerable<IADUser> toAdd)
         {
             foreach (IADUser adUser in toAdd)
             {
                 // Users are compared by Guid, so an account found both in "Domain Admins" and as
                 // "Administrator" is added once.
-                if (!originial.Exists(originalUser => originalUser.Guid == adUser.Guid))
+                if (!original.Exists(originalUser => originalUser.Guid == adUser.Guid))
                 {
-                    originial.Add(adUser);
+                    original.Add(adUser);
                 }
             }
-            return originial;
+            return original;
         }
 
         private static bool GroupExists(string groupName, ADServer adServer)

@@ -8,7 +8,7 @@ using System.Reflection;
     /// <summary>
     /// Shallow reflective copy of public properties, matched by name, from one object onto another.
     /// </summary>
-    internal static class PropetiesMapper
+    internal static class PropertiesMapper
     {
         /// <summary>
         /// Properties named in the excluded list, properties missing on the target, and read-only
