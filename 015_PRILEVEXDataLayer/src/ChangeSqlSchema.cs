@@ -102,8 +102,7 @@ namespace PRILEVEX.DataLayer
         private static string GetFileNameFromResourcePath(string scriptPath)
         {
             var fileName = Path.GetFileNameWithoutExtension(scriptPath);
-            var number = Path.GetExtension(fileName).Substring(1);
-            return number;
+            return Path.GetExtension(fileName).Substring(1);
         }
 
         /// <summary>
@@ -262,8 +261,7 @@ namespace PRILEVEX.DataLayer
         {
             var sortedList = GetAllUpgradeScripts(null, "Sql", "V1_0", "MySql", "Tenant", "Update");
             // Max throws when no matching script exists.
-            var latest = sortedList.Keys.Max();
-            return latest;
+            return sortedList.Keys.Max();
         }
 
 

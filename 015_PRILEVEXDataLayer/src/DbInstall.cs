@@ -306,14 +306,12 @@ namespace PRILEVEX.DataLayer
 
         public string GetCodataRequestScheme()
         {
-            var p = GetConfigProperty("CodataRequestScheme");
-            return p;
+            return GetConfigProperty("CodataRequestScheme");
         }
 
         public string GetCodataDomain()
         {
-            var p = GetConfigProperty("CodataDomain");
-            return p;
+            return GetConfigProperty("CodataDomain");
         }
 
         public void SetCodataDomain(string newValue)
@@ -329,8 +327,7 @@ namespace PRILEVEX.DataLayer
         private string GetConfigProperty(string propName)
         {
             var config = GetConfig(propName);
-            var prop = config.PropertyValue;
-            return prop;
+            return config.PropertyValue;
         }
 
         private void SetConfigProperty(string propName, string newValue)
@@ -358,8 +355,7 @@ namespace PRILEVEX.DataLayer
         public TenantDefaults GetCodataTenantDefaults()
         {
             ConfigGeneric<TenantDefaults> defaultConfig = GetCodataProvider().Provider.ConfigProvider.GetTenantDefaultsConfig();
-            TenantDefaults defaultTenant = defaultConfig.Properties;
-            return defaultTenant;
+            return defaultConfig.Properties;
         }
 
         public void InsertEmailReplaceImage(string imageUrl)
@@ -871,8 +867,7 @@ namespace PRILEVEX.DataLayer
 
         public static int GetLatestVersion()
         {
-            int tenantUpgradeScript = ChangeSqlSchema.GetLatestTenantUpgradeScript();
-            return tenantUpgradeScript;
+            return ChangeSqlSchema.GetLatestTenantUpgradeScript();
         }
 
         #region COMMANDS

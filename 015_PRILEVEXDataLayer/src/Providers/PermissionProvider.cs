@@ -92,8 +92,7 @@ namespace PRILEVEX.DataLayer.Providers
 
             // Only the first permission returned is consulted; any further rows for the same area
             // are ignored.
-            bool result = permissions[0].AllowsUser(user);
-            return result;
+            return permissions[0].AllowsUser(user);
         }
     }
 }

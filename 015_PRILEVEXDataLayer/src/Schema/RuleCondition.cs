@@ -493,7 +493,7 @@ namespace PRILEVEX.DataLayer.Schema
                 }
                 catch (Exception e)
                 {
-                    throw ((Context)MftContext.ForDataLayer.FailedToGetConditionType(typeString, e)).ToException();
+                    throw MftContext.ForDataLayer.FailedToGetConditionType(typeString, e).ToException();
                 }
             }
         }

@@ -297,14 +297,14 @@ namespace PRILEVEX.DataLayer.Schema
 
             // A NULL column becomes 0 for the numeric ids and null for the strings, so a missing
             // id cannot be told apart from id 0.
-            this.Id = dataRecord[0] != DBNull.Value ? (Int64)dataRecord.GetInt64(0) : 0;
-            this.FilesTransferId = dataRecord[1] != DBNull.Value ? (Int64)dataRecord.GetInt64(1) : 0;
-            this.Subject = dataRecord[2] != DBNull.Value ? (String)dataRecord.GetString(2) : default(String);
-            this.Body = dataRecord[3] != DBNull.Value ? (String)dataRecord.GetString(3) : default(String);
-            this.Sender = dataRecord[4] != DBNull.Value ? (String)dataRecord.GetString(4) : default(String);
-            this.Recipient = dataRecord[5] != DBNull.Value ? (String)dataRecord.GetString(5) : default(String);
-            this.Filename = dataRecord[6] != DBNull.Value ? (String)dataRecord.GetString(6) : default(String);
-            this.State = dataRecord[7] != DBNull.Value ? (String)dataRecord.GetString(7) : default(String);
+            this.Id = dataRecord[0] != DBNull.Value ? dataRecord.GetInt64(0) : 0;
+            this.FilesTransferId = dataRecord[1] != DBNull.Value ? dataRecord.GetInt64(1) : 0;
+            this.Subject = dataRecord[2] != DBNull.Value ? dataRecord.GetString(2) : default(String);
+            this.Body = dataRecord[3] != DBNull.Value ? dataRecord.GetString(3) : default(String);
+            this.Sender = dataRecord[4] != DBNull.Value ? dataRecord.GetString(4) : default(String);
+            this.Recipient = dataRecord[5] != DBNull.Value ? dataRecord.GetString(5) : default(String);
+            this.Filename = dataRecord[6] != DBNull.Value ? dataRecord.GetString(6) : default(String);
+            this.State = dataRecord[7] != DBNull.Value ? dataRecord.GetString(7) : default(String);
         }
 
         public Int64 GetId()

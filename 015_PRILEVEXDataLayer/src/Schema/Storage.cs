@@ -283,13 +283,13 @@ namespace PRILEVEX.DataLayer.Schema
             if (dataRecord.GetName(0) != "storageId" || dataRecord.GetName(1) != "name" || dataRecord.GetName(2) != "basePath" || dataRecord.GetName(3) != "description" || dataRecord.GetName(4) != "savePriority" || dataRecord.GetName(5) != "agentId" || dataRecord.GetName(6) != "connectionString")
                 throw MftContext.ForDataLayer.UnexpectedColumnNameFromStoredProcedure("Storage").ToDataLayerException();
 
-            this.Id = dataRecord[0] != DBNull.Value ? (Int32)dataRecord.GetInt32(0) : 0;
-            this.Name = dataRecord[1] != DBNull.Value ? (String)dataRecord.GetString(1) : default(String);
-            this.BasePath = dataRecord[2] != DBNull.Value ? (String)dataRecord.GetString(2) : default(String);
-            this.Description = dataRecord[3] != DBNull.Value ? (String)dataRecord.GetString(3) : default(String);
-            this.SavePriority = dataRecord[4] != DBNull.Value ? (Int32)dataRecord.GetInt32(4) : 0;
-            this.AgentId = dataRecord[5] != DBNull.Value ? (Int32)dataRecord.GetInt32(5) : 0;
-            this.ConnectionString = dataRecord[6] != DBNull.Value ? (String)dataRecord.GetString(6) : default(String);
+            this.Id = dataRecord[0] != DBNull.Value ? dataRecord.GetInt32(0) : 0;
+            this.Name = dataRecord[1] != DBNull.Value ? dataRecord.GetString(1) : default(String);
+            this.BasePath = dataRecord[2] != DBNull.Value ? dataRecord.GetString(2) : default(String);
+            this.Description = dataRecord[3] != DBNull.Value ? dataRecord.GetString(3) : default(String);
+            this.SavePriority = dataRecord[4] != DBNull.Value ? dataRecord.GetInt32(4) : 0;
+            this.AgentId = dataRecord[5] != DBNull.Value ? dataRecord.GetInt32(5) : 0;
+            this.ConnectionString = dataRecord[6] != DBNull.Value ? dataRecord.GetString(6) : default(String);
             // Must run after ConnectionString is set, so that AccessMode and the authentication
             // properties reflect the stored value.
             OnFillComplete();

@@ -57,8 +57,7 @@ namespace PRILEVEX.DataLayer.Schema
             get
             {
                 UserProvider up = new UserProvider(underlyingDataAccessProvider);
-                User u = up.GetById(ChildId);
-                return u;
+                return up.GetById(ChildId);
             }
         }
 
@@ -83,8 +82,7 @@ namespace PRILEVEX.DataLayer.Schema
             get
             {
                 UserProvider up = new UserProvider(underlyingDataAccessProvider);
-                User u = up.GetById(ParentId);
-                return u;
+                return up.GetById(ParentId);
             }
         }
 

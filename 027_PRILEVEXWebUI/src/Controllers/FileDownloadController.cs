@@ -83,7 +83,7 @@ namespace PRILEVEX.WebUI.Controllers
                                                                .FileAvailabilityState == AvailabilityState.Deleted);
                     }
 
-                    if (!isAvailabilityStateValid || (!currentUserIsAdmin && isDeletedForEmail != false))
+                    if (!isAvailabilityStateValid || (!currentUserIsAdmin && isDeletedForEmail))
                     {
                         MftContext.ForWebUi.GenericContext("File download call " + guid + " check availability (" + file.AvailabilityState + ")").Log();
 

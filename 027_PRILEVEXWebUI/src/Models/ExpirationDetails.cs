@@ -302,8 +302,7 @@ namespace PRILEVEX.WebUI.Models  {
 		/// Gets a value indicating whether all files of <see cref="FilesTransfer"/> have been physically deleted.
 		/// </summary>
 		public bool AllFilesArePhysicallyDeleted { get {
-			var areAllPhysicallyDeleted = Files.All(f => f.IsPhysicallyDeleted == Types.YesNoByte.Yes);
-			return areAllPhysicallyDeleted;
+			return Files.All(f => f.IsPhysicallyDeleted == Types.YesNoByte.Yes);
 		} }
 	}
 }

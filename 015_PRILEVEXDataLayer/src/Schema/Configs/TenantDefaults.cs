@@ -12,8 +12,7 @@ namespace PRILEVEX.DataLayer.Schema.Configs {
         }
 
         public string GetValue (TenantDefaultFields name) {
-            var value = this.InnerConfig.Fields.GetString (name);
-            return value;
+            return this.InnerConfig.Fields.GetString (name);
         }
 
         public void SetValue (TenantDefaultFields name, string value) {

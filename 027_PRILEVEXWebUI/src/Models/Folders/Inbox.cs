@@ -60,8 +60,7 @@ namespace PRILEVEX.WebUI.Models.Folders
 			var listOfIds = splitted.Select(long.Parse);
 			var unreadFTs = Provider.FilesTransferProvider.GetByIsUnread(1);
 			var unreadIds = unreadFTs.Select(f => f.Id).ToArray();
-			var result = listOfIds.Intersect(unreadIds).ToList();
-			return result;
+			return listOfIds.Intersect(unreadIds).ToList();
 		}
 	}
 } 
