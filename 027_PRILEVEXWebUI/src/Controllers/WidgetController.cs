@@ -11,7 +11,7 @@ using PRILEVEX.Logging;
 using PRILEVEX.UiDataViews;
 using PRILEVEX.WebUI.Helpers;
 using PRILEVEX.WebUI.Models;
-using PostDT = PRILEVEX.DataLayer.Schema.Types;
+using Types = PRILEVEX.DataLayer.Schema.Types;
 using Ext = ObdeRen.Util.Extensions;
 
 namespace PRILEVEX.WebUI.Controllers
@@ -374,12 +374,12 @@ namespace PRILEVEX.WebUI.Controllers
                                                                              Widget widget)
         {
             var dp = CodataProviderForUi.GetCompanyProvider(company);
-            var email = dp.EmailProvider.Create("WidgetEmail", "WidgetEmail", PostDT.EntityType.Server, -1);
+            var email = dp.EmailProvider.Create("WidgetEmail", "WidgetEmail", Types.EntityType.Server, -1);
             email.Insert();
 
             var currentTransfer = dp.FilesTransferProvider.CreateDefault(
                 email.Id, widget.AgentId,
-                PostDT.DownloadAuthenticationMode.None);
+                Types.DownloadAuthenticationMode.None);
             currentTransfer.Insert();
 
             WidgetSession.CreateSession(company, guid, Response.Cookies, currentTransfer);
@@ -389,7 +389,7 @@ namespace PRILEVEX.WebUI.Controllers
 
         private bool IsWidgetDeniedForThisRequest(Widget widget, out string reason)
         {
-            if (widget.AvailabilityState != PostDT.WidgetAvailabilityState.Enabled)
+            if (widget.AvailabilityState != Types.WidgetAvailabilityState.Enabled)
             {
                 reason = "{WidgetDisabled}";
                 return true;
@@ -466,11 +466,11 @@ namespace PRILEVEX.WebUI.Controllers
                 transferSenderEmail.Update();
 
                 long userId = dataLayerProviderForUi.UserProvider.Create(
-                    PostDT.AuthenticationMode.SqlServer, 
+                    Types.AuthenticationMode.SqlServer, 
                     sendersEmailAddress, 
                     string.Empty, 
-                    PostDT.UserType.Recipient, 
-                    PostDT.UserStatus.Enabled, 
+                    Types.UserType.Recipient, 
+                    Types.UserStatus.Enabled, 
                     transferSenderEmail.Id, 
                     DateTime.Now, 
                     Guid.NewGuid().ToString("N"), 
@@ -478,7 +478,7 @@ namespace PRILEVEX.WebUI.Controllers
                     string.Empty, 
                     string.Empty, 
                     string.Empty, 
-                    PostDT.SecurityQuestionExtensions.Default, 
+                    Types.SecurityQuestionExtensions.Default, 
                     string.Empty, 
                     string.Empty, 
                     DateTime.Now, 
