@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# Starts the mail agent (010) under mono from its build folder, where it finds its App.config and the mail parser
+# Starts the mail agent (PRILEVEX.AgentCommunication) under mono from its build folder, where it finds its App.config and the mail parser
 # (PRILEVEX.AgentParser2007.dll) and keeps its store (AgentData/) and logs (Logs/); pid and output in .data/agent/.
-# Settings: 010_PRILEVEXAgentCommunication/App.config (WCF on agentAddress/ep1, pipe pipeName, upload manager serverAddress).
+# Settings: PRILEVEX.AgentCommunication/App.config (WCF on agentAddress/ep1, pipe pipeName, upload manager serverAddress).
 # Usage: scripts/agent.sh start|stop|status
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
-project="$root/010_PRILEVEXAgentCommunication"; bin="$project/bin/Debug"; run="$root/.data/agent"
+project="$root/PRILEVEX.AgentCommunication"; bin="$project/bin/Debug"; run="$root/.data/agent"
 
 alive() { [ -f "$run/agent.pid" ] && kill -0 "$(cat "$run/agent.pid")" 2>/dev/null; }
 

@@ -1,21 +1,21 @@
 #!/usr/bin/env bash
-# Starts the UI service (022: the file server of the web UI's storage on :8001 and the widget-transfer cleaner) and the
-# upload manager service (024: the file pipeline and the other workers, WCF at http://127.0.0.1:8000/MftUploadManager/ep3)
+# Starts the UI service (PRILEVEX.UiService: the file server of the web UI's storage on :8001 and the widget-transfer cleaner) and the
+# upload manager service (PRILEVEX.UploadManagerService: the file pipeline and the other workers, WCF at http://127.0.0.1:8000/MftUploadManager/ep3)
 # under mono-service, with MariaDB (scripts/mariadb.sh) and the SMTP stand-in on 127.0.0.1:${SMTP_PORT:-2525} (mails in
 # .data/mail/). Lock files (the service's pid) and the working directory, with the logs in Logs/, are in
-# .data/services/. Each reads its exe's .config (the App.config of 022 / 024).
-# The consoles: mono 016_PRILEVEXFileServerServer/bin/Debug/PRILEVEX.FileServer.Server.exe <folder/> [host]
-#               mono 023_PRILEVEXUploadManager/bin/Debug/PRILEVEX.UploadManager.exe
+# .data/services/. Each reads its exe's .config (the App.config of PRILEVEX.UiService / PRILEVEX.UploadManagerService).
+# The consoles: mono PRILEVEX.FileServer.Server/bin/Debug/PRILEVEX.FileServer.Server.exe <folder/> [host]
+#               mono PRILEVEX.UploadManager/bin/Debug/PRILEVEX.UploadManager.exe
 # Usage: scripts/services.sh start|stop|status
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 run="$root/.data/services"; mail="$root/.data/mail"; smtp_port="${SMTP_PORT:-2525}"
 declare -A exe=(
-  [ui-service]="$root/022_PRILEVEXUiService/bin/Debug/PRILEVEX.UiService.exe"
-  [upload-manager]="$root/024_PRILEVEXUploadManagerService/bin/Debug/PRILEVEX.UploadManagerService.exe")
+  [ui-service]="$root/PRILEVEX.UiService/bin/Debug/PRILEVEX.UiService.exe"
+  [upload-manager]="$root/PRILEVEX.UploadManagerService/bin/Debug/PRILEVEX.UploadManagerService.exe")
 declare -A project=(
-  [ui-service]="$root/022_PRILEVEXUiService/PRILEVEX.UiService.csproj"
-  [upload-manager]="$root/024_PRILEVEXUploadManagerService/PRILEVEX.UploadManagerService.csproj")
+  [ui-service]="$root/PRILEVEX.UiService/PRILEVEX.UiService.csproj"
+  [upload-manager]="$root/PRILEVEX.UploadManagerService/PRILEVEX.UploadManagerService.csproj")
 
 alive() { [ -f "$1" ] && kill -0 "$(cat "$1")" 2>/dev/null; }
 

@@ -1,12 +1,12 @@
 #!/usr/bin/env bash
-# Starts the web UI (027) with what it needs: MariaDB (scripts/mariadb.sh), the first tenant when there is none
+# Starts the web UI (PRILEVEX.WebUI) with what it needs: MariaDB (scripts/mariadb.sh), the first tenant when there is none
 # (install/), the SMTP stand-in on 127.0.0.1:${SMTP_PORT:-2525} writing each mail to .data/mail/, fastcgi-mono-server4
-# on 027_PRILEVEXWebUI and nginx on 127.0.0.1:${WEB_PORT:-8080} in front of it; pid, log and temp files in .data/web/.
+# on PRILEVEX.WebUI and nginx on 127.0.0.1:${WEB_PORT:-8080} in front of it; pid, log and temp files in .data/web/.
 # The tenant comes from the host name: http://<tenant>.localhost:8080/ (WEB_TENANT, default demo).
 # Usage: scripts/web.sh start|stop|status
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
-app="$root/027_PRILEVEXWebUI"; run="$root/.data/web"; mail="$root/.data/mail"
+app="$root/PRILEVEX.WebUI"; run="$root/.data/web"; mail="$root/.data/mail"
 port="${WEB_PORT:-8080}"; smtp_port="${SMTP_PORT:-2525}"; db_password="${MARIADB_ROOT_PASSWORD:-mft}"
 tenant="${WEB_TENANT:-demo}"; admin_email="${WEB_ADMIN_EMAIL:-admin@$tenant.example.com}"; admin_password="${WEB_ADMIN_PASSWORD:-admin}"
 url="http://$tenant.localhost:$port/"
@@ -30,7 +30,7 @@ install_packages() {
   fi
 }
 
-# Hook: the installer (install/, 015 DbInstall) makes the codata database and a first tenant when none is registered.
+# Hook: the installer (install/, PRILEVEX.DataLayer DbInstall) makes the codata database and a first tenant when none is registered.
 install_tenant() {
   local count exe
   count="$(mariadb -h127.0.0.1 -P"${MARIADB_PORT:-3306}" -uroot -p"$db_password" -N -e "SELECT COUNT(*) FROM codata.mftcompany" 2>/dev/null || echo 0)"

@@ -39,7 +39,7 @@ namespace PRILEVEX.Tests
             CompleteSetup(mail: true);
             AdminId = Tenant.UserProvider.GetByType(UserType.Administrator).Single().Id;
             Domain = AppDomain.CreateDomain(Alias, null, new AppDomainSetup
-                { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = Path.Combine(Root, "027_PRILEVEXWebUI", "Web.config") });
+                { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = Path.Combine(Root, "PRILEVEX.WebUI", "Web.config") });
             Jobs = (AccountJobs)Domain.CreateInstanceAndUnwrap(typeof(AccountJobs).Assembly.FullName, typeof(AccountJobs).FullName);
         }
 

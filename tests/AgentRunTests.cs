@@ -21,7 +21,7 @@ using Xunit;
 namespace PRILEVEX.Tests
 {
     /// <summary>
-    /// The agent (010) started as scripts/agent.sh starts it, from a copy of its build folder with its own port, pipe
+    /// The agent (PRILEVEX.AgentCommunication) started as scripts/agent.sh starts it, from a copy of its build folder with its own port, pipe
     /// and registry store, then registered, connected and given a rule as the web UI and the upload manager do it.
     /// </summary>
     public class AgentRunFixture : IDisposable
@@ -36,7 +36,7 @@ namespace PRILEVEX.Tests
             var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!File.Exists(Path.Combine(root.FullName, "scripts", "agent.sh"))) root = root.Parent;
             Directory.CreateDirectory(Dir);
-            foreach (var file in Directory.GetFiles(Path.Combine(root.FullName, "010_PRILEVEXAgentCommunication", "bin", "Debug")))
+            foreach (var file in Directory.GetFiles(Path.Combine(root.FullName, "PRILEVEX.AgentCommunication", "bin", "Debug")))
                 File.Copy(file, Path.Combine(Dir, Path.GetFileName(file)));
             var configFile = Path.Combine(Dir, "PRILEVEX.AgentCommunication.exe.config");
             var config = XDocument.Load(configFile);

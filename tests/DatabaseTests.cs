@@ -83,7 +83,7 @@ namespace PRILEVEX.Tests
                 .AddParam("tenant", DbType.String, DatabaseFixture.Alias).AddParam("codata", DbType.String, DatabaseFixture.CodataDb).ExecuteReader();
             while (reader.Read()) installed.Add(reader.GetString(0));
             reader.Close();
-            var called = new[] { "015_PRILEVEXDataLayer", "021_PRILEVEXUiDataViews" }
+            var called = new[] { "PRILEVEX.DataLayer", "PRILEVEX.UiDataViews" }
                 .SelectMany(d => Directory.GetFiles(Path.Combine(db.Root, d, "src"), "*.cs", SearchOption.AllDirectories))
                 .SelectMany(f => Regex.Matches(File.ReadAllText(f), "PrepareStoredProcedure\\(\\s*\"(\\w+)\"\\s*\\)").Cast<Match>().Select(m => m.Groups[1].Value))
                 .Concat(new[] { "Insert", "Update", "Delete" }.Select(action => "mftSearch" + action + "Trigger")).Distinct().ToList();

@@ -15,7 +15,7 @@ namespace PRILEVEX.Tests
             var work = Directory.CreateDirectory(Path.Combine(root, "a", "b", "c", "d")).FullName;
             var shared = Directory.CreateDirectory(Path.Combine(root, "shared", "PRILEVEX.Localization")).FullName;
             var js = Directory.CreateDirectory(Path.Combine(root, "web ui", "PRILEVEX.WebUI", "Localization")).FullName;
-            File.Copy(Path.Combine(RepoRoot(), "018_PRILEVEXLocalization", "Localization.txt"), Path.Combine(shared, "Localization.txt"));
+            File.Copy(Path.Combine(RepoRoot(), "PRILEVEX.Localization", "Localization.txt"), Path.Combine(shared, "Localization.txt"));
 
             var run = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PRILEVEX.Localization.exe") + "\"") { WorkingDirectory = work, UseShellExecute = false, RedirectStandardError = true });
             var error = run.StandardError.ReadToEnd();
@@ -44,7 +44,7 @@ namespace PRILEVEX.Tests
         private static string RepoRoot()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "018_PRILEVEXLocalization"))) dir = dir.Parent;
+            while (!Directory.Exists(Path.Combine(dir.FullName, "PRILEVEX.Localization"))) dir = dir.Parent;
             return dir.FullName;
         }
     }

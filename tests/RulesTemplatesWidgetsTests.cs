@@ -55,7 +55,7 @@ namespace PRILEVEX.Tests
         /// <summary>The widgets' skin folders, made by each widget's creation in the web UI's Content/Widget.</summary>
         public void Dispose()
         {
-            Skins.Select(guid => Path.Combine(Root, "027_PRILEVEXWebUI", "Content", "Widget", guid)).Where(Directory.Exists).ToList().ForEach(dir => Directory.Delete(dir, true));
+            Skins.Select(guid => Path.Combine(Root, "PRILEVEX.WebUI", "Content", "Widget", guid)).Where(Directory.Exists).ToList().ForEach(dir => Directory.Delete(dir, true));
         }
 
         public Visitor Admin()
@@ -269,7 +269,7 @@ namespace PRILEVEX.Tests
             var admin = web.Admin();
             var widget = NewWidget(admin);
             Assert.Contains("/widget/js/" + widget.PublicGuid, widget.HtmlSnippet);
-            Assert.True(File.Exists(Path.Combine(web.Root, "027_PRILEVEXWebUI", "Content", "Widget", widget.PublicGuid, "widget.js")));
+            Assert.True(File.Exists(Path.Combine(web.Root, "PRILEVEX.WebUI", "Content", "Widget", widget.PublicGuid, "widget.js")));
             Assert.Contains(HttpUtility.HtmlEncode(widget.HtmlSnippet.Replace("{JavascriptDisabledMessage}", En.Widget.JavascriptDisabledMessage)),
                 Visitor.Json(admin.Post("/WidgetManager/EditGet/" + widget.Id), "viewData"));
             admin.Post("/WidgetManager/Edit/" + widget.Id, WidgetForm(RulesTemplatesWidgetsTenant.Recipient).Replace("Upload here", "Upload there").Split('&'));
@@ -284,7 +284,7 @@ namespace PRILEVEX.Tests
         {
             var widget = NewWidget(web.Admin());
             var page = "/Content/Widget/" + widget.PublicGuid + "/page.html";
-            File.WriteAllText(Path.Combine(web.Root, "027_PRILEVEXWebUI") + page, "<html><body>" + widget.HtmlSnippet + "</body></html>");
+            File.WriteAllText(Path.Combine(web.Root, "PRILEVEX.WebUI") + page, "<html><body>" + widget.HtmlSnippet + "</body></html>");
             var visitor = new Visitor(web.Alias);
             var script = Regex.Match(visitor.Get(page), "src=\"http://[^/]+(/widget/js/\\w+)\"").Groups[1].Value;
             visitor.Referer = "http://" + visitor.Host + page;

@@ -57,7 +57,7 @@ namespace PRILEVEX.Tests
             Web = Tenant.AgentProvider.GetByType(AgentType.WebUi).Single().GetFirstStorage().BasePath;
             Permanent = Tenant.AgentProvider.GetByType(AgentType.PermanentStorage).Single().GetFirstStorage().BasePath;
 
-            var config = XDocument.Load(Path.Combine(root.FullName, "023_PRILEVEXUploadManager", "App.config"));
+            var config = XDocument.Load(Path.Combine(root.FullName, "PRILEVEX.UploadManager", "App.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "codataConnectionString")
                 .SetAttributeValue("value", (server + "database=" + CodataDb + ";Allow User Variables=True;Convert Zero Datetime=true;").EncryptToBase64());
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "luceneIndexFolder").SetAttributeValue("value", Path.Combine(Storage, "index"));

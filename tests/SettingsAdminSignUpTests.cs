@@ -165,7 +165,7 @@ namespace PRILEVEX.Tests
             Assert.Equal(5, web.Tenant.ConfigProvider.GetLicenseConfig<DataLayer.Schema.Configs.UserLicense>().Properties.Total);
         }
 
-        // The mail agent (010) started from a copy of its build folder, known to the tenant as the upload manager's
+        // The mail agent (PRILEVEX.AgentCommunication) started from a copy of its build folder, known to the tenant as the upload manager's
         // AgentAnnounce records it, then registered, connected, disconnected, reconnected, unregistered and contacted.
         [Fact]
         public void AgentsAreRegisteredConnectedAndContactedFromTheAgentPage()
@@ -173,7 +173,7 @@ namespace PRILEVEX.Tests
             const string address = "http://127.0.0.1:8094/MftAgent";
             string dir = Path.Combine(Path.GetTempPath(), "h11agent-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            foreach (var file in Directory.GetFiles(Path.Combine(web.Root, "010_PRILEVEXAgentCommunication", "bin", "Debug")))
+            foreach (var file in Directory.GetFiles(Path.Combine(web.Root, "PRILEVEX.AgentCommunication", "bin", "Debug")))
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             var config = XDocument.Load(Path.Combine(dir, "PRILEVEX.AgentCommunication.exe.config"));
             Func<string, XElement> setting = key => config.Descendants("add").Single(a => (string)a.Attribute("key") == key);

@@ -24,7 +24,7 @@ namespace PRILEVEX.Tests
 {
     /// <summary>
     /// A tenant of the web server with two more internal users (bea, dan), SMTP to the stand-in and its licensed state
-    /// as data; and the upload manager's workers, run in an application domain whose settings are 023's App.config
+    /// as data; and the upload manager's workers, run in an application domain whose settings are PRILEVEX.UploadManager's App.config
     /// pointed at a codata database that registers this tenant alone and at the web UI's search index folder.
     /// </summary>
     public class TransferTenant : WebServerTenant
@@ -47,12 +47,12 @@ namespace PRILEVEX.Tests
             new DbInstall("127.0.0.1", "root", DatabaseFixture.Password, null, codata, Alias).CreateCodataDb();
             DataAccessProvider.NewProvider(server, DataAccessConnectorType.MySQLConnector)
                 .PrepareTextCommand("INSERT INTO " + codata + ".mftCompany SELECT * FROM codata.mftCompany WHERE alias = @l_alias").AddParam("alias", DbType.String, Alias).ExecuteNonQuery();
-            var web = XDocument.Load(Path.Combine(Root, "027_PRILEVEXWebUI", "Web.config")).Descendants("add").FirstOrDefault(a => (string)a.Attribute("key") == "luceneIndexFolder");
-            var config = XDocument.Load(Path.Combine(Root, "023_PRILEVEXUploadManager", "App.config"));
+            var web = XDocument.Load(Path.Combine(Root, "PRILEVEX.WebUI", "Web.config")).Descendants("add").FirstOrDefault(a => (string)a.Attribute("key") == "luceneIndexFolder");
+            var config = XDocument.Load(Path.Combine(Root, "PRILEVEX.UploadManager", "App.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "codataConnectionString")
                 .SetAttributeValue("value", (server + "database=" + codata + ";Allow User Variables=True;Convert Zero Datetime=true;").EncryptToBase64());
             config.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", "luceneIndexFolder"),
-                new XAttribute("value", Path.GetFullPath(Path.Combine(Root, "027_PRILEVEXWebUI", web != null ? (string)web.Attribute("value") : "LuceneIndex")))));
+                new XAttribute("value", Path.GetFullPath(Path.Combine(Root, "PRILEVEX.WebUI", web != null ? (string)web.Attribute("value") : "LuceneIndex")))));
             string configFile = Path.Combine(Path.GetTempPath(), "mft-" + Alias, "uploadmanager.config");
             config.Save(configFile);
             var domain = AppDomain.CreateDomain(Alias, null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configFile });
@@ -135,7 +135,7 @@ namespace PRILEVEX.Tests
         }
     }
 
-    /// <summary>The upload manager's workers (023), started and stopped inside the fixture's domain.</summary>
+    /// <summary>The upload manager's workers (PRILEVEX.UploadManager), started and stopped inside the fixture's domain.</summary>
     public class UploadManagerRun : MarshalByRefObject
     {
         UploadManager.UploadManager manager;

@@ -118,7 +118,7 @@ namespace PRILEVEX.Tests
             Tenant = DataLayer.Installer.Program.Install(args).GetTenantProvider();
             AdminId = Tenant.UserProvider.GetByType(UserType.Administrator).Single().Id;
 
-            var config = XDocument.Load(Path.Combine(root.FullName, "027_PRILEVEXWebUI", "Web.config"));
+            var config = XDocument.Load(Path.Combine(root.FullName, "PRILEVEX.WebUI", "Web.config"));
             config.Descendants("add").Single(a => (string)a.Attribute("key") == "codataConnectionString")
                 .SetAttributeValue("value", (server + "database=" + CodataDb + ";Allow User Variables=True;Convert Zero Datetime=true;").EncryptToBase64());
             string configFile = Path.Combine(Path.GetTempPath(), "mft-webtest", "web.config");

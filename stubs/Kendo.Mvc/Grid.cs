@@ -1,5 +1,5 @@
 // Stand-in for the grid and navigation builders of the outside Kendo.Mvc assembly (Kendo UI for ASP.NET MVC), which
-// is not served: Html.Kendo().Grid<T>() and the fluent calls 027 makes on it, rendered in plainest working form by
+// is not served: Html.Kendo().Grid<T>() and the fluent calls PRILEVEX.WebUI makes on it, rendered in plainest working form by
 // GridCore.cs (an HTML table filled by an Ajax "Read" action that returns ToDataSourceResult as JSON).
 namespace Kendo.Mvc
 {

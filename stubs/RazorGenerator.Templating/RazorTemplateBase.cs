@@ -1,5 +1,5 @@
 // Stand-in for RazorTemplateBase of the outside RazorGenerator.Templating assembly, which is not served: the base of
-// precompiled Razor helper files (027's Micro) and its two static writers. Markup literals are written as they are;
+// precompiled Razor helper files (PRILEVEX.WebUI's Micro) and its two static writers. Markup literals are written as they are;
 // values are HTML-encoded unless they are already HTML (IHtmlString: HelperResult, MvcHtmlString), as Razor's @value.
 namespace RazorGenerator.Templating
 {

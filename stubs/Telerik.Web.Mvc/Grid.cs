@@ -1,5 +1,5 @@
 // Stand-in for the grid and navigation builders of the outside Telerik.Web.Mvc assembly (Telerik Extensions for
-// ASP.NET MVC), which is not served: Html.Telerik().Grid<T>() and the fluent calls 027 makes on it, rendered in
+// ASP.NET MVC), which is not served: Html.Telerik().Grid<T>() and the fluent calls PRILEVEX.WebUI makes on it, rendered in
 // plainest working form by GridCore.cs (an HTML table filled by the Ajax "Select" action of a [GridAction]).
 // Client events name global JavaScript functions, called with the table as "this".
 namespace Telerik.Web.Mvc.UI
