@@ -6,13 +6,11 @@ namespace QuariTo.Common
 
   public static class StringUtils
   {
-    private static readonly Random sharedRnd = new Random();
+    private static readonly Random rnd = new Random();
 
     public static String RandomString(int len)
     {
       string res = "";
-
-      Random rnd = sharedRnd;
 
       lock (rnd)
         for (int i = 0; i < len; i++)
