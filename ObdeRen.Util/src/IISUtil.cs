@@ -175,11 +175,9 @@ namespace ObdeRen.Util
 				if (!newChildKeyClass.EndsWith("Service"))
 					throw new InvalidOperationException("A site ID can only be found in a service node.");
 				try{
-					if (newChildKeyClass.EndsWith("Service")) {
-						DirectoryEntries vdirs = root.Children;
-						DirectoryEntry newVDir = vdirs.Add(siteID.ToString(), newChildKeyClass.Replace("Service", "Server"));
-						open = false;
-					}
+					DirectoryEntries vdirs = root.Children;
+					DirectoryEntry newVDir = vdirs.Add(siteID.ToString(), newChildKeyClass.Replace("Service", "Server"));
+					open = false;
 				}
 				catch {
 					siteID++;
