@@ -359,6 +359,13 @@ namespace PRILEVEX.Tests
             ada.Post("/Outbox/ChangeDownloadLimit", one + "&downloadDropDownList=DownloadChangeAdd&downloadBox=1");
             Assert.Equal(new[] { 6, 5 }, files.Select(f => web.Tenant.FileProvider.GetById(f.Id).MaxDownloads));
             Assert.Contains("Invalid number of downloads", ada.Post("/Outbox/ChangeDownloadLimit", one + "&downloadDropDownList=DownloadChangeAdd&downloadBox=x").Text);
+
+            // Another user's posts leave the sender's files as they are.
+            var bea = web.SignIn("bea", "beapass");
+            bea.Post("/Outbox/ChangeExpirationDate", one + "&expirationDropDownList=ExpireDateOn&expireOn=24/12/2031");
+            bea.Post("/Outbox/ChangeDownloadLimit", one + "&downloadDropDownList=DownloadChangeAdd&downloadBox=1");
+            Assert.Equal(new object[] { new DateTime(2030, 12, 24, 23, 59, 0), 6 },
+                new object[] { web.Tenant.FileProvider.GetById(files[0].Id).ExpirationDate, web.Tenant.FileProvider.GetById(files[0].Id).MaxDownloads });
         }
 
         [Fact]
@@ -370,6 +377,10 @@ namespace PRILEVEX.Tests
             var file = web.Transfer(id).GetAllFiles().Single();
             string stored = file.DestinationStorage.BasePath + file.RelativePath;
             Func<string, string> list = box => ada.Post("/" + box + "/FilesTransferAjax", "page=1&size=20", true).Text;
+
+            web.SignIn("bea", "beapass").Post("/Outbox/Delete", "selectedFTs=" + id + "&selectedFs=" + file.Id);
+            Assert.Contains("\"Id\":" + id + ",", list("Outbox"));
+            Assert.NotEqual(AvailabilityState.MarkedForDeletion, web.Tenant.FileProvider.GetById(file.Id).AvailabilityState);
 
             ada.Post("/Outbox/Delete", "selectedFTs=" + id + "&selectedFs=");
             Assert.Contains("\"Id\":" + id + ",", list("Deleted"));

@@ -510,9 +510,9 @@ namespace PRILEVEX.WebUI.Controllers
                 {                                     
                     PRILEVEX.DataLayer.Schema.File selectedFile = Provider.FileProvider.GetById(fileId);
                     
-                    if (selectedFile.IsPhysicallyDeleted == YesNoByte.Yes)
+                    if (selectedFile.IsPhysicallyDeleted == YesNoByte.Yes || !IsInCurrentOutbox(selectedFile.FilesTransfer))
                     {
-                        return; //cancel if file is physically deleted
+                        return; //cancel if file is physically deleted or not in the user's outbox
                     }
                     
                     if (downloadAuthenticationMode == DownloadAuthenticationMode.Standard)
@@ -600,9 +600,9 @@ namespace PRILEVEX.WebUI.Controllers
                 {
                     PRILEVEX.DataLayer.Schema.File file = Provider.FileProvider.GetById(id);
 
-                    if (file.IsPhysicallyDeleted == YesNoByte.Yes)
+                    if (file.IsPhysicallyDeleted == YesNoByte.Yes || !IsInCurrentOutbox(file.FilesTransfer))
                     {
-                        return; //cancel if file is physically deleted
+                        return; //cancel if file is physically deleted or not in the user's outbox
                     }
 
                     file.ExpirationDate = DateTime.Now.AddDays(expireIn);
@@ -655,9 +655,9 @@ namespace PRILEVEX.WebUI.Controllers
                 {
                     PRILEVEX.DataLayer.Schema.File file = Provider.FileProvider.GetById(id);
                     
-                    if (file.IsPhysicallyDeleted == YesNoByte.Yes)
+                    if (file.IsPhysicallyDeleted == YesNoByte.Yes || !IsInCurrentOutbox(file.FilesTransfer))
                     {
-                        return; //cancel if file is physically deleted
+                        return; //cancel if file is physically deleted or not in the user's outbox
                     }
                                         
                     file.ExpirationDate = expireDate;
@@ -703,9 +703,9 @@ namespace PRILEVEX.WebUI.Controllers
                 {
                     PRILEVEX.DataLayer.Schema.File file = Provider.FileProvider.GetById(id);
 
-                    if (file.IsPhysicallyDeleted == YesNoByte.Yes)
+                    if (file.IsPhysicallyDeleted == YesNoByte.Yes || !IsInCurrentOutbox(file.FilesTransfer))
                     {
-                        return; //cancel if file is physically deleted
+                        return; //cancel if file is physically deleted or not in the user's outbox
                     }
 
                     file.ExpirationDate = file.ExpirationDate.AddDays(extendBy);
@@ -808,9 +808,22 @@ namespace PRILEVEX.WebUI.Controllers
         /// <param name="ftId">
         /// The ft id.
         /// </param>
+        /// <summary>
+        /// Whether the transfer is in the current user's outbox: sent from the user's email, or any transfer for a
+        /// compliance officer, whose outbox lists all.
+        /// </summary>
+        private bool IsInCurrentOutbox(FilesTransfer filesTransfer)
+        {
+            return CurrentUser.Type.IsEqualTo(UserType.ComplianceOfficer) || filesTransfer.SenderEmailId == CurrentEmail.Id;
+        }
+
         private void ExecuteFtDelete(long ftId)
         {
             var ft = Provider.FilesTransferProvider.GetById(ftId);
+            if (!IsInCurrentOutbox(ft))
+            {
+                return; //cancel if the transfer is not in the user's outbox
+            }
             ft.GetAllFiles().ForEach(delegate(PRILEVEX.DataLayer.Schema.File file)
             {
                 file.GetAllDownloads().ForEach(delegate(Download download)
@@ -836,6 +849,10 @@ namespace PRILEVEX.WebUI.Controllers
         private void ExecuteFileDelete(long fileId)
         {
             var file = Provider.FileProvider.GetById(fileId);
+            if (!IsInCurrentOutbox(file.FilesTransfer))
+            {
+                return; //cancel if the file is not in the user's outbox
+            }
             file.GetAllDownloads().ForEach(delegate(Download download)
             {
                 download.FileAvailabilityState = AvailabilityState.MarkedForDeletion;
