@@ -31,6 +31,12 @@ namespace PRILEVEX.Tests
             data.Recipient.FirstName = "Bo";
             data.OptionalMessage = "";
             Assert.Equal("Dear Bo, join here (http://localhost/a?x=1&y=2).", template.RenderPlainBody(data));
+
+            // A message that holds its own placeholder is rendered once.
+            data.OptionalMessage = "see [%]OptionalMessage[%]";
+            var render = System.Threading.Tasks.Task.Run(() => template.RenderPlainBody(data));
+            Assert.True(render.Wait(5000));
+            Assert.Equal("Dear Bo, join here (http://localhost/a?x=1&y=2). Ann Lee wrote: see [%]OptionalMessage[%]", render.Result);
         }
 
         [Fact]

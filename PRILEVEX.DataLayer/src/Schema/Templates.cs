@@ -486,15 +486,18 @@ public class Templates : DataAccessAware, RecordFillable, IdAble
         foreach (MergeField field in availableFields)
         {
             string regexMatch;
+            string rendered = string.Empty;
 
-            // Each occurrence found is replaced together with every identical copy, so the loop
-            // ends once no copy is left; a rendered value that contains its own placeholder would
-            // make it loop forever.
+            // Each occurrence found is replaced and the search goes on after it, so a rendered
+            // value that contains its own placeholder is not rendered again.
             while ((regexMatch = field.LocateFirstOccurence(mutableTemplate, out fieldData.FieldParameter)) != null)
             {
                 string renderValue = field.Render(fieldData, isRichText);
-                mutableTemplate = mutableTemplate.Replace(regexMatch, renderValue);
+                int position = mutableTemplate.IndexOf(regexMatch, StringComparison.Ordinal);
+                rendered += mutableTemplate.Substring(0, position) + renderValue;
+                mutableTemplate = mutableTemplate.Substring(position + regexMatch.Length);
             }
+            mutableTemplate = rendered + mutableTemplate;
         }
 
         return mutableTemplate;
