@@ -70,6 +70,11 @@ namespace PRILEVEX.Tests
             Assert.All(members, m => Assert.Equal(LdapObjectTypeEnum.User, m.Type));
             Assert.Contains(Server.GetUserByAccountName("anna").MemberOf, g => g.Name == "Staff");
             Assert.Contains(Server.Groups, g => g.Name == "Domain Users");
+            // The cached list is handed out as a copy, which a later refresh leaves as it was.
+            var directory = new LdapServer("127.0.0.1", new LdapCredentials("Administrator@mft.test", "Admin123!")) { SynchronizeInterval = TimeSpan.Zero };
+            var groups = directory.Groups;
+            var refreshed = directory.Groups;
+            Assert.NotSame(groups[0], refreshed[0]);
             Assert.Null(Server.GetGroupByName("No (such) group*"));
         }
 
@@ -94,6 +99,7 @@ namespace PRILEVEX.Tests
             Assert.True(new LdapObject(Server, "LDAP://127.0.0.1/CN=Nobody,CN=Users,DC=mft,DC=test").IsDeleted);
             var down = new LdapServer("127.0.0.1:1", new LdapCredentials("Administrator@mft.test", "Admin123!"));
             Assert.ThrowsAny<Exception>(() => new LdapObject(down, "LDAP://127.0.0.1:1/CN=Nobody,CN=Users,DC=mft,DC=test").IsDeleted);
+            Assert.ThrowsAny<Exception>(() => down.Query("(objectClass=user)", SearchScope.Subtree));
         }
 
         [Fact]

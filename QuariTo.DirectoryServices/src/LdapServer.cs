@@ -184,7 +184,7 @@ namespace QuariTo.DirectoryServices
         {
             List<ILdapObject> nodes = new List<ILdapObject>();
 
-            // Any failure is swallowed and returns the results gathered before it, possibly none.
+            // Failures reach the caller, except Mono's closing race (see MonoEntry).
             try
             {
                 using (DirectoryEntry root = GetDirectoryEntry(Path))
@@ -203,7 +203,7 @@ namespace QuariTo.DirectoryServices
                     BindAnonymously(SearcherConnection?.GetValue(directorySearcher) as Novell.Directory.Ldap.LdapConnection);
                 }
             }
-            catch
+            catch (NullReferenceException exp) when (MonoEntry.IsClosingRace(exp))
             {
             }
 
@@ -320,13 +320,12 @@ namespace QuariTo.DirectoryServices
                             _lastSynchronizedUsers = DateTime.Now;
                         }
                     }
-                    catch
+                    catch (NullReferenceException exp) when (MonoEntry.IsClosingRace(exp))
                     {
                     }
+                    // A copy, so a later refresh does not change what earlier callers hold.
+                    return new ReadOnlyCollection<ILdapUser>(_users.ToList());
                 }
-                // This wraps _users rather than copying it, so a later refresh changes what
-                // earlier callers hold.
-                return new ReadOnlyCollection<ILdapUser>(_users);
             }
         }
 
@@ -349,12 +348,12 @@ namespace QuariTo.DirectoryServices
                             _lastSynchronizedGroups = DateTime.Now;
                         }
                     }
-                    catch
+                    catch (NullReferenceException exp) when (MonoEntry.IsClosingRace(exp))
                     {
                     }
+                    // Also a copy of the shared list.
+                    return new ReadOnlyCollection<ILdapGroup>(_groups.ToList());
                 }
-                // Also wraps the shared list rather than a copy.
-                return new ReadOnlyCollection<ILdapGroup>(_groups);
             }
         }
 
