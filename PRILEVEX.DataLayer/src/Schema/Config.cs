@@ -257,8 +257,8 @@ namespace PRILEVEX.DataLayer.Schema {
                 sp.AddParam("propertyName", DbType.String, PropertyName);
                 return sp.ExecuteReaderTo<Config, FillerFromRecord<Config>>();
             }
-            catch (ObdeRen.LoggingAndExceptions.DataAccessException) {
-                return new List<Config>();
+            catch (ObdeRen.LoggingAndExceptions.DataAccessException ex) {
+                throw MftContext.ForDataLayer.FailedToExecuteStoredProcedure("mftConfigSelectByPropertyName", ex).ToDataLayerException();
             }
         }
 
