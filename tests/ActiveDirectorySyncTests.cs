@@ -250,4 +250,37 @@ namespace PRILEVEX.Tests
             Assert.Contains("/Login/LogOff", browser.Post("/Login/LogOn", "Company=" + web.Alias + "&UserName=anna&Password=Passw0rd!"));
         }
     }
+
+    public class FullSyncTests
+    {
+        // A full sync that fails while the directory is up (here its group lookup) is tried again on the next pass.
+        [Fact]
+        public void AFailedFullSyncIsTriedAgain()
+        {
+            var sync = new Retrying();
+            sync.Run();
+            Assert.True((bool)typeof(Sync).GetField("isFullSyncRequired", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sync));
+        }
+
+        class Retrying : Sync
+        {
+            public Retrying() : base(null, new FailingDirectory()) { }
+            public void Run() { FullSync(); }
+        }
+
+        class FailingDirectory : IActiveDirectoryInterface
+        {
+            public bool IsStarted { get { return false; } }
+            public bool IsLoggedIn { get { return true; } }
+            public void Start() { }
+            public void Stop() { }
+            public bool Login(string address, LdapCredentials credentials) { return true; }
+            public bool IsUp() { return true; }
+            public void SetGuidsToMonitor(System.Collections.Generic.IEnumerable<Guid> guids) { }
+            public void AddGuidToMonitor(IADObject adObject) { }
+            public void OnUpdateCallback(Action<object, ADUpdateObjectEventArgs> onUpdate) { }
+            public IADGroup GroupByName(string groupName) { throw new InvalidOperationException("no group table"); }
+            public System.Collections.Generic.IEnumerable<IADGroup> GroupsUserIsIn(IADUser adUser) { throw new InvalidOperationException(); }
+        }
+    }
 }

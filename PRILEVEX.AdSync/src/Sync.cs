@@ -220,10 +220,9 @@ namespace PRILEVEX.AdSync
             }
             catch (Exception e)
             {
-                // A full sync is retried on the next iteration only when the directory is down.
-                // Any other failure leaves the flag false, so no new full sync runs until the
-                // directory becomes unreachable again or Start is called.
-                isFullSyncRequired = !adInterface.IsUp();
+                // A failed full sync is retried on the next iteration, which restarts monitoring
+                // once a pass gets that far.
+                isFullSyncRequired = true;
                 Context.GenericContext("Full Sync throwed an unexpected exception!", e).Log(Severity.Error);
             }
         }
