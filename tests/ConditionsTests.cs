@@ -75,6 +75,7 @@ namespace PRILEVEX.Tests
             Assert.False(copy.IsMatch(new Message { Priority = 0 }, true, true));
             Assert.False(copy.IsMatch(new Message { Priority = 7 }, true, true));
             Assert.Equal(ConditionType.Priority, copy.GetConditionType());
+            Assert.Equal(typeof(PriorityCondition), DataLayer.Schema.RuleCondition.GetConditionTypeFromConditionClassName("Priority"));
         }
 
         [Fact]

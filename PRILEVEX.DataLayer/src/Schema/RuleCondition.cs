@@ -465,8 +465,8 @@ namespace PRILEVEX.DataLayer.Schema
         /// </summary>
         public static Type GetConditionTypeFromConditionClassName(string conditionClassName)
         {
-            // Example: passing "X" resolves "PRILEVEX.Conditions.X, PRILEVEX.Conditions".
-            return System.Type.GetType(ConditionPrefix + conditionClassName + ConditionAssembly);
+            // Example: passing "X" resolves "PRILEVEX.Conditions.XCondition, PRILEVEX.Conditions".
+            return System.Type.GetType(ConditionPrefix + conditionClassName + ConditionSuffix + ConditionAssembly);
         }
 
         #endregion
