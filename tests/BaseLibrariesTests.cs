@@ -145,5 +145,11 @@ namespace PRILEVEX.Tests
             Assert.Equal("Far Both", string.Join(" ", (Direction.Both | Direction.Far).EnumToCondensedList()));
             Assert.Equal("None", string.Join(" ", Direction.None.EnumToCondensedList()));
         }
+
+        [Fact]
+        public void TimeSpanExCountsAYearAs365Days()
+        {
+            Assert.Equal(TimeSpan.FromDays(730), new QuariTo.Common.TimeSpanEx(QuariTo.Common.TimeSpanExOperatorEnum.Year, 2).ToTimeSpan());
+        }
     }
 }

@@ -82,6 +82,9 @@ namespace QuariTo.Common
 
         case TimeSpanExOperatorEnum.Month:
           return new TimeSpan(_value * 30, 0, 0, 0);
+
+        case TimeSpanExOperatorEnum.Year:
+          return new TimeSpan(_value * 365, 0, 0, 0);
       }
 
       throw new IndexOutOfRangeException();
