@@ -802,13 +802,6 @@ namespace PRILEVEX.WebUI.Controllers
         }
 
         /// <summary>
-        /// Marks a file transfer, its files and their downloads
-        /// for deletion.
-        /// </summary>
-        /// <param name="ftId">
-        /// The ft id.
-        /// </param>
-        /// <summary>
         /// Whether the transfer is in the current user's outbox: sent from the user's email, or any transfer for a
         /// compliance officer, whose outbox lists all.
         /// </summary>
@@ -817,6 +810,13 @@ namespace PRILEVEX.WebUI.Controllers
             return CurrentUser.Type.IsEqualTo(UserType.ComplianceOfficer) || filesTransfer.SenderEmailId == CurrentEmail.Id;
         }
 
+        /// <summary>
+        /// Marks a file transfer, its files and their downloads
+        /// for deletion.
+        /// </summary>
+        /// <param name="ftId">
+        /// The ft id.
+        /// </param>
         private void ExecuteFtDelete(long ftId)
         {
             var ft = Provider.FilesTransferProvider.GetById(ftId);
